@@ -1,0 +1,1219 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Obdetec.Cubed.Structures;
+
+namespace Obdetec.Cubed.AddIns.DatabaseConnectors
+{
+    [XmlRoot("PostgreSQL")]
+    public class PostgreSQL : CubedDatabaseConnector
+    {
+        #region Variable declarations
+
+        private PostgreSQLProperties _properties;
+        private Npgsql.NpgsqlConnection Connection;
+        private Npgsql.NpgsqlTransaction ManagedTransaction;
+
+        #endregion
+
+        #region Constructors
+
+        public PostgreSQL()
+        {
+            _properties = new PostgreSQLProperties();
+            InitialiseProperties(string.Empty, CurrentVersion);
+        }
+
+        public PostgreSQL(string configurationxml, double configurationversion)
+        {
+            _properties = new PostgreSQLProperties();
+            InitialiseProperties(configurationxml, configurationversion);
+        }
+
+        #endregion
+
+        #region Properties
+
+        [XmlElement("ID")]
+        public override Guid ID
+        {
+            get { return new Guid("C89E3436-4F88-48cb-9376-330A632BED2C"); }
+        }
+
+        [XmlElement("Name")]
+        public override string Name
+        {
+            get { return "PostgreSQL 8"; }
+        }
+
+        [XmlElement("Description")]
+        public override string Description
+        {
+            get { return "Provides access to PostgreSQL 8 databases."; }
+        }
+
+        [XmlElement("CurrentVersion")]
+        public override double CurrentVersion
+        {
+            get { return 1.00; }
+        }
+
+        [XmlElement("ConfigurationControl")]
+        public override CubedDatabaseConnectorConfiguration ConfigurationControl
+        {
+            get { return new PostgreSQLConfiguration(); }
+        }
+
+        public PostgreSQLProperties Properties
+        {
+            get { return this._properties; }
+            set { this._properties = value; }
+        }
+
+        public override bool WriteConfiguration(string configurationstring)
+        {
+            if (configurationstring.Length <= 0)
+                return false;
+
+            string[] tempstring = configurationstring.Split(';');
+            if (tempstring.Length != 4)
+                return false;
+
+            this._properties.Database = tempstring[0];
+            this._properties.Password = tempstring[1];
+            this._properties.Server = tempstring[2];
+            this._properties.UserID = tempstring[3];
+            
+            return true;
+        }
+
+        public override string UpdateConfiguration(string currentconfiguration, double configurationversion)
+        {
+            // Pointless conversion, nothing to convert from previous versions
+            return currentconfiguration;
+        }
+
+        #endregion
+
+        #region Connector
+
+        public override string LeftWrappingCharacter
+        {
+            get { return "\""; }
+        }
+
+        public override string RightWrappingCharacter
+        {
+            get { return "\""; }
+        }
+
+        public override ConnectionState State
+        {
+            get
+            {
+                if (Connection == null)
+                    return ConnectionState.Closed;
+
+                return Connection.State;
+            }
+        }
+
+        public override bool Open()
+        {
+            try
+            {
+                // Create a connection from the connector properties
+                string connectionstring;
+                connectionstring = "Server=" + _properties.Server + "; Database=" + _properties.Database + "; User=" + _properties.UserID + "; Password=" + _properties.Password;
+                Connection = new Npgsql.NpgsqlConnection(connectionstring);
+                Connection.Open();
+
+                // Create a transaction (all operations from that point are grouped together for potential rollback)
+                ManagedTransaction = Connection.BeginTransaction();
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error opening connection to data source: " + ex.Message);
+            }
+        }
+
+        public override bool Commit()
+        {
+            try
+            {
+                ManagedTransaction.Commit();
+                Connection.Close();
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error commiting changes to data source: " + ex.Message);
+            }
+        }
+
+        public override bool Rollback()
+        {
+            try
+            {
+                ManagedTransaction.Rollback();
+                Connection.Close();
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error during rollback: " + ex.Message);
+            }
+        }
+
+        #endregion
+
+        #region Creation and deletion methods
+
+        public override bool CreateDatabase(bool checkifexists)
+        {
+            try
+            {
+                bool databaseexists = false;
+
+                if (checkifexists)
+                {
+                    string databasecheck = "select datname FROM pg_database where ( datname = @datname)";
+                    Npgsql.NpgsqlCommand databasecheckcommand = new Npgsql.NpgsqlCommand(databasecheck, Connection, ManagedTransaction);
+                    databasecheckcommand.Parameters.Add(GetParameter("datname", _properties.Database));
+                    Npgsql.NpgsqlDataAdapter databasecheckadapter = new Npgsql.NpgsqlDataAdapter(databasecheckcommand);
+                    DataSet databasecheckdataset = new DataSet();
+                    databasecheckadapter.Fill(databasecheckdataset);
+
+                    if (databasecheckdataset.Tables[0].Rows.Count > 0)
+                        databaseexists = true;
+                }
+                else
+                {
+                    string dropdatabase = "DROP DATABASE " + _properties.Database;
+                    Npgsql.NpgsqlCommand dropdatabasecommand = new Npgsql.NpgsqlCommand(dropdatabase, Connection, ManagedTransaction);
+                    dropdatabasecommand.ExecuteNonQuery();
+                    databaseexists = false;
+                }
+
+                if (!databaseexists)
+                {
+                    string createdb = "CREATE DATABASE " + _properties.Database;
+                    Npgsql.NpgsqlCommand createdbcommand = new Npgsql.NpgsqlCommand(createdb, Connection, ManagedTransaction);
+                    createdbcommand.ExecuteNonQuery();
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error creating database: " + ex.Message);
+            }
+        }
+
+        public override bool CreateTable(string table, string[] fieldnames, DataCreationTypes[] fieldtypes, string primarykeyfield, bool checkifexists)
+        {
+            try
+            {
+                // Switch to the database selected in the properties
+                Connection.ChangeDatabase(_properties.Database);
+
+                bool tableexists = false;
+
+                if (checkifexists)
+                {
+                    string tablecheck = "select tablename from pg_tables where ( tablename = @tablename)";
+                    Npgsql.NpgsqlCommand tablecheckcommand = new Npgsql.NpgsqlCommand(tablecheck, Connection, ManagedTransaction);
+                    tablecheckcommand.Parameters.Add(GetParameter("tablename", table));
+                    Npgsql.NpgsqlDataAdapter tablecheckadapter = new Npgsql.NpgsqlDataAdapter(tablecheckcommand);
+                    DataSet tablecheckdataset = new DataSet();
+                    tablecheckadapter.Fill(tablecheckdataset);
+
+                    if (tablecheckdataset.Tables[0].Rows.Count > 0)
+                        tableexists = true;
+                }
+                else
+                {
+                    string droptable = "DROP TABLE " + table;
+                    Npgsql.NpgsqlCommand droptablecommand = new Npgsql.NpgsqlCommand(droptable, Connection, ManagedTransaction);
+                    droptablecommand.ExecuteNonQuery();
+                    tableexists = false;
+                }
+
+                if (!tableexists)
+                {
+                    // Build up the SQL creation statement
+                    string createtable = "CREATE TABLE " + table + " (";
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (i != 0)
+                            createtable += ", ";
+                        createtable += fieldnames[i] + " ";
+
+                        switch (fieldtypes[i])
+                        {
+                            case DataCreationTypes.Numeric: createtable += "VARCHAR(40) NOT NULL"; break;
+                            case DataCreationTypes.Currency: createtable += "MONEY NOT NULL"; break;
+                            case DataCreationTypes.Text: createtable += "VARCHAR(1000) NOT NULL"; break;
+                            case DataCreationTypes.Picture: createtable += "BYTEA NOT NULL"; break;
+                            case DataCreationTypes.Int64: createtable += "BIGINT NOT NULL"; break;
+                            case DataCreationTypes.Boolean: createtable += "BIT NOT NULL"; break;
+                            case DataCreationTypes.DateTime: createtable += "DATE NOT NULL"; break;
+                            case DataCreationTypes.Large: createtable += "VARCHAR(8000) NOT NULL"; break;
+                        }
+
+                        if (fieldnames[i].ToUpper() == primarykeyfield.ToUpper())
+                            createtable += " PRIMARY KEY";
+                    }
+                    createtable += ")";
+
+                    Npgsql.NpgsqlCommand tablecreationcommand = new Npgsql.NpgsqlCommand(createtable, Connection, ManagedTransaction);
+                    tablecreationcommand.ExecuteNonQuery();
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error creating table: " + ex.Message);
+            }
+        }
+
+        public override bool DeleteTable(string table)
+        {
+            try
+            {
+                // Switch to the database selected in the properties
+                Connection.ChangeDatabase(_properties.Database);
+
+
+                string droptable = "DROP TABLE " + table;
+                Npgsql.NpgsqlCommand droptablecommand = new Npgsql.NpgsqlCommand(droptable, Connection, ManagedTransaction);
+                droptablecommand.ExecuteNonQuery();
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error removing table: " + ex.Message);
+            }
+        }
+
+        public override bool CreateFunction(string function, SQLFunctionTypes functiontype, string[] parameternames, DataCreationTypes[] parametertypes, string code, string leftwrappingcharacter, string rightwrappingcharacter, SQLQueryGenerator tablegenerator, DataCreationTypes returntype, bool checkifexists)
+        {
+            try
+            {
+                // Switch to the database selected in the properties
+                Connection.ChangeDatabase(_properties.Database);
+
+                bool functionexists = false;
+
+                if (checkifexists)
+                {
+                    string functioncheck = "select tablename from pg_functions where ( functionname = @functionname) ";
+                    Npgsql.NpgsqlCommand functioncheckcommand = new Npgsql.NpgsqlCommand(functioncheck, Connection, ManagedTransaction);
+                    functioncheckcommand.Parameters.Add(GetParameter("functionname", function));
+                    Npgsql.NpgsqlDataAdapter functioncheckadapter = new Npgsql.NpgsqlDataAdapter(functioncheckcommand);
+                    DataSet functioncheckdataset = new DataSet();
+                    functioncheckadapter.Fill(functioncheckdataset);
+
+                    if (functioncheckdataset.Tables[0].Rows.Count > 0)
+                        functionexists = true;
+                }
+                else
+                {
+                    string dropfunction = "DROP FUNCTION \"" + function + "\"";
+                    Npgsql.NpgsqlCommand dropfunctioncommand = new Npgsql.NpgsqlCommand(dropfunction, Connection, ManagedTransaction);
+                    dropfunctioncommand.ExecuteNonQuery();
+                    functionexists = false;
+                }
+
+                if (!functionexists)
+                {
+                    // Build up the SQL creation statement
+                    string createfunction = "CREATE FUNCTION \"" + function + "\" (";
+                    for (int i = 0; i < parameternames.Length; i++)
+                    {
+                        if (i > 0)
+                            createfunction += ", ";
+
+                        createfunction += parameternames[i] + " ";
+                        switch (parametertypes[i])
+                        {
+                            case DataCreationTypes.Numeric: createfunction += "VARCHAR(40)"; break;
+                            case DataCreationTypes.Currency: createfunction += "MONEY"; break;
+                            case DataCreationTypes.Text: createfunction += "VARCHAR(1000)"; break;
+                            case DataCreationTypes.Picture: createfunction += "BYTEA"; break;
+                            case DataCreationTypes.Int64: createfunction += "BIGINT"; break;
+                            case DataCreationTypes.Boolean: createfunction += "BIT"; break;
+                            case DataCreationTypes.DateTime: createfunction += "DATE"; break;
+                            case DataCreationTypes.Large: createfunction += "VARCHAR(8000)"; break;
+                        }
+                    }
+                    createfunction += ") ";
+
+                    if (functiontype == SQLFunctionTypes.TableValued)
+                    {
+                        createfunction += "RETURNS TABLE AS RETURN (";
+                        if (code != string.Empty)
+                            createfunction += code.Replace(leftwrappingcharacter, LeftWrappingCharacter).Replace(rightwrappingcharacter, RightWrappingCharacter);
+                        else
+                            if (tablegenerator != null && tablegenerator.Tables.Count > 0 && tablegenerator.Fields.Count > 0)
+                            {
+                                Npgsql.NpgsqlCommand tablecreationcommand = new Npgsql.NpgsqlCommand();
+                                GenerateSQLQuery(tablegenerator, ref tablecreationcommand);
+                                createfunction += ParameterizeFunctionQuery(tablecreationcommand.CommandText, function, tablegenerator, parameternames);
+                            }
+                        createfunction += ")";
+                    }
+                    else
+                        if (functiontype == SQLFunctionTypes.Scalar)
+                        {
+                            createfunction += "RETURNS ";
+                            switch (returntype)
+                            {
+                                case DataCreationTypes.Numeric: createfunction += "VARCHAR(40)"; break;
+                                case DataCreationTypes.Currency: createfunction += "MONEY"; break;
+                                case DataCreationTypes.Text: createfunction += "VARCHAR(1000)"; break;
+                                case DataCreationTypes.Picture: createfunction += "BYTEA"; break;
+                                case DataCreationTypes.Int64: createfunction += "BIGINT"; break;
+                                case DataCreationTypes.Boolean: createfunction += "BIT"; break;
+                                case DataCreationTypes.DateTime: createfunction += "DATE"; break;
+                                case DataCreationTypes.Large: createfunction += "VARCHAR(8000)"; break;
+                            }
+                            createfunction += " AS BEGIN";
+                            if (code != string.Empty)
+                                createfunction += code.Replace(leftwrappingcharacter, LeftWrappingCharacter).Replace(rightwrappingcharacter, RightWrappingCharacter);
+                            else
+                                if (tablegenerator != null && tablegenerator.Tables.Count > 0 && tablegenerator.Fields.Count > 0)
+                                {
+                                    Npgsql.NpgsqlCommand tablecreationcommand = new Npgsql.NpgsqlCommand();
+                                    GenerateSQLQuery(tablegenerator, ref tablecreationcommand);
+                                    createfunction += " RETURN " + tablecreationcommand.CommandText;
+                                }
+                            createfunction += " END";
+                        }
+
+                    Npgsql.NpgsqlCommand functioncreationcommand = new Npgsql.NpgsqlCommand(createfunction, Connection, ManagedTransaction);
+                    functioncreationcommand.ExecuteNonQuery();
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error creating function: " + ex.Message);
+            }
+        }
+
+        public override bool DeleteFunction(string function)
+        {
+            try
+            {
+                // Switch to the database selected in the properties
+                Connection.ChangeDatabase(_properties.Database);
+
+                string dropfunction = "DROP FUNCTION \"" + function + "\"";
+                Npgsql.NpgsqlCommand dropfunctioncommand = new Npgsql.NpgsqlCommand(dropfunction, Connection, ManagedTransaction);
+                dropfunctioncommand.ExecuteNonQuery();
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error removing function: " + ex.Message);
+            }
+        }
+
+        #endregion
+
+        #region Information methods
+
+        public override List<string> DatabaseTables()
+        {
+            List<string> results = new List<string>();
+
+            return results;
+        }
+
+        public override List<string> DatabaseTableFields(string table)
+        {
+            List<string> results = new List<string>();
+
+            return results;
+        }
+
+        #endregion
+
+        #region Record manipulation methods
+
+        public override bool InsertRecord(string tablename, string[] fieldnames, object[] fieldvalues, DataCreationTypes[] fieldtypes, string keyfield, bool checkifexists)
+        {
+            try
+            {
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                bool recordexists = false;
+
+                if (checkifexists)
+                {
+                    // Store the query for searching the data source to see if there are any records with the same key field value
+                    string querystring = "SELECT * FROM \"" + tablename + "\" WHERE (";
+                    Npgsql.NpgsqlParameter parameter = new Npgsql.NpgsqlParameter();
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (fieldnames[i].ToUpper().Equals(keyfield.ToUpper()))
+                        {
+                            querystring += "\"" + keyfield + "\" = @" + fieldnames[i].Replace(' ', '_');
+                            parameter = GetParameter(fieldnames[i], fieldvalues[i]);
+                        }
+                    }
+                    querystring += ")";
+
+                    Npgsql.NpgsqlCommand connectorcommand = new Npgsql.NpgsqlCommand(querystring, Connection, ManagedTransaction);
+                    connectorcommand.Parameters.Add(parameter);
+
+                    Npgsql.NpgsqlDataAdapter adapter = new Npgsql.NpgsqlDataAdapter(connectorcommand);
+                    DataSet dataset = new DataSet();
+                    adapter.Fill(dataset);
+
+                    // If there are records which may conflict - switch to an update query
+                    if (dataset.Tables[0].Rows.Count > 0)
+                        recordexists = true;
+                }
+                else
+                {
+                    // Delete any existing records
+                    string querystring = "DELETE FROM \"" + tablename + "\" WHERE (";
+
+                    Npgsql.NpgsqlParameter parameter = new Npgsql.NpgsqlParameter();
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (fieldnames[i].ToUpper().Equals(keyfield.ToUpper()))
+                        {
+                            querystring += "\"" + keyfield + "\" = @" + fieldnames[i].Replace(' ', '_');
+                            parameter = GetParameter(fieldnames[i], fieldvalues[i]);
+                        }
+                    }
+                    querystring += ")";
+
+                    Npgsql.NpgsqlCommand connectorcommand = new Npgsql.NpgsqlCommand(querystring, Connection, ManagedTransaction);
+                    connectorcommand.Parameters.Add(parameter);
+                    connectorcommand.ExecuteNonQuery();
+
+                    recordexists = false;
+                }
+
+                if (!recordexists)
+                {
+                    // Build up the insert statement
+                    string insertstring = "INSERT INTO \"" + tablename + "\" (";
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (i != 0)
+                            insertstring += ", ";
+                        insertstring += "[" + fieldnames[i] + "]";
+                    }
+                    insertstring += ") VALUES (";
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (i != 0)
+                            insertstring += ", ";
+                        insertstring += "@" + fieldnames[i].Replace(' ', '_');
+                    }
+                    insertstring += ")";
+
+                    // This is where parameterizing the query prevents problems - because now we don't need to encode the field values
+                    Npgsql.NpgsqlCommand insertcommand = new Npgsql.NpgsqlCommand(insertstring, Connection, ManagedTransaction);
+                    GetParameters(fieldnames, fieldvalues, ref insertcommand);
+                    insertcommand.ExecuteNonQuery();
+                }
+                else
+                {
+                    // Build up the update statement
+                    string updatestring = "UPDATE \"" + tablename + "\" SET ";
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (i != 0)
+                            updatestring += ", ";
+                        updatestring += "\"" + fieldnames[i] + "\" = @" + fieldnames[i].Replace(' ', '_');
+                    }
+                    updatestring += " WHERE (";
+                    for (int i = 0; i < fieldnames.Length; i++)
+                    {
+                        if (fieldnames[i].ToUpper().Equals(keyfield.ToUpper()))
+                            updatestring += "\"" + keyfield + "\" = @" + fieldnames[i].Replace(' ', '_');
+                    }
+                    updatestring += ")";
+
+                    // This is where parameterizing the query prevents problems - because now we don't need to encode the field values
+                    Npgsql.NpgsqlCommand updatecommand = new Npgsql.NpgsqlCommand(updatestring, Connection, ManagedTransaction);
+                    GetParameters(fieldnames, fieldvalues, ref updatecommand);
+                    updatecommand.ExecuteNonQuery();
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error inserting or updating record: " + ex.Message);
+            }
+        }
+
+        public override DataSet SelectRecords(string query)
+        {
+            try
+            {
+                DataSet results = new DataSet();
+
+                // Set the database being queried as defined in the connector properties
+                Connection.ChangeDatabase(_properties.Database);
+
+                Npgsql.NpgsqlCommand connectorcommand = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
+                Npgsql.NpgsqlDataAdapter connectoradapter = new Npgsql.NpgsqlDataAdapter(connectorcommand);
+                connectoradapter.Fill(results);
+
+                return results;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error running query against database: " + ex.Message);
+            }
+        }
+
+        public override bool DeleteRecord(string tablename, string[] filterfieldnames, object[] filterfieldvalues)
+        {
+            try
+            {
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                string deletestring = "DELETE FROM \"" + tablename + "\" WHERE (";
+                for (int i = 0; i < filterfieldnames.Length; i++)
+                {
+                    if (i != 0)
+                        deletestring += " AND ";
+                    deletestring += filterfieldnames[i] + " = @" + filterfieldnames[i].Replace(' ', '_');
+                }
+                deletestring += ")";
+
+                Npgsql.NpgsqlCommand deletecommand = new Npgsql.NpgsqlCommand(deletestring, Connection, ManagedTransaction);
+                GetParameters(filterfieldnames, filterfieldvalues, ref deletecommand);
+                deletecommand.ExecuteNonQuery();
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error removing record(s): " + ex.Message);
+            }
+        }
+
+        public override DataSet SelectRecords(SQLQueryGenerator generator)
+        {
+            try
+            {
+                DataSet results = new DataSet();
+
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                // Create the final SQL command
+                Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(string.Empty, Connection, ManagedTransaction);
+                GenerateSQLQuery(generator, ref comm);
+
+                // Get the records
+                Npgsql.NpgsqlDataAdapter connectoradapter = new Npgsql.NpgsqlDataAdapter(comm);
+                connectoradapter.Fill(results);
+
+                return results;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error running query against database: " + ex.Message);
+            }
+        }
+
+        public override IDataReader SelectReader(string query)
+        {
+            try
+            {
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
+                return comm.ExecuteReader();
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error running query against database: " + ex.Message);
+            }
+        }
+
+        public override IDataReader SelectReader(SQLQueryGenerator generator)
+        {
+            try
+            {
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                // Create the final SQL command
+                Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(string.Empty, Connection, ManagedTransaction);
+                GenerateSQLQuery(generator, ref comm);
+
+                // Get the records
+                return comm.ExecuteReader();
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error running query against database: " + ex.Message);
+            }
+        }
+
+        public override IDataAdapter SelectAdapter(string query)
+        {
+            try
+            {
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                // Create the final SQL command
+                Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
+                Npgsql.NpgsqlDataAdapter adapter = new Npgsql.NpgsqlDataAdapter(comm);
+                new Npgsql.NpgsqlCommandBuilder(adapter);
+
+                return adapter;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error running query against database: " + ex.Message);
+            }
+        }
+
+        public override IDataAdapter SelectAdapter(SQLQueryGenerator generator)
+        {
+            try
+            {
+                // Set the database being queried as defined in the connector properties
+                string usedb = "USE \"" + _properties.Database + "\"";
+                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
+                exeusedb.ExecuteNonQuery();
+
+                // Create the final SQL command
+                Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(string.Empty, Connection, ManagedTransaction);
+                GenerateSQLQuery(generator, ref comm);
+
+                // Get the records
+                Npgsql.NpgsqlDataAdapter adapter = new Npgsql.NpgsqlDataAdapter(comm);
+                new Npgsql.NpgsqlCommandBuilder(adapter);
+
+                return adapter;
+            }
+            catch (Exception ex)
+            {
+                throw new ApplicationException("Error running query against database: " + ex.Message);
+            }
+        }
+
+        private string GetFieldTableName(SQLQueryField field, SQLQueryGenerator generator)
+        {
+            SQLQueryTable returntable = generator.Tables.FirstOrDefault(testtable => testtable.Tablename.ToUpper() == field.Tablename.ToUpper());
+            if (returntable == null)
+                return field.Tablename;
+
+            if (returntable.TableAlias != null && returntable.TableAlias != string.Empty)
+                return returntable.TableAlias;
+            else
+                return returntable.Tablename;
+        }
+        private string GetFilterTableName(SQLQueryFilter filter, SQLQueryGenerator generator)
+        {
+            SQLQueryTable returntable = generator.Tables.FirstOrDefault(testtable => testtable.Tablename.ToUpper() == filter.TableName.ToUpper());
+            if (returntable == null)
+                return filter.TableName;
+
+            if (returntable.TableAlias != null && returntable.TableAlias != string.Empty)
+                return returntable.TableAlias;
+            else
+                return returntable.Tablename;
+        }
+        private string GetLinkedTableName(SQLQueryTable table, SQLQueryGenerator generator)
+        {
+            SQLQueryTable returntable = generator.Tables.FirstOrDefault(testtable => testtable.Tablename.ToUpper() == table.LinkingTable.ToUpper());
+            if (returntable == null)
+                return table.LinkingTable;
+
+            if (returntable.TableAlias != null && returntable.TableAlias != string.Empty)
+                return returntable.TableAlias;
+            else
+                return returntable.Tablename;
+        }
+        private string GetTableName(SQLQueryTable table)
+        {
+            if (table.TableAlias != null && table.TableAlias != string.Empty)
+                return table.TableAlias;
+            else
+                return table.Tablename;
+        }
+        // Generates the CommandText string and adds all the required parameters by checking the elements of the SQLQueryGenerator argument
+        public void GenerateSQLQuery(SQLQueryGenerator generator, ref Npgsql.NpgsqlCommand command)
+        {
+            if (generator.Fields.Count <= 0 || generator.Tables.Count <= 0)
+                throw new AddInSecurityException("The query was invalid.", null, string.Empty);
+
+            if (generator.Aggregate)
+            {
+                // Produce an aggregated query
+                command.CommandText = "SELECT ";
+                bool isfirst = true;
+
+                // List the fields to include in the query
+                foreach (SQLQueryField field in generator.Fields)
+                {
+                    if (field.IsUserFunction)
+                    {
+                        if (isfirst)
+                            isfirst = false;
+                        else
+                            command.CommandText += ", ";
+
+                        command.CommandText += LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                        for (int i = 0; i < field.FunctionParameters.Count; i++)
+                        {
+                            if (i > 0)
+                                command.CommandText += ", ";
+                            command.CommandText += "@" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + i.ToString();
+                            command.Parameters.Add(GetParameter(field.UserFunctionName + "_functionparameter_" + i.ToString(), field.FunctionParameters[i]));
+                        }
+                        command.CommandText += ")";
+
+                        if (field.Alias != null && field.Alias != string.Empty)
+                            command.CommandText += " AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                    }
+                    else if (field.Function != SQLFieldFunctionTypes.None)
+                    {
+                        if (isfirst)
+                            isfirst = false;
+                        else
+                            command.CommandText += ",";
+
+                        command.CommandText += field.Function.ToString().ToUpper() + "(" + LeftWrappingCharacter + GetFieldTableName(field, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + field.FieldName + RightWrappingCharacter + ")";
+
+                        if (field.Alias != null && field.Alias != string.Empty)
+                            command.CommandText += " AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                    }
+                    else
+                    {
+                        if (isfirst)
+                            isfirst = false;
+                        else
+                            command.CommandText += ",";
+
+                        command.CommandText += LeftWrappingCharacter + GetFieldTableName(field, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + field.FieldName + RightWrappingCharacter;
+
+                        if (field.Alias != null && field.Alias != string.Empty)
+                            command.CommandText += " AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                    }
+                }
+
+                // List the "primary" (non-linkable) tables
+                string primarytable = string.Empty;
+                foreach (SQLQueryTable table in generator.Tables)
+                    if (table.LinkingTable == null || table.LinkingTable == string.Empty)
+                    {
+                        if (table.IsFunction)
+                        {
+                            primarytable = table.Tablename;
+                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            for (int i = 0; i < table.TableFunctionParameters.Count; i++)
+                            {
+                                if (i > 0)
+                                    command.CommandText += ", ";
+                                command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + i.ToString();
+                                command.Parameters.Add(GetParameter(table.Tablename + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
+                            }
+                            command.CommandText += ")";
+                        }
+                        else
+                        {
+                            primarytable = table.Tablename;
+                            command.CommandText += " FROM " + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter;
+                        }
+
+                        if (table.TableAlias != null && table.TableAlias != string.Empty && table.TableAlias != table.Tablename)
+                            command.CommandText += " AS " + LeftWrappingCharacter + table.TableAlias + RightWrappingCharacter;
+                        break;
+                    }
+                if (primarytable == string.Empty)
+                    throw new AddInSecurityException("Error generating query: no primary table was found.", null, string.Empty);
+
+                // List the "joining" tables that are linked to the primary table
+                foreach (SQLQueryTable table in generator.Tables)
+                    if (table.Tablename.ToUpper() != primarytable.ToUpper() && table.LinkingTable != null && table.LinkingTable != string.Empty && table.LinkingTableField != null && table.LinkingTableField != string.Empty && table.PrimaryKey != null && table.PrimaryKey != string.Empty)
+                    {
+                        switch (table.JoinType)
+                        {
+                            case SQLJoinTypes.Inner: command.CommandText += " INNER JOIN "; break;
+                            case SQLJoinTypes.LeftOuter: command.CommandText += " LEFT OUTER JOIN "; break;
+                            case SQLJoinTypes.RightOuter: command.CommandText += " RIGHT OUTER JOIN "; break;
+                            case SQLJoinTypes.FullOuter: command.CommandText += " FULL OUTER JOIN "; break;
+                        }
+                        if (table.IsFunction)
+                        {
+                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            for (int i = 0; i < table.TableFunctionParameters.Count; i++)
+                            {
+                                if (i > 0)
+                                    command.CommandText += ", ";
+                                command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + i.ToString();
+                                command.Parameters.Add(GetParameter(table.Tablename + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
+                            }
+                            command.CommandText += ")";
+                        }
+                        else
+                            command.CommandText += LeftWrappingCharacter + table.Tablename + RightWrappingCharacter;
+                        if (table.TableAlias != null && table.TableAlias != string.Empty && table.TableAlias != table.Tablename)
+                            command.CommandText += " AS " + LeftWrappingCharacter + table.TableAlias + RightWrappingCharacter;
+                        command.CommandText += " ON " + LeftWrappingCharacter + GetTableName(table) + RightWrappingCharacter + "." + LeftWrappingCharacter + table.PrimaryKey + RightWrappingCharacter + " = " + LeftWrappingCharacter + GetLinkedTableName(table, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + table.LinkingTableField + RightWrappingCharacter;
+                    }
+
+                // List all the filters/WHERE conditions
+                bool firstfilter = true;
+                foreach (SQLQueryFilter filter in generator.Filters)
+                {
+                    if (firstfilter)
+                    {
+                        firstfilter = false;
+                        command.CommandText += " WHERE ";
+                    }
+                    else
+                        command.CommandText += " AND ";
+
+                    if (filter.FilterType == FilterTypes.Set)
+                    {
+                        command.CommandText += "(";
+                        bool firsttest = true;
+                        for (int i = 0; i < filter.AcceptableValues.Count; i++)
+                        {
+                            if (firsttest)
+                                firsttest = false;
+                            else
+                                command.CommandText += " OR ";
+                            command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + i.ToString();
+                            Npgsql.NpgsqlParameter testparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_value" + i.ToString(), filter.AcceptableValues[i]);
+                            command.Parameters.Add(testparam);
+                        }
+                        command.CommandText += ")";
+                    }
+                    else
+                    {
+                        command.CommandText += "(";
+                        command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue";
+                        command.CommandText += " AND ";
+                        command.CommandText += LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue";
+                        command.CommandText += ")";
+
+                        Npgsql.NpgsqlParameter lowerparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
+                        Npgsql.NpgsqlParameter upperparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
+                        command.Parameters.Add(lowerparam);
+                        command.Parameters.Add(upperparam);
+                    }
+                }
+
+                // List the grouping (for the aggregated values)
+                bool firstgroup = true;
+                foreach (SQLQueryField field in generator.Fields)
+                    if (field.Function == SQLFieldFunctionTypes.None)
+                    {
+                        if (firstgroup)
+                        {
+                            firstgroup = false;
+                            command.CommandText += " GROUP BY ";
+                        }
+                        else
+                            command.CommandText += ", ";
+
+                        command.CommandText += LeftWrappingCharacter + GetFieldTableName(field, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + field.FieldName + RightWrappingCharacter;
+                    }
+
+                // Sort the results (if necessary)
+                if (generator.SortFields.Count > 0)
+                {
+                    command.CommandText += " ORDER BY ";
+                    bool firstsorter = true;
+                    foreach (SQLQueryField field in generator.SortFields)
+                    {
+                        if (firstsorter)
+                            firstsorter = false;
+                        else
+                            command.CommandText += ", ";
+
+                        command.CommandText += LeftWrappingCharacter + GetFieldTableName(field, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + field.FieldName + RightWrappingCharacter;
+                    }
+                }
+
+            } else {
+
+                // Produce a standard query
+                command.CommandText = "SELECT ";
+                if (generator.UniqueValues)
+                    command.CommandText += "DISTINCT ";
+
+                bool isfirst = true;
+
+                // List the fields to include in the query
+                foreach (SQLQueryField field in generator.Fields)
+                {
+                    if (field.IsUserFunction)
+                    {
+                        if (isfirst)
+                            isfirst = false;
+                        else
+                            command.CommandText += ", ";
+
+                        command.CommandText += LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                        for (int i = 0; i < field.FunctionParameters.Count; i++)
+                        {
+                            if (i > 0)
+                                command.CommandText += ", ";
+                            command.CommandText += "@" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + i.ToString();
+                            command.Parameters.Add(GetParameter(field.UserFunctionName + "_functionparameter_" + i.ToString(), field.FunctionParameters[i]));
+                        }
+                        command.CommandText += ")";
+
+                        if (field.Alias != null && field.Alias != string.Empty)
+                            command.CommandText += " AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                    }
+                    else
+                    {
+                        if (isfirst)
+                            isfirst = false;
+                        else
+                            command.CommandText += ",";
+
+                        command.CommandText += LeftWrappingCharacter + GetFieldTableName(field, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + field.FieldName + RightWrappingCharacter;
+
+                        if (field.Alias != null && field.Alias != string.Empty)
+                            command.CommandText += " AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                    }
+                }
+
+                // List the "primary" (non-linkable) tables
+                string primarytable = string.Empty;
+                foreach (SQLQueryTable table in generator.Tables)
+                    if (table.LinkingTable == null || table.LinkingTable == string.Empty)
+                    {
+                        if (table.IsFunction)
+                        {
+                            primarytable = table.Tablename;
+                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            for (int i = 0; i < table.TableFunctionParameters.Count; i++)
+                            {
+                                if (i > 0)
+                                    command.CommandText += ", ";
+                                command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + i.ToString();
+                                command.Parameters.Add(GetParameter(table + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
+                            }
+                            command.CommandText += ")";
+                        }
+                        else
+                        {
+                            primarytable = table.Tablename;
+                            command.CommandText += " FROM " + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter;
+                        }
+
+                        if (table.TableAlias != null && table.TableAlias != string.Empty && table.TableAlias != table.Tablename)
+                            command.CommandText += " AS " + LeftWrappingCharacter + table.TableAlias + RightWrappingCharacter;
+                        break;
+                    }
+                if (primarytable == string.Empty)
+                    throw new AddInSecurityException("Error generating query: no primary table was found.", null, string.Empty);
+
+                // List the "joining" tables that are linked to the primary table
+                foreach (SQLQueryTable table in generator.Tables)
+                    if (table.Tablename.ToUpper() != primarytable.ToUpper() && table.LinkingTable != null && table.LinkingTable != string.Empty && table.LinkingTableField != null && table.LinkingTableField != string.Empty && table.PrimaryKey != null && table.PrimaryKey != string.Empty)
+                    {
+                        switch (table.JoinType)
+                        {
+                            case SQLJoinTypes.Inner: command.CommandText += " INNER JOIN "; break;
+                            case SQLJoinTypes.LeftOuter: command.CommandText += " LEFT OUTER JOIN "; break;
+                            case SQLJoinTypes.RightOuter: command.CommandText += " RIGHT OUTER JOIN "; break;
+                            case SQLJoinTypes.FullOuter: command.CommandText += " FULL OUTER JOIN "; break;
+                        }
+                        if (table.IsFunction)
+                        {
+                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            for (int i = 0; i < table.TableFunctionParameters.Count; i++)
+                            {
+                                if (i > 0)
+                                    command.CommandText += ", ";
+                                command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + i.ToString();
+                                command.Parameters.Add(GetParameter(table + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
+                            }
+                            command.CommandText += ")";
+                        }
+                        else
+                            command.CommandText += LeftWrappingCharacter + table.Tablename + RightWrappingCharacter;
+                        if (table.TableAlias != null && table.TableAlias != string.Empty && table.TableAlias != table.Tablename)
+                            command.CommandText += " AS " + LeftWrappingCharacter + table.TableAlias + RightWrappingCharacter;
+                        command.CommandText += " ON " + LeftWrappingCharacter + GetTableName(table) + RightWrappingCharacter + "." + LeftWrappingCharacter + table.PrimaryKey + RightWrappingCharacter + " = " + LeftWrappingCharacter + GetLinkedTableName(table, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + table.LinkingTableField + RightWrappingCharacter;
+                    }
+
+                // List all the filters/WHERE conditions
+                bool firstfilter = true;
+                foreach (SQLQueryFilter filter in generator.Filters)
+                {
+                    if (firstfilter)
+                    {
+                        firstfilter = false;
+                        command.CommandText += " WHERE ";
+                    }
+                    else
+                        command.CommandText += " AND ";
+
+                    if (filter.FilterType == FilterTypes.Set)
+                    {
+                        command.CommandText += "(";
+                        bool firsttest = true;
+                        for (int i = 0; i < filter.AcceptableValues.Count; i++)
+                        {
+                            if (firsttest)
+                                firsttest = false;
+                            else
+                                command.CommandText += " OR ";
+                            command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + i.ToString();
+                            Npgsql.NpgsqlParameter testparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_value" + i.ToString(), filter.AcceptableValues[i]);
+                            command.Parameters.Add(testparam);
+                        }
+                        command.CommandText += ")";
+                    }
+                    else
+                    {
+                        command.CommandText += "(";
+                        command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue";
+                        command.CommandText += " AND ";
+                        command.CommandText += LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue";
+                        command.CommandText += ")";
+
+                        Npgsql.NpgsqlParameter lowerparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
+                        Npgsql.NpgsqlParameter upperparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
+                        command.Parameters.Add(lowerparam);
+                        command.Parameters.Add(upperparam);
+                    }
+                }
+
+                // Sort the results (if necessary)
+                if (generator.SortFields.Count > 0)
+                {
+                    command.CommandText += " ORDER BY ";
+                    bool firstsorter = true;
+                    foreach (SQLQueryField field in generator.SortFields)
+                    {
+                        if (firstsorter)
+                            firstsorter = false;
+                        else
+                            command.CommandText += ", ";
+
+                        command.CommandText += LeftWrappingCharacter + GetFieldTableName(field, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + field.FieldName + RightWrappingCharacter;
+                    }
+                }
+            }
+        }
+
+        // Populates an Npgsql.NpgsqlCommand with parameterized values
+        private void GetParameters(string[] fieldnames, object[] fieldvalues, ref Npgsql.NpgsqlCommand command)
+        {
+            int i = fieldnames.Length;
+            if (fieldvalues.Length < fieldnames.Length) i = fieldvalues.Length;
+
+            for (int j = 0; j < i; j++)
+                command.Parameters.Add(GetParameter(fieldnames[j], fieldvalues[j]));
+        }
+        private Npgsql.NpgsqlParameter GetParameter(string fieldname, object fieldvalue)
+        {
+            Npgsql.NpgsqlParameter returnparameter = new Npgsql.NpgsqlParameter();
+            
+            if (fieldvalue is byte[]) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Bytea); }
+            else if (fieldvalue is string) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Varchar); }
+            else if (fieldvalue is Guid) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Varchar); }
+            else if (fieldvalue is double) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Numeric); }
+            else if (fieldvalue is short) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Smallint); }
+            else if (fieldvalue is int) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Integer); }
+            else if (fieldvalue is long) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Bigint); }
+            else if (fieldvalue is bool) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Bit); }
+            else if (fieldvalue is DateTime) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Date); }
+            else { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Varchar); }
+
+            returnparameter.Value = fieldvalue;
+
+            return returnparameter;
+        }
+        private string ParameterizeFunctionQuery(string query, string functionname, SQLQueryGenerator generator, string[] parameternames)
+        {
+            string returnquery = query;
+            string encodefield;
+            string decodefield;
+            string decodefunction;
+            int i;
+
+            foreach (SQLQueryField field in generator.Fields.Where(testfield => testfield.IsUserFunction))
+            {
+                encodefield = LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                for (i = 0; i < field.FunctionParameters.Count; i++)
+                {
+                    if (i > 0)
+                        encodefield += ", ";
+                    encodefield += "@" + field.UserFunctionName + "_functionparameter_" + i.ToString();
+                }
+                encodefield += ") AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+
+                decodefunction = LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                for (i = 0; i < field.FunctionParameters.Count; i++)
+                {
+                    if (i > 0)
+                        decodefunction += ", ";
+
+                    if (parameternames.Contains(field.FunctionParameters[i].ToString()))
+                        decodefunction += field.FunctionParameters[i].ToString();
+                    else
+                        decodefunction += LeftWrappingCharacter + field.FunctionParameters[i].ToString() + RightWrappingCharacter;
+                }
+                decodefunction += ") AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+
+                returnquery = returnquery.Replace(encodefield, decodefunction);
+            }
+
+            foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.Set && testfilter.AcceptableValues.Count > 0))
+            {
+                encodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value0";
+                decodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = " + filter.AcceptableValues[0].ToString();
+
+                returnquery = returnquery.Replace(encodefield, decodefield);
+            }
+
+            return returnquery;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+
+namespace Obdetec.Cubed.Connect
+{
+    /// <summary>
+    /// Exception that carries its own message, detail text and inner exception in fields. The base
+    /// Exception is not given them by this constructor.
+    /// </summary>
+    public class CubeConnectionException:Exception
+    {
+        string message;
+        string stacktrace;
+        Exception innerexception;
+
+        public CubeConnectionException(string ErrorMessage, Exception OriginalException, string Details)
+        {
+            innerexception = OriginalException;
+            message = ErrorMessage;
+            stacktrace = Details;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return message;
+            }
+        }
+
+        /// <summary>
+        /// Returns the Details argument instead of the runtime trace. All throws shown pass
+        /// string.Empty.
+        /// </summary>
+        public override string StackTrace
+        {
+            get
+            {
+                return stacktrace;
+            }
+        }
+
+        /// <summary>
+        /// Declared with new, so it hides the base property. Code that holds this object as a plain
+        /// Exception reads the base InnerException, not this field.
+        /// </summary>
+        public new Exception InnerException
+        {
+            get
+            {
+                return innerexception;
+            }
+        }
+    }
+}

@@ -1,0 +1,1 @@
+using Obdetec.Cubed.Structures;using System;namespace Obdetec.Cubed.Engine{public delegate void ConsolidationProgress(ConsolidationProgressEventArgs progress);public delegate void ConsolidationCompleted(ConsolidationCompletedEventArgs results);}

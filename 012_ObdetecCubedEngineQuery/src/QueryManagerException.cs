@@ -1,0 +1,47 @@
+using System;
+
+namespace Obdetec.Cubed.Engine.Query
+{
+    public class QueryManagerException: System.Exception
+    {
+        private string message = "";
+        private string stacktrace = "";
+        private Exception innerexception;
+
+        public QueryManagerException(string ErrorMessage, Exception OriginalException, string  Details)
+        {
+            this.innerexception = OriginalException;
+            this.message = ErrorMessage;
+            this.stacktrace = Details;
+        }
+        public override string Message
+        {
+            get
+            {
+                return message;
+            }
+        }
+        /// <summary>
+        /// Returns the caller-supplied Details text, not the runtime's trace.
+        /// </summary>
+        public override string StackTrace
+        {
+            get
+            {
+                return stacktrace;
+            }
+        }
+        /// <summary>
+        /// Hides rather than overrides the base property: code holding this as System.Exception
+        /// reads the base InnerException, which stays null because the base constructor never
+        /// receives OriginalException.
+        /// </summary>
+        public new Exception InnerException
+        {
+            get
+            {
+                return innerexception;
+            }
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Obdetec.Cubed.Structures;
+using Obdetec.Cubed.Utilities.Logging;
+
+namespace Obdetec.Cubed.Engine.Query
+{
+    public static class UpdateQueryHelper
+    {
+        public static List<Node> NodeSplitter(Node singlenode, Cube targetcube)
+        {
+            var returnnodes = new List<Node>();
+
+            foreach (var datadimension in targetcube.Dimensions)
+            {
+                var newnodes = new List<Node>();
+
+                // The first dimension that has a matching member creates one node per member,
+                // carrying the original measure and value.
+                if (returnnodes.Count < 1)
+                {
+                    foreach (var membercell in singlenode.Members)
+                    {
+                        if (membercell.Dimension.Equals(datadimension))
+                        {
+                            var newnode = new Node();
+                            newnode.Measure = singlenode.Measure;
+                            newnode.Value = singlenode.Value;
+
+                            newnode.Members.Add(membercell);
+                            newnodes.Add(newnode);
+                        }
+                    }
+                }
+                else
+                {
+                    var existingnodes = returnnodes;
+
+                    foreach (var coordmember in singlenode.Members)
+                    {
+                        if (coordmember.Dimension.Equals(datadimension))
+                        {
+                            // The nodes built for earlier dimensions are extended in place with
+                            // this dimension's member, not copied.
+                            foreach(var existingnode in existingnodes)
+                            {
+                                existingnode.Members.Add(coordmember);
+                                newnodes.Add(existingnode);
+                            }
+                        }
+                    }
+                }
+
+                // If no member belongs to this dimension, the list becomes empty and the next
+                // dimension seeds fresh nodes.
+                returnnodes = newnodes;
+            }
+
+            return returnnodes;
+        }
+
+        public static List<Node> UpdateValueSplitter(List<Node> inputnodes, Cube targetcube)
+        {
+            var returnnodes = new List<Node>();
+
+            foreach (var inputnode in inputnodes)
+            {
+                var members = new List<Node>();
+
+                foreach (var thismember in inputnode.Members)
+                {
+                    // The nodes built for the previous member become the prior nodes this member
+                    // is added to, so members are combined in the order they appear on the input
+                    // node.
+                    var parentnodes = members;
+                    members = new List<Node>();
+                    
+                    GetUpdateChildrenSplit(thismember, parentnodes, inputnode.Value, inputnode.Measure, ref members, targetcube.Dimensions[thismember.Dimension]);
+                }
+
+                foreach (var member in members)
+                {
+                    returnnodes.Add(member);
+                }
+            }
+            return returnnodes;
+        }
+
+        public static void GetUpdateChildrenSplit(Member thismember, List<Node> priornodes, double membervalue, Measure thismeasure, ref List<Node> newnodes, Dimension memberdimension)
+        {
+            if (priornodes.Count < 1)
+            {
+                var newnode = new Node();
+                newnode.Value = membervalue;
+                newnode.Measure = thismeasure;
+                newnode.Members.Add(thismember);
+
+                newnodes.Add(newnode);
+
+                foreach (var member in memberdimension.Members.Where(testmember => thismember.Children.Contains(testmember.ID)))
+                {
+                    // Each child receives the parent's value divided by the number of child IDs
+                    // listed on the parent, so 120 over 3 children gives 40 each, and a grandchild
+                    // among 4 gets 10.
+                    GetUpdateChildrenSplit(member, priornodes, membervalue / thismember.Children.Count, thismeasure, ref newnodes, memberdimension);
+                }
+            }
+            else
+            {
+                foreach (var thisnode in priornodes)
+                {
+                    // This appends to the existing node instances rather than copies, so the same
+                    // node objects are updated in place.
+                    thisnode.Members.Add(thismember);
+                    thisnode.Value = membervalue;
+                    newnodes.Add(thisnode);
+                }
+
+                foreach (var member in memberdimension.Members.Where(testmember => thismember.Children.Contains(testmember.ID)))
+                {
+                    GetUpdateChildrenSplit(member, priornodes, membervalue / thismember.Children.Count, thismeasure, ref newnodes, memberdimension);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns true only when every member and the measure are Constant; a node with no members
+        /// is decided by its measure alone.
+        /// </summary>
+        public static bool CheckCalculations(Node thisnode)
+        {
+            var returnbool = true;
+            foreach (var member in thisnode.Members)
+            {
+                if (member.Consolidation != ConsolidationTypes.Constant)
+                {
+                    returnbool = false;
+                }
+            }
+
+            if (thisnode.Measure.Consolidation != ConsolidationTypes.Constant)
+            {
+                returnbool = false;
+            }
+
+            return returnbool;
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Obdetec.Cubed.Structures;
+using Obdetec.Cubed.Structures.XMLA;
+using Obdetec.Cubed.Engine.Databases;
+using Obdetec.Cubed.Engine.Query;
+using Obdetec.Cubed.Engine.Persistence;
+using Obdetec.Cubed.Utilities.Logging;
+
+namespace Obdetec.Cubed.Engine.XMLA
+{
+    /// <summary>
+    /// The Cubed ExecutionManager class.
+    /// </summary>
+    public static class ExecutionManager
+    {
+        /// <summary>
+        /// Executes the specified command.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="properties">The properties.</param>
+        /// <param name="settings">The settings.</param>
+        /// <param name="username">The username.</param>
+        /// <param name="cubes">The cubes.</param>
+        /// <param name="multidimensional">if set to <c>true</c> [multidimensional].</param>
+        /// <returns></returns>
+        public static object Execute(Command command, PropertyList properties, ServerSettings settings, string username, List<Cube> cubes, bool multidimensional)
+        {
+            if (multidimensional == true)
+            {
+                QueryManager myQm = new QueryManager(properties, command.Statement, properties.Format, properties.Content, settings, cubes, username);
+                myQm.Validate();
+                if (myQm.IsValid == true)
+                {
+                    if (myQm.Execute() == true)
+                    {
+                        if (myQm.Format == FormatTypes.Multidimensional)
+                            return myQm.MDDataSet as MDDataSet;
+                        else if (myQm.Format == FormatTypes.Tabular)
+                            return myQm.DataSet as DataSet;
+                        else if (myQm.Format == FormatTypes.Rowset && myQm.MDDataSet != null && myQm.MDDataSet.Cells.Count > 0)
+                            return myQm.MDDataSet as MDDataSet;
+                        else if (myQm.Format == FormatTypes.Rowset && myQm.DataSet != null && myQm.DataSet.Tables.Count > 0 && myQm.DataSet.Tables[0].Rows.Count > 0)
+                            return myQm.DataSet as DataSet;
+                        else
+                            throw new XMLAException("No data was returned by the query.", null, string.Empty);
+                    }
+                    else
+                    {
+                        string errors = string.Empty;
+                        foreach (string invalid in myQm.Errors)
+                            errors += invalid + Environment.NewLine;
+                        throw new XMLAException(errors, null, string.Empty);
+                    }
+                }
+                else
+                {
+                    string errors = string.Empty;
+                    foreach (string invalid in myQm.Errors)
+                        errors += invalid + Environment.NewLine;
+                    throw new XMLAException(errors, null, string.Empty);
+                }
+            }
+            else
+            {
+                DataSet ds = new DataSet();
+                MDDataSet mds = new MDDataSet();
+
+                foreach (Cube cube in cubes)
+                {
+                    if (cube.Name.ToUpper().Equals(properties.Cube.ToUpper()))
+                    {
+                        foreach (Datasource myDs in cube.Datasources)
+                        {
+                            if (myDs.Name.ToUpper().Equals(properties.DataSourceInfo.ToUpper()))
+                            {
+                                DatabaseManager dm = new DatabaseManager(myDs.Provider);
+                                dm.Provider.ConnectorInstance.Open();
+                                ds = dm.Provider.ConnectorInstance.SelectRecords(command.Statement);
+                            }
+                        }
+                    }
+                }
+
+                if (properties.Format == FormatTypes.Multidimensional)
+                {
+                    mds = new MDDataSet();
+                    mds.FromDataSet(ds);
+                    if (mds.OlapInfo != null && mds.OlapInfo.CubeInfo != null && mds.OlapInfo.CubeInfo.MDDataSetCube != null && mds.Axes != null && mds.Cells != null)
+                    {
+                        new LoggingManager(SettingsManager.Settings).Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + mds.OlapInfo.CubeInfo.MDDataSetCube.CubeName + Environment.NewLine + "The results returned were: " + Environment.NewLine + "Axes: " + mds.Axes.Count.ToString() + ", Total Cells: " + mds.Cells.Count.ToString(), LoggingTypes.Informational);
+                    }
+                    return mds;
+                }
+                else
+                {
+                    if (ds.Tables.Count > 0)
+                    {
+                        new LoggingManager(SettingsManager.Settings).Write("Relational query", "A relational query was executed. " + Environment.NewLine + "The results returned were: " + Environment.NewLine + ds.Tables[0].Rows.Count.ToString(), LoggingTypes.Informational);
+                    }
+                    return ds;
+                }
+            }
+        }
+    }
+}
