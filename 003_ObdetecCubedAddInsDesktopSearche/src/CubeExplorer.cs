@@ -194,7 +194,7 @@ namespace Obdetec.Cubed.AddIns.DesktopSearches
 
                 CubedCommand cmd = new CubedCommand(MDXCommand.Text, conn);
                 cmd.Properties.Cube = this.AvailableCubes[new Guid(this.SelectedCube.SelectedValue.ToString())].Name;
-                cmd.Properties.Content = ContentTypes.DataIncluded;
+                cmd.Properties.Content = ContentTypes.SchemaData;
                 cmd.Properties.Format = FormatTypes.Multidimensional;
                 cmd.Properties.IncludeZeros = IncludeZeroValues.Checked;
                 MDDataSet result = cmd.ExecuteMDDataSet();

@@ -210,8 +210,8 @@ namespace Obdetec.Cubed.AddIns.DesktopSearches
                 CubedCommand cmd = new CubedCommand(SQLCommand.Text, conn);
                 cmd.Properties.Cube = this.AvailableCubes[new Guid(this.SelectedCube.SelectedValue)].Name;
                 cmd.Properties.DataSourceInfo = this.AvailableCubes[new Guid(this.SelectedCube.SelectedValue)].Datasources[new Guid(this.SelectedDatasource.SelectedValue.ToString())].Name;
-                cmd.Properties.Content = ContentTypes.DataIncluded;
-                cmd.Properties.Format = FormatTypes.Relational;
+                cmd.Properties.Content = ContentTypes.SchemaData;
+                cmd.Properties.Format = FormatTypes.Tabular;
                 cmd.Properties.IncludeZeros = IncludeZeroValues.Checked;
                 System.Data.DataSet dataset = cmd.ExecuteRelationalDataSet();
                 conn.Close();

@@ -852,7 +852,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                     case "ANCESTORS": mbr.Relationship = MemberRelationship.Ancestors; break;
                     case "CHILDREN": mbr.Relationship = MemberRelationship.Children; break;
                     case "COUSINS": mbr.Relationship = MemberRelationship.Cousins; break;
-                    case "PARENTS": mbr.Relationship = MemberRelationship.Parents; break;
+                    case "PARENTS": mbr.Relationship = MemberRelationship.Parent; break;
                     default: mbr.Relationship = MemberRelationship.Self; break;
                 }
             }
@@ -1154,7 +1154,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                     {
                         QueryInfo.addFunction(
                             (MDMFunction)slicerHelper.addFunction(
-                                (MDMFunction)((Token)fToken).ParseToken(ref expression,
+                                ((Token)fToken).ParseToken(ref expression,
                                                     ref i,
                                                     match.Value.ToUpper(),
                                                     ref QueryInfo)));

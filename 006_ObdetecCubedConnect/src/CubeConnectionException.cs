@@ -12,6 +12,12 @@ namespace Obdetec.Cubed.Connect
         string stacktrace;
         Exception innerexception;
 
+        public CubeConnectionException(string ErrorMessage) : this(ErrorMessage, null, string.Empty) { }
+
+
+        public CubeConnectionException(string ErrorMessage, Exception OriginalException) : this(ErrorMessage, OriginalException, string.Empty) { }
+
+
         public CubeConnectionException(string ErrorMessage, Exception OriginalException, string Details)
         {
             innerexception = OriginalException;

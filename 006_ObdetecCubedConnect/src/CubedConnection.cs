@@ -360,7 +360,7 @@ namespace Obdetec.Cubed.Connect
                 // object this connection already holds.
                 case ServiceEndPointType.NamedPipes:
                     break;
-                case ServiceEndPointType.TCPIP:
+                case ServiceEndPointType.NetTcp:
                     connectionstring = "net.tcp://" 
                                     + this._connectiondetails.EndPoint.Server
                                     + ":"
@@ -422,7 +422,7 @@ namespace Obdetec.Cubed.Connect
                     }
                     break;
 
-                case ServiceEndPointType.HTTP:
+                case ServiceEndPointType.Soap:
 
                     connectionstring = "http://" 
                                     + this._connectiondetails.EndPoint.Server

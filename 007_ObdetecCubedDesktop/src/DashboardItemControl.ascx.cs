@@ -156,7 +156,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -181,7 +181,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -195,7 +195,7 @@ namespace Obdetec.Cubed.Desktop
 				// told before any immediate refresh runs.
 				DashboardItem.RefreshInterval = int.Parse(RefreshInterval.SelectedValue);
 				MinutesToRefresh = DashboardItem.RefreshInterval;
-				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.PropertiesUpdated, DashboardItem);
+				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.ChangeRefresh, DashboardItem);
 				OnItemEvent(data);
 
 				// "Refresh Now" runs the search at once, then the list goes back to its first
@@ -212,7 +212,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -222,7 +222,7 @@ namespace Obdetec.Cubed.Desktop
 			try
 			{
 
-				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.MovedLeft, DashboardItem);
+				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.MoveLeft, DashboardItem);
 				OnItemEvent(data);
 			}
 			catch (Exception ex)
@@ -231,7 +231,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -241,7 +241,7 @@ namespace Obdetec.Cubed.Desktop
 			try
 			{
 
-				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.MovedRight, DashboardItem);
+				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.MoveRight, DashboardItem);
 				OnItemEvent(data);
 			}
 			catch (Exception ex)
@@ -250,7 +250,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -260,7 +260,7 @@ namespace Obdetec.Cubed.Desktop
 			try
 			{
 
-				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.ResultsOpened, DashboardItem);
+				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.Open, DashboardItem);
 				OnItemEvent(data);
 			}
 			catch (Exception ex)
@@ -269,7 +269,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -279,7 +279,7 @@ namespace Obdetec.Cubed.Desktop
 			try
 			{
 
-				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.Removed, DashboardItem);
+				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.Remove, DashboardItem);
 				OnItemEvent(data);
 			}
 			catch (Exception ex)
@@ -288,7 +288,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -317,7 +317,7 @@ namespace Obdetec.Cubed.Desktop
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
 					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.UI);
+					_logginger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}

@@ -161,7 +161,7 @@ namespace Obdetec.Cubed.Desktop
                         LoggedConnectionString = Regex.Replace(LoggedConnectionString, "Password=[^;]*", "Password=*****", RegexOptions.IgnoreCase);
                     }
 
-                    Logger.Write("User Connection String", LoggedConnectionString, LoggingTypes.Trace);
+                    Logger.Write("User Connection String", LoggedConnectionString, LoggingTypes.Event);
 
                     
                 }
@@ -171,7 +171,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
 
@@ -187,7 +187,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -243,7 +243,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -266,7 +266,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
 
@@ -301,7 +301,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -315,7 +315,7 @@ namespace Obdetec.Cubed.Desktop
             if (ConnectionString == null)
             {
                 LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                Logger.Write("Failed user access attempt detected", "User: " + HttpContext.Current.User.Identity.Name + " attempted to access Cubed Desktop but the could not authenticate to the server.", LoggingTypes.Warn);
+                Logger.Write("Failed user access attempt detected", "User: " + HttpContext.Current.User.Identity.Name + " attempted to access Cubed Desktop but the could not authenticate to the server.", LoggingTypes.MinorError);
                 return false;
             }
             else
@@ -336,7 +336,7 @@ namespace Obdetec.Cubed.Desktop
                 {
 
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write("Failed user access attempt detected", "User: " + HttpContext.Current.User.Identity.Name + " attempted to access Cubed Desktop but had no rights to any cubes.", LoggingTypes.Warn);
+                    Logger.Write("Failed user access attempt detected", "User: " + HttpContext.Current.User.Identity.Name + " attempted to access Cubed Desktop but had no rights to any cubes.", LoggingTypes.MinorError);
 
                     return false;
                 }

@@ -118,7 +118,7 @@ namespace Obdetec.Cubed.Desktop
                  (((System.Collections.Generic.IList<string>)ConfigurationManager.AppSettings.AllKeys).Contains("LoggingLevel")))
                 {
                     LoggingManager log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, LoggingTypes.Error);
+                    log.Write(ex, LoggingTypes.MinorError);
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace Obdetec.Cubed.Desktop
                 var dash = WebDesktopManager.ReadDashboard(System.Web.HttpContext.Current.User.Identity.Name);
                 switch (args.Action)
                 {
-                    case DashboardItemActionTypes.Delete:
+                    case DashboardItemActionTypes.Remove:
                         // Delete only clears the rendered cell when the item is still in the
                         // stored dashboard.
                         if (dash.Items.Contains(args.Item.ID))
@@ -142,13 +142,13 @@ namespace Obdetec.Cubed.Desktop
                             this.RemoveItemFromDashboard(args.Item);
                         }
                         break;
-                    case DashboardItemActionTypes.Search:
+                    case DashboardItemActionTypes.Open:
                         // Opening a search does not change the layout, but the dashboard is still
                         // saved and the panel updated below.
                         WebDesktopManager.OpenSearch(System.Web.HttpContext.Current.User.Identity.Name, args.Item.Search, args.Item.Result);
                         break;
                     // Edit replaces the stored item by ID, or adds it if it is not there.
-                    case DashboardItemActionTypes.Edit:
+                    case DashboardItemActionTypes.ChangeRefresh:
                         if (dash.Items.Contains(args.Item.ID))
                         {
                             dash.Items.Remove(args.Item.ID);
@@ -248,7 +248,7 @@ namespace Obdetec.Cubed.Desktop
                   (((System.Collections.Generic.IList<string>)ConfigurationManager.AppSettings.AllKeys).Contains("LoggingLevel")))
                 {
                     LoggingManager log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, LoggingTypes.Error);
+                    log.Write(ex, LoggingTypes.MinorError);
                 }
             }
         }

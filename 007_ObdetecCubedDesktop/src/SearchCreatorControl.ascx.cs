@@ -99,7 +99,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }
@@ -197,7 +197,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }
@@ -256,7 +256,7 @@ namespace Obdetec.Cubed.Desktop
                     ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     Utilities.Logging.LoggingManager log = new Obdetec.Cubed.Utilities.Logging.LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    log.Write(ex, Structures.LoggingTypes.Web);
+                    log.Write(ex, Structures.LoggingTypes.MinorError);
                 }
             }
         }

@@ -120,7 +120,7 @@ namespace Obdetec.Cubed.Desktop
                 if (Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingPath") && Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingLevel"))
                 {
                     LoggingManager Log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Log.Write(error, LoggingTypes.All);
+                    Log.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -145,7 +145,7 @@ namespace Obdetec.Cubed.Desktop
                 if (Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingPath") && Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingLevel"))
                 {
                     LoggingManager Log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Log.Write(error, LoggingTypes.All);
+                    Log.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -179,7 +179,7 @@ namespace Obdetec.Cubed.Desktop
                 if (Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingPath") && Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingLevel"))
                 {
                     LoggingManager Log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Log.Write(error, LoggingTypes.All);
+                    Log.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace Obdetec.Cubed.Desktop
                 if (Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingPath") && Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingLevel"))
                 {
                     LoggingManager Log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Log.Write(error, LoggingTypes.All);
+                    Log.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -220,7 +220,7 @@ namespace Obdetec.Cubed.Desktop
                 if (Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingPath") && Array.Exists<string>(ConfigurationManager.AppSettings.AllKeys, element => element == "LoggingLevel"))
                 {
                     LoggingManager Log = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Log.Write(error, LoggingTypes.All);
+                    Log.Write(error, LoggingTypes.MinorError);
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace Obdetec.Cubed.Desktop
                 if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") && ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
                 {
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-                    Logger.Write(error, LoggingTypes.Error);
+                    Logger.Write(error, LoggingTypes.MinorError);
                 }
             }
         }

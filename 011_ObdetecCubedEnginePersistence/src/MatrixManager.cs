@@ -552,8 +552,8 @@ namespace Obdetec.Cubed.Engine.Persistence
                 // The function is named with the same data table prefix followed by
                 // "_GetAncestorsTable_" and the cube name.
                 if (!connector.CreateFunction(SettingsManager.Settings.DataTablePrefix + "_GetAncestorsTable_" + cube.Name,
-                        SQLFunctionTypes.Table, parameternames, parametertypes, string.Empty,
-                        "[", "]", thisgenerator, DataCreationTypes.Decimal, true))
+                        SQLFunctionTypes.InlineTable, parameternames, parametertypes, string.Empty,
+                        "[", "]", thisgenerator, DataCreationTypes.ValueField, true))
                 {
                     connector.Rollback();
                     throw new MatrixManagerException("Error creating data matrix value aggregator for cube " + cube.Name, null, string.Empty);
@@ -654,18 +654,18 @@ namespace Obdetec.Cubed.Engine.Persistence
             List<string> thesefieldnames = new List<string>();
             List<DataCreationTypes> thesefieldtypes = new List<DataCreationTypes>();
             thesefieldnames.Add("ID");
-            thesefieldtypes.Add(DataCreationTypes.Text);
+            thesefieldtypes.Add(DataCreationTypes.UniqueIdentifier);
             foreach (Dimension thisdimension in cube.Dimensions)
             {
                 thesefieldnames.Add(thisdimension.Name);
-                thesefieldtypes.Add(DataCreationTypes.Flag);
+                thesefieldtypes.Add(DataCreationTypes.UniqueIdentifier);
             }
             thesefieldnames.Add("Measure");
-            thesefieldtypes.Add(DataCreationTypes.Flag);
+            thesefieldtypes.Add(DataCreationTypes.UniqueIdentifier);
             thesefieldnames.Add("Aggregated Value");
-            thesefieldtypes.Add(DataCreationTypes.Numeric);
+            thesefieldtypes.Add(DataCreationTypes.ValueField);
             thesefieldnames.Add("Leaf Node");
-            thesefieldtypes.Add(DataCreationTypes.Boolean);
+            thesefieldtypes.Add(DataCreationTypes.YesNoField);
             fieldnames = thesefieldnames.ToArray();
             fieldtypes = thesefieldtypes.ToArray();
 
@@ -684,10 +684,10 @@ namespace Obdetec.Cubed.Engine.Persistence
                 // "@Sales_Region_level". The same transformation is repeated in GetFunctionQuery
                 // and must stay identical.
                 theseparameternames.Add("@" + thisdimension.Name.Replace(' ', '_') + "_level");
-                theseparametertypes.Add(DataCreationTypes.Long);
+                theseparametertypes.Add(DataCreationTypes.NumberField);
             }
             theseparameternames.Add("@measure");
-            theseparametertypes.Add(DataCreationTypes.Flag);
+            theseparametertypes.Add(DataCreationTypes.UniqueIdentifier);
             parameternames = theseparameternames.ToArray();
             parametertypes = theseparametertypes.ToArray();
 
@@ -722,7 +722,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
             thisgenerator.AddField(
                 SettingsManager.Settings.DataTablePrefix + "_" + cube.Name, "Aggregated Value", "Aggregated Value",
-                SQLFieldFunctionTypes.Sum);
+                SQLFieldFunctionTypes.SUM);
 
             thisgenerator.AddListFilter(SettingsManager.Settings.DataTablePrefix + "_" + cube.Name, "Measure",
                 new List<object>(new object[] { "@measure" }));

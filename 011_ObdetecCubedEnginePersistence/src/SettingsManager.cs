@@ -141,7 +141,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
                 LoggingManager logger = new LoggingManager(settings);
                 // The logger is built from the new settings because none were loaded to say where
                 // logs go.
-                logger.Write(e,LoggingTypes.Error);
+                logger.Write(e,LoggingTypes.MinorError);
                 //Set settings to defaults
                 settings.RootUsers.Add(user.Domain + @"\" + user.UserName);
                 foreach (CubedFunctionDescription description in AddInManager.Functions) {
@@ -160,7 +160,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
                         settings.StorageProvider = function;
                 }
                 settings.LogDirectory = Information.LoggingDirectory;
-                settings.LogLevel = LoggingLevels.Errors;
+                settings.LogLevel = LoggingLevels.Low;
                 // Tables are later named from this prefix, e.g. "Cubed_Structures_Cubes".
                 settings.StructuresTableName = "Cubed_Structures";
                 settings.DataTablePrefix = "Cubed_Data";

@@ -18,6 +18,10 @@ namespace Obdetec.Cubed.Engine.Persistence {
         /// </summary>
         Exception innerexception;
 
+        public StorageAccessException(string ErrorMessage) : this(ErrorMessage, null, string.Empty) { }
+
+        public StorageAccessException(string ErrorMessage, Exception OriginalException) : this(ErrorMessage, OriginalException, string.Empty) { }
+
         /// <summary>
         /// Initializes a new instance of the StorageAccessException class.
         /// </summary>

@@ -12,6 +12,7 @@ using Attribute = Obdetec.Cubed.Structures.Attribute;
 
 namespace Obdetec.Cubed.Engine.Persistence
 {
+    using MemberGenerator = Obdetec.Cubed.Structures.MemberGenerator;
     /// <summary>
     /// Static store for cube definitions. It holds two caches (full cubes and cube headers), a
     /// queue of cubes waiting to be saved, and a shared reference-data snapshot used while reading.
@@ -103,7 +104,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             selectquery.AddPrimaryTable(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0]);
             selectquery.Aggregate = false;
             selectquery.UniqueValues = false;
-            selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0], DataDefinitions.CubeFieldNames[0], SQLFieldFunctionTypes.noaggregate);
+            selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0], DataDefinitions.CubeFieldNames[0], SQLFieldFunctionTypes.None);
 
             DataSet selectresult = datamanager.SelectRecords(selectquery);
 
@@ -161,7 +162,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             selectquery.AddPrimaryTable(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0]);
             selectquery.Aggregate = false;
             selectquery.UniqueValues = false;
-            selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0], DataDefinitions.CubeFieldNames[0], SQLFieldFunctionTypes.noaggregate);
+            selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0], DataDefinitions.CubeFieldNames[0], SQLFieldFunctionTypes.None);
 
             DataSet selectresult = datamanager.SelectRecords(selectquery);
 
@@ -250,7 +251,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
             foreach (string field in DataDefinitions.CubeFieldNames)
             {
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Cubes", field, field, SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Cubes", field, field, SQLFieldFunctionTypes.None);
             }
             selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_Cubes", DataDefinitions.CubeFieldNames[0], new List<object>(new object[] { cubeid }));
 
@@ -397,7 +398,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             selectquery.UniqueValues = false;
             foreach (string field in allfields)
             {
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_" + tablename, field, field, SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_" + tablename, field, field, SQLFieldFunctionTypes.None);
             }
 
             DataSet selectresult = datamanager.SelectRecords(selectquery);
@@ -479,7 +480,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
             foreach (string field in DataDefinitions.MemberFieldNames)
             {
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Members", field, field, SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Members", field, field, SQLFieldFunctionTypes.None);
             }
             selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_Members", DataDefinitions.MemberFieldNames[3], new List<object>(new object[] { dimensionid }));
 
@@ -662,7 +663,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
             foreach (string field in DataDefinitions.DimensionFieldNames)
             {
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Dimensions", field, field, SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_Dimensions", field, field, SQLFieldFunctionTypes.None);
             }
             selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_Dimensions", DataDefinitions.DimensionFieldNames[0], new List<object>(new object[] { dimensionid }));
 
@@ -1544,7 +1545,7 @@ namespace Obdetec.Cubed.Engine.Persistence
                 // Range rows are written only for range-type dimensions, and member tables only
                 // for dbtable dimensions. A generator's other parts are not stored for other
                 // types.
-                if (dimension.MemberType == MemberTypes.ranges)
+                if (dimension.MemberType == MemberTypes.Filter)
                 {
                     fieldvalues = new List<object>();
 
@@ -1588,7 +1589,7 @@ namespace Obdetec.Cubed.Engine.Persistence
                     throw new CubeManagerException("Error Inserting Record into Database.");
                 }
 
-                if (dimension.MemberType == MemberTypes.dbtable)
+                if (dimension.MemberType == MemberTypes.Identifier)
                 {
                     foreach (MemberTableDetails thistable in thisgenerator.MemberTables)
                     {
@@ -2670,7 +2671,7 @@ namespace Obdetec.Cubed.Engine.Persistence
                 selectquery.Aggregate = false;
                 selectquery.UniqueValues = false;
 
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearches", DataDefinitions.DesktopSearchFieldNames[0], DataDefinitions.DesktopSearchFieldNames[0], SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearches", DataDefinitions.DesktopSearchFieldNames[0], DataDefinitions.DesktopSearchFieldNames[0], SQLFieldFunctionTypes.None);
 
                 DataSet selectresult = datamanager.SelectRecords(selectquery);
 
@@ -2735,7 +2736,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
             foreach (string field in DataDefinitions.DesktopSearchFieldNames)
             {
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearches", field, field, SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearches", field, field, SQLFieldFunctionTypes.None);
             }
             selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_DesktopSearches", DataDefinitions.DesktopSearchFieldNames[0], new List<object>(new object[] { searchid }));
 
@@ -2772,7 +2773,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
                 foreach (string field in DataDefinitions.DesktopSearchResultFieldNames)
                 {
-                    selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearchResults", field, field, SQLFieldFunctionTypes.noaggregate);
+                    selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearchResults", field, field, SQLFieldFunctionTypes.None);
                 }
                 selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_DesktopSearchResults", DataDefinitions.DesktopSearchResultFieldNames[1], new List<object>(new object[] { returnsearch.ID }));
 
@@ -2800,7 +2801,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
                 foreach (string field in DataDefinitions.DesktopSearchIndexFieldNames)
                 {
-                    selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearchIndexes", field, field, SQLFieldFunctionTypes.noaggregate);
+                    selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopSearchIndexes", field, field, SQLFieldFunctionTypes.None);
                 }
                 selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_DesktopSearchIndexes", DataDefinitions.DesktopSearchIndexFieldNames[1], new List<object>(new object[] { returnsearch.ID }));
 
@@ -2843,7 +2844,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             selectquery.Aggregate = false;
             selectquery.UniqueValues = false;
 
-            selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopDashboards", DataDefinitions.DesktopDashboardFieldNames[0], DataDefinitions.DesktopDashboardFieldNames[0], SQLFieldFunctionTypes.noaggregate);
+            selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopDashboards", DataDefinitions.DesktopDashboardFieldNames[0], DataDefinitions.DesktopDashboardFieldNames[0], SQLFieldFunctionTypes.None);
             selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_DesktopDashboards", DataDefinitions.DesktopDashboardFieldNames[1], new List<object>(new object[] { EncryptionManager.EncryptString(username) }));
 
             DataSet selectresult = datamanager.SelectRecords(selectquery);
@@ -2883,7 +2884,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
             foreach (string field in DataDefinitions.DesktopDashboardFieldNames)
             {
-                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopDashboards", field, field, SQLFieldFunctionTypes.noaggregate);
+                selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopDashboards", field, field, SQLFieldFunctionTypes.None);
             }
             selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_DesktopDashboards", DataDefinitions.DesktopDashboardFieldNames[0], new List<object>(new object[] { dashboardid }));
 
@@ -2901,7 +2902,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
                 foreach (string field in DataDefinitions.DesktopDashboardItemFieldNames)
                 {
-                    selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopDashboardItems", field, field, SQLFieldFunctionTypes.noaggregate);
+                    selectquery.AddField(SettingsManager.Settings.StructuresTableName + "_DesktopDashboardItems", field, field, SQLFieldFunctionTypes.None);
                 }
                 selectquery.AddListFilter(SettingsManager.Settings.StructuresTableName + "_DesktopDashboardItems", DataDefinitions.DesktopDashboardItemFieldNames[1], new List<object>(new object[] { returndashboard.ID }));
 

@@ -128,6 +128,10 @@ namespace Obdetec.Cubed.Engine.Persistence
         string message;
         string stacktrace;
         Exception innerexception;
+        public CubeManagerException(string ErrorMessage) : this(ErrorMessage, null, string.Empty) { }
+
+        public CubeManagerException(string ErrorMessage, Exception OriginalException) : this(ErrorMessage, OriginalException, string.Empty) { }
+
         public CubeManagerException(string ErrorMessage, Exception OriginalException, string Details)
         {
             this.innerexception = OriginalException;

@@ -146,6 +146,8 @@ namespace Obdetec.Cubed.Engine.Query
             {
                 for (int i = 0; i < mddataset.Axes[axisdepth].Tuples.Count; i++)
                 {
+                    // When the measures axis is the only axis, it yields just the current measure's cell.
+                    if (mddataset.Axes[axisdepth].Members[0].Dimension.ToUpper() == "MEASURES" && i != axiscollection.CellIndices[axisdepth]) { continue; }
                     // Each tuple works on its own deep copy of the base node, made by an XML round
                     // trip. The members added for one tuple therefore never leak into the next
                     // tuple or back to the caller's node.

@@ -285,7 +285,7 @@ namespace Obdetec.Cubed.Engine.Query
                 {
                     //Check format as the multidimensional object won't be placed in the output if its
                     //format type is tabular - it must be multidimensional to be returned
-                    if (_format == FormatTypes.Multidimensional || ((_content == ContentTypes.DataOnly) || (_content == ContentTypes.SchemaAndData)) && _format == FormatTypes.Native)
+                    if (_format == FormatTypes.Multidimensional || ((_content == ContentTypes.Data) || (_content == ContentTypes.SchemaData)) && _format == FormatTypes.Native)
                     {
                         //Check that a data set has already been produced for this query and return it
                         if ((_executed.HasValue) && (_executed.Value == true))
@@ -313,7 +313,7 @@ namespace Obdetec.Cubed.Engine.Query
                     //Check format as the tabular object won't be placed in the output if its
                     //format type is multidimensional - it must be tabular to be returned or the
                     //content must be set to schema only
-                    if (_format == FormatTypes.Tabular || (_content == ContentTypes.SchemaOnly && _format == FormatTypes.Native))
+                    if (_format == FormatTypes.Tabular || (_content == ContentTypes.Schema && _format == FormatTypes.Native))
                     {
                         //Check that a data set has already been produced for this query and return it
                         if ((_executed.HasValue) && (_executed.Value == true))
@@ -591,7 +591,7 @@ namespace Obdetec.Cubed.Engine.Query
                     //Execute the Update query
                     return Execute(ref _cellsupdated);
                 }
-                else if (_querytype == MDMStatementTypes.Query && _format == FormatTypes.Tabular || _content == ContentTypes.SchemaOnly && _format == FormatTypes.Native)
+                else if (_querytype == MDMStatementTypes.Query && _format == FormatTypes.Tabular || _content == ContentTypes.Schema && _format == FormatTypes.Native)
                 {
                     //Execute the Select query as a dataset
                     return Execute(ref _dataset);
@@ -634,7 +634,7 @@ namespace Obdetec.Cubed.Engine.Query
                     {
                         //Log the query
                     LoggingManager logger = new LoggingManager(Persistence.SettingsManager.Settings);
-                    logger.Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + _selectquery.Cube + Environment.NewLine + "The results returned were: " + Environment.NewLine + dataset.Tables[0].Rows.Count.ToString(), LoggingTypes.Query);
+                    logger.Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + _selectquery.Cube + Environment.NewLine + "The results returned were: " + Environment.NewLine + dataset.Tables[0].Rows.Count.ToString(), LoggingTypes.Event);
                         
                     }
                     return true;
@@ -1073,7 +1073,7 @@ namespace Obdetec.Cubed.Engine.Query
                         LoggingManager logger = new LoggingManager(Persistence.SettingsManager.Settings);
                         // The log line needs both cells and axes. A successful fill without them
                         // is still marked executed.
-                        logger.Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + _selectquery.Cube + Environment.NewLine + "The results returned were: " + Environment.NewLine + "Axes: " + mddataset.Axes.Count.ToString() + ", Total Cells: " + mddataset.Cells.Count.ToString(), LoggingTypes.Query);
+                        logger.Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + _selectquery.Cube + Environment.NewLine + "The results returned were: " + Environment.NewLine + "Axes: " + mddataset.Axes.Count.ToString() + ", Total Cells: " + mddataset.Cells.Count.ToString(), LoggingTypes.Event);
                     }
                     return true;
                 }

@@ -58,14 +58,15 @@ namespace Obdetec.Cubed.Engine.QueryModel
         }
 
         /// <summary>
-        /// Operations is appended with every entry again on each call without being cleared: after
-        /// a second add it holds three strings (first, first, second).
+        /// Operations is rebuilt from every entry on each call, so it holds each operation once, in
+        /// order, as its text.
         /// </summary>
         public MdmOperationMember[] addOperationToken(MDMOperationTokenHelper operationToken)
         {
             MdmOperationMember llm = new MdmOperationMember();
             llm.Member = operationToken;
             operations.Add(llm);
+            Operations.Clear();
             foreach (MdmOperationMember m in operations)
             {
                 Operations.Add(m.Member.ToString());
@@ -81,6 +82,7 @@ namespace Obdetec.Cubed.Engine.QueryModel
             MdmOperationMember llm = new MdmOperationMember();
             llm.Member = operationMember;
             operations.Add(llm);
+            Operations.Clear();
             foreach (MdmOperationMember m in operations)
             {
                 Operations.Add(m.Member.ToString());

@@ -25,5 +25,13 @@ namespace Obdetec.Cubed.Engine.QueryModel
         }
 
         #endregion
+
+        /// <summary>
+        /// The member name, as stored in a calculated member's Operations.
+        /// </summary>
+        public override string ToString()
+        {
+            return MemberName;
+        }
     }
 }

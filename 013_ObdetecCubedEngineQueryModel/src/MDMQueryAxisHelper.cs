@@ -19,8 +19,8 @@ namespace Obdetec.Cubed.Engine.QueryModel
         }
         
         /// <summary>
-        /// Any type other than the four named, including null or different case, falls back to
-        /// ROWS.
+        /// Any type other than those named, including null or different case, falls back to
+        /// Rows. SLICER has no position, so it is None.
         /// </summary>
         public MDMQueryAxisHelper(string name,string type)
         {
@@ -28,20 +28,26 @@ namespace Obdetec.Cubed.Engine.QueryModel
             switch (type)
             {
                 case "ROWS":
-                    AxisType = MDMQueryAxisType.ROWS;
+                    AxisType = MDMQueryAxisType.Rows;
             break;
                 case "COLUMNS":
-                    AxisType = MDMQueryAxisType.COLUMNS;
+                    AxisType = MDMQueryAxisType.Columns;
             break;
                 case "PAGES":
-                    AxisType = MDMQueryAxisType.PAGES;
+                    AxisType = MDMQueryAxisType.Pages;
             break;
                 case "CHAPTERS":
-                    AxisType = MDMQueryAxisType.CHAPTERS;
+                    AxisType = MDMQueryAxisType.Chapters;
+            break;
+                case "SECTIONS":
+                    AxisType = MDMQueryAxisType.Sections;
+            break;
+                case "SLICER":
+                    AxisType = MDMQueryAxisType.None;
             break;
 
             default:
-                    AxisType = MDMQueryAxisType.ROWS;
+                    AxisType = MDMQueryAxisType.Rows;
             break;
             }
         }

@@ -13,7 +13,7 @@ namespace Obdetec.Cubed.Engine.QueryModel
         public void SerializeStatement(MDMQuery statement,string location)
         {
             // Only QUERY statements are written; any other type writes nothing.
-            if (((MDMStatement)statement).StatementType == MDMStatementTypes.QUERY)
+            if (((MDMStatement)statement).StatementType == MDMStatementTypes.Query)
             {
                 QueryBuilder qb = new QueryBuilder();
                 qb.SerializeQuery( statement,location);
@@ -28,14 +28,14 @@ namespace Obdetec.Cubed.Engine.QueryModel
         {
             if(statement!=null)
             {
-                if (statement.StatementType == MDMStatementTypes.QUERY)
+                if (statement.StatementType == MDMStatementTypes.Query)
             {
                 QueryBuilder qb = new QueryBuilder();
                 return qb.SerializeQuery((MDMQuery)statement);
 
                 }
 
-                if (statement.StatementType == MDMStatementTypes.UPDATE)
+                if (statement.StatementType == MDMStatementTypes.Update)
                 {
                     UpdateBuilder ub = new UpdateBuilder();
                     return ub.SerializeUpdate((MDMUpdate)statement);

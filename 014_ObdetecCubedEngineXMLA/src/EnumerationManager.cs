@@ -67,7 +67,7 @@ namespace Obdetec.Cubed.Engine.XMLA
             if (EnumRequests.Count == 0 || EnumRequests.Contains("FormatType"))
             {
                 dt.Rows.Add("FormatType", "The format of the data to return", "String", "Tabular", "Returns a flat or hierarchical rowset", "1");
-                dt.Rows.Add("FormatType", "The format of the data to return", "String", "MultiDimensional", "Returns a multi-dimensional dataset", "2");
+                dt.Rows.Add("FormatType", "The format of the data to return", "String", "Multidimensional", "Returns a multi-dimensional dataset", "2");
                 dt.Rows.Add("FormatType", "The format of the data to return", "String", "Native", "Returns whatever is deemed to be the most appropriate for the query", "3");
             }
             if (EnumRequests.Count == 0 || EnumRequests.Contains("MDXSupportType"))

@@ -39,9 +39,9 @@ namespace Obdetec.Cubed.Engine.XMLA
                             return myQm.MDDataSet as MDDataSet;
                         else if (myQm.Format == FormatTypes.Tabular)
                             return myQm.DataSet as DataSet;
-                        else if (myQm.Format == FormatTypes.Rowset && myQm.MDDataSet != null && myQm.MDDataSet.Cells.Count > 0)
+                        else if (myQm.Format == FormatTypes.Native && myQm.MDDataSet != null && myQm.MDDataSet.Cells.Count > 0)
                             return myQm.MDDataSet as MDDataSet;
-                        else if (myQm.Format == FormatTypes.Rowset && myQm.DataSet != null && myQm.DataSet.Tables.Count > 0 && myQm.DataSet.Tables[0].Rows.Count > 0)
+                        else if (myQm.Format == FormatTypes.Native && myQm.DataSet != null && myQm.DataSet.Tables.Count > 0 && myQm.DataSet.Tables[0].Rows.Count > 0)
                             return myQm.DataSet as DataSet;
                         else
                             throw new XMLAException("No data was returned by the query.", null, string.Empty);
@@ -87,9 +87,10 @@ namespace Obdetec.Cubed.Engine.XMLA
                 {
                     mds = new MDDataSet();
                     mds.FromDataSet(ds);
+                    mds.OlapInfo.CubeInfo.MDDataSetCube.CubeName = properties.Cube;
                     if (mds.OlapInfo != null && mds.OlapInfo.CubeInfo != null && mds.OlapInfo.CubeInfo.MDDataSetCube != null && mds.Axes != null && mds.Cells != null)
                     {
-                        new LoggingManager(SettingsManager.Settings).Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + mds.OlapInfo.CubeInfo.MDDataSetCube.CubeName + Environment.NewLine + "The results returned were: " + Environment.NewLine + "Axes: " + mds.Axes.Count.ToString() + ", Total Cells: " + mds.Cells.Count.ToString(), LoggingTypes.Informational);
+                        new LoggingManager(SettingsManager.Settings).Write("Multi-dimensional query", "A query was executed on the cube: " + Environment.NewLine + mds.OlapInfo.CubeInfo.MDDataSetCube.CubeName + Environment.NewLine + "The results returned were: " + Environment.NewLine + "Axes: " + mds.Axes.Count.ToString() + ", Total Cells: " + mds.Cells.Count.ToString(), LoggingTypes.Event);
                     }
                     return mds;
                 }
@@ -97,7 +98,7 @@ namespace Obdetec.Cubed.Engine.XMLA
                 {
                     if (ds.Tables.Count > 0)
                     {
-                        new LoggingManager(SettingsManager.Settings).Write("Relational query", "A relational query was executed. " + Environment.NewLine + "The results returned were: " + Environment.NewLine + ds.Tables[0].Rows.Count.ToString(), LoggingTypes.Informational);
+                        new LoggingManager(SettingsManager.Settings).Write("Relational query", "A relational query was executed. " + Environment.NewLine + "The results returned were: " + Environment.NewLine + ds.Tables[0].Rows.Count.ToString(), LoggingTypes.Event);
                     }
                     return ds;
                 }

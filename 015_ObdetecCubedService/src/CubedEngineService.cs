@@ -52,7 +52,7 @@ namespace Obdetec.Cubed.Service
                         user.UserName = windowsidentity.Name;
                     }
 
-                    logger.Write("Login Record", @"The user: " + user.Domain + @"\" + user.UserName + @" logged in.", LoggingTypes.Information);
+                    logger.Write("Login Record", @"The user: " + user.Domain + @"\" + user.UserName + @" logged in.", LoggingTypes.Event);
                 }
                 else
                 {
@@ -88,7 +88,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -114,7 +114,7 @@ namespace Obdetec.Cubed.Service
                 //Next, if the user wants to connect in admin mode, make sure their account is an administrator.
                 if (connectionparameters.Admin)
                 {
-                    logger.Write("Administrator Access", @"The user: " + UserManager.CurrentUser.DomainUserName.ToUpper() + @" accessed the system as an administrator. Their connection string was: " + connectionstring, LoggingTypes.Information);
+                    logger.Write("Administrator Access", @"The user: " + UserManager.CurrentUser.DomainUserName.ToUpper() + @" accessed the system as an administrator. Their connection string was: " + connectionstring, LoggingTypes.Event);
 
                     bool isrootuser = false;
                     foreach (string testrootuser in SettingsManager.Settings.RootUsers)
@@ -131,7 +131,7 @@ namespace Obdetec.Cubed.Service
                     }
                     else
                     {
-                        logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                        logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                         connectionparameters = null;
                         return connectionparameters;
                     }
@@ -141,7 +141,7 @@ namespace Obdetec.Cubed.Service
             }
             else
             {
-                logger.Write("Security Access Violation", "User attempted to connect to Cubed as a different identity than that which was authenticated. User: " + UserManager.CurrentUser.DomainUserName + " was refused access, as they tried to connect as user: " + connectionparameters.Domain + @"\" + connectionparameters.UserName, LoggingTypes.Error);
+                logger.Write("Security Access Violation", "User attempted to connect to Cubed as a different identity than that which was authenticated. User: " + UserManager.CurrentUser.DomainUserName + " was refused access, as they tried to connect as user: " + connectionparameters.Domain + @"\" + connectionparameters.UserName, LoggingTypes.MinorError);
                 connectionparameters = null;
                 return connectionparameters;
             }
@@ -190,7 +190,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -238,7 +238,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -291,7 +291,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -325,7 +325,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -356,7 +356,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -390,7 +390,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -444,7 +444,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -498,7 +498,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -551,7 +551,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -601,7 +601,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -638,7 +638,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -672,7 +672,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -709,7 +709,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -743,7 +743,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return null;
@@ -785,7 +785,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -823,7 +823,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -833,7 +833,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -866,7 +866,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return new Guid();
                 }
                 else
@@ -885,7 +885,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return new Guid();
@@ -918,7 +918,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -928,7 +928,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -963,7 +963,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -973,7 +973,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1007,7 +1007,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1017,7 +1017,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1051,7 +1051,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1061,7 +1061,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1096,7 +1096,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1106,7 +1106,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1139,7 +1139,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1149,7 +1149,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1185,7 +1185,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1201,7 +1201,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1239,7 +1239,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1251,7 +1251,7 @@ namespace Obdetec.Cubed.Service
             {
                 if (logger != null)
                 {
-                    logger.Write(ex, LoggingTypes.Error);
+                    logger.Write(ex, LoggingTypes.MinorError);
                 }
 
                 return false;
@@ -1285,7 +1285,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1295,7 +1295,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return false;
             }
@@ -1323,7 +1323,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -1355,7 +1355,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return false;
                 }
 
@@ -1364,7 +1364,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return false;
             }
@@ -1398,7 +1398,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return;
                 }
 
@@ -1406,7 +1406,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
             }
         }
 
@@ -1436,7 +1436,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return;
                 }
 
@@ -1454,7 +1454,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
             }
         }
 
@@ -1483,7 +1483,7 @@ namespace Obdetec.Cubed.Service
 
                 if (!isrootuser)
                 {
-                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.Error);
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
                     return;
                 }
 
@@ -1492,7 +1492,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
             }
         }
 
@@ -1538,7 +1538,7 @@ namespace Obdetec.Cubed.Service
                 catch (Exception ex)
                 {
                     LoggingManager logger = new LoggingManager(SettingsManager.Settings);
-                    logger.Write(ex, LoggingTypes.Critical);
+                    logger.Write(ex, LoggingTypes.MajorError);
                 }
             }
         }
@@ -1615,7 +1615,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return false;
             }
@@ -1640,7 +1640,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return false;
             }
@@ -1665,7 +1665,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -1689,7 +1689,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -1714,7 +1714,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -1739,7 +1739,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return null;
             }
@@ -1765,7 +1765,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return false;
             }
@@ -1790,7 +1790,7 @@ namespace Obdetec.Cubed.Service
             }
             catch (Exception ex)
             {
-                logger.Write(ex, LoggingTypes.Error);
+                logger.Write(ex, LoggingTypes.MinorError);
 
                 return false;
             }

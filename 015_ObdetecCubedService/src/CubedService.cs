@@ -26,7 +26,7 @@ namespace Obdetec.Cubed.Service
         foreach (string err in errors)
         { err_list += err + Environment.NewLine; }
 
-        logger.Write("Error starting Cubed service", "Errors occurred while trying to start the service. The details were: " + err_list, LoggingTypes.Error);
+        logger.Write("Error starting Cubed service", "Errors occurred while trying to start the service. The details were: " + err_list, LoggingTypes.MinorError);
 
         // Shut down whatever part of the engine did start before stopping the service.
         ServiceManager.StopService();

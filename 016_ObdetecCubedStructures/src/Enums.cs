@@ -41,7 +41,13 @@ namespace Obdetec.Cubed.Structures
         /// Writesback the item at a specific index (used for lists).
         /// </summary>
         [EnumMember]
-        Writeback = 6
+        Writeback = 6,
+        [EnumMember]
+        Product = 7,
+        [EnumMember]
+        MatrixResults = 8,
+        [EnumMember]
+        CalculateHierarchical = 9
     }
 
 
@@ -105,7 +111,15 @@ namespace Obdetec.Cubed.Structures
         /// An aggregation is performed, then every cube element is processed for calculations
         /// </summary>
         [EnumMember]
-        AggregateAndCalculate = 3
+        AggregateAndCalculate = 3,
+        [EnumMember]
+        Constant = 4,
+        [EnumMember]
+        Always = 5,
+        [EnumMember]
+        Never = 6,
+        [EnumMember]
+        CalculateFromSumOfChildren = 7
     }
 
     /// <summary>
@@ -398,7 +412,14 @@ namespace Obdetec.Cubed.Structures
         /// Group By function
         /// </summary>
         [EnumMember]
-        GROUP = 6
+        GROUP = 6,
+        /// <summary>
+        /// No function: the field is read as it is
+        /// </summary>
+        [EnumMember]
+        None = 7,
+        [EnumMember]
+        PRODUCT = 8
     }
 
     /// <summary>

@@ -29,15 +29,15 @@ namespace Obdetec.Cubed.Structures.Query
             {
                 if (this is MDMQuery)
                 {
-                    return MDMStatementTypes.SELECT;
+                    return MDMStatementTypes.Query;
                 }
                 else if (this is MDMUpdate)
                 {
-                    return MDMStatementTypes.UPDATE;
+                    return MDMStatementTypes.Update;
                 }
                 else
                 {
-                    return MDMStatementTypes.ALTER;
+                    return MDMStatementTypes.Alter;
                 }
             }
         }

@@ -535,21 +535,21 @@ namespace Obdetec.Cubed.Structures.Query
     public enum MDMQueryAxisType
     {
         /// <summary>
-        /// The numbers follow axis positions: COLUMNS is 0, ROWS 1, and so on. SLICER is -1 so it
-        /// sorts before them.
+        /// The numbers follow axis positions: Columns is 0, Rows 1, and so on. None (no position,
+        /// as for the slicer) is -1 so it sorts before them.
         /// </summary>
         [System.Xml.Serialization.XmlEnum("SLICER")]
-        SLICER = -1,
+        None = -1,
         [System.Xml.Serialization.XmlEnum("COLUMNS")]
-        COLUMNS = 0,
+        Columns = 0,
         [System.Xml.Serialization.XmlEnum("ROWS")]
-        ROWS = 1,
+        Rows = 1,
         [System.Xml.Serialization.XmlEnum("PAGES")]
-        PAGES = 2,
+        Pages = 2,
         [System.Xml.Serialization.XmlEnum("CHAPTERS")]
-        CHAPTERS = 3,
+        Chapters = 3,
         [System.Xml.Serialization.XmlEnum("SECTIONS")]
-        SECTIONS = 4,
+        Sections = 4,
     }
 
     [Flags()]
@@ -561,11 +561,11 @@ namespace Obdetec.Cubed.Structures.Query
         /// statement.
         /// </summary>
         [System.Xml.Serialization.XmlEnum("Select")]
-        SELECT = 0x0001,
+        Query = 0x0001,
         [System.Xml.Serialization.XmlEnum("Update")]
-        UPDATE = 0x0002,
+        Update = 0x0002,
         [System.Xml.Serialization.XmlEnum("Alter")]
-        ALTER = 0x0003,
+        Alter = 0x0003,
     }
 
     [Flags()]
@@ -575,6 +575,8 @@ namespace Obdetec.Cubed.Structures.Query
         /// <summary>
         /// The XmlEnum names, not the numbers, are what appear in the Relationship attribute.
         /// </summary>
+        [System.Xml.Serialization.XmlEnum("Default")]
+        Default = 0x00000000, //Named member, as the engine adds it
         [System.Xml.Serialization.XmlEnum("Self")]
         Self = 0x00000001, //Exists
         [System.Xml.Serialization.XmlEnum("Siblings")]
@@ -582,13 +584,15 @@ namespace Obdetec.Cubed.Structures.Query
         [System.Xml.Serialization.XmlEnum("Cousins")]
         Cousins = 0x00000003, //Hack: Needs dimension as well
         [System.Xml.Serialization.XmlEnum("Parents")]
-        Parents = 0x00000004, //Exists: needs dimension
+        Parent = 0x00000004, //Exists: needs dimension
         [System.Xml.Serialization.XmlEnum("Ancestors")]
         Ancestors = 0x00000005, //Exists: needs dimension
         [System.Xml.Serialization.XmlEnum("Children")]
         Children = 0x00000006, //Exists: needs dimension
         [System.Xml.Serialization.XmlEnum("Descendants")]
         Descendants = 0x00000007, //Exists: needs dimension
+        [System.Xml.Serialization.XmlEnum("LevelMembers")]
+        LevelMembers = 0x00000008, //Every member on the member's level
     }
 
     [Flags()]

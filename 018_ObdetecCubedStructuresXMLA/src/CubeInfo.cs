@@ -15,22 +15,22 @@ namespace Obdetec.Cubed.Structures.XMLA
         /// <summary>
         /// The cube is created on first read, so MDDataSetCube is never null to callers.
         /// </summary>
-        private Cube cube;
+        private CubeType cube;
 
         /// <remarks/>
         /// <summary>Cube described by the dataset.</summary>
         [DataMember()]
-        public Cube MDDataSetCube
+        public CubeType MDDataSetCube
         {
             get
             {
                 if (cube == null)
                 {
-                    cube = new Cube();
+                    cube = new CubeType();
                 }
                 return cube;
             }
-            // Null may be assigned; the next get then builds a new empty Cube.
+            // Null may be assigned; the next get then builds a new empty CubeType.
             set { cube = value; }
         }
 

@@ -40,6 +40,7 @@ namespace Obdetec.Cubed.Structures.XMLA
 
         /// <remarks/>
 	    [DataMember()]
+	    [System.Xml.Serialization.XmlIgnore()]
 	    public System.Type ValueType 
         {
 			get
@@ -56,6 +57,14 @@ namespace Obdetec.Cubed.Structures.XMLA
 			{
                 _valuetype = value;
 			}
+		}
+
+        /// <remarks/>
+        /// <summary>ValueType by name, for XML serialization, which cannot write a Type.</summary>
+	    public string ValueTypeName
+        {
+			get { return ValueType.AssemblyQualifiedName; }
+			set { _valuetype = value == null ? null : Type.GetType(value); }
 		}
    }
 }

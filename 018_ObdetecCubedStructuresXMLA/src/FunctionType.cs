@@ -37,6 +37,7 @@ namespace Obdetec.Cubed.Structures.XMLA
 
         /// <remarks/>
 	    [DataMember()]
+	    [System.Xml.Serialization.XmlIgnore()]
 	    public Type ReturnType {
 		    get {
 			    return _returntype;
@@ -44,6 +45,13 @@ namespace Obdetec.Cubed.Structures.XMLA
 		    set {
 			    _returntype = value;
 		    }
+	    }
+
+        /// <remarks/>
+        /// <summary>ReturnType by name, for XML serialization, which cannot write a Type.</summary>
+	    public string ReturnTypeName {
+		    get { return _returntype == null ? null : _returntype.AssemblyQualifiedName; }
+		    set { _returntype = value == null ? null : Type.GetType(value); }
 	    }
 
         /// <remarks/>

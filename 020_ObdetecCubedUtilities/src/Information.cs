@@ -22,9 +22,8 @@ namespace Obdetec.Cubed.Utilities
             {
                 String codebase;
                 codebase = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-                codebase = codebase.Replace('/', '\\');
-                codebase = codebase.Substring(8, codebase.Length - 8);
-                codebase = codebase.Substring(0, codebase.LastIndexOf('\\') + 1);
+                codebase = new Uri(codebase).LocalPath;
+                codebase = codebase.Substring(0, codebase.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 return codebase;
             }
         }

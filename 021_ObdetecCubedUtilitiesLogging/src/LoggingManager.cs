@@ -32,9 +32,9 @@ namespace Obdetec.Cubed.Utilities.Logging
         /// </summary>
         public LoggingManager()
         {
-            // With the level set to None, every Write call returns without touching the disk, so
+            // With the level set to Disabled, every Write call returns without touching the disk, so
             // the empty path is never used to build a file name.
-            _loglevel = LoggingLevels.None;
+            _loglevel = LoggingLevels.Disabled;
             _logpath = string.Empty;
         }
 
@@ -84,8 +84,8 @@ namespace Obdetec.Cubed.Utilities.Logging
             switch (logtype)
             {
                 case LoggingTypes.Event:
-                    // Events are written only at the Both level. The Errors level drops them.
-                    if (_loglevel == LoggingLevels.Both)
+                    // Events are written from the Medium level up. The Low level drops them.
+                    if (_loglevel >= LoggingLevels.Medium)
                     {
                         string newmessage = "------------------------------------[" + DateTime.Now.ToString() + "]----[Event]-----";
                         newmessage += Environment.NewLine;
@@ -102,8 +102,8 @@ namespace Obdetec.Cubed.Utilities.Logging
                         File.AppendAllText(EventLogPath, newmessage);
                     }
                     break;
-                case LoggingTypes.Error:
-                    if (_loglevel == LoggingLevels.Both || _loglevel == LoggingLevels.Errors)
+                case LoggingTypes.MinorError:
+                    if (_loglevel >= LoggingLevels.Low)
                     {
                         string newmessage = "------------------------------------[" + DateTime.Now.ToString() + "]----[Error]-----";
                         newmessage += Environment.NewLine;
@@ -115,11 +115,11 @@ namespace Obdetec.Cubed.Utilities.Logging
                         File.AppendAllText(ErrorLogPath, newmessage);
                     }
                     break;
-                case LoggingTypes.CriticalError:
-                    // Critical errors are written at both the Errors and the Both levels. They
+                case LoggingTypes.MajorError:
+                    // Critical errors are written at every level but Disabled. They
                     // share the error file and carry the same "[Error]" tag as ordinary errors, so
                     // the two cannot be told apart in the log.
-                    if (_loglevel != LoggingLevels.None)
+                    if (_loglevel != LoggingLevels.Disabled)
                     {
                         string newmessage = "------------------------------------[" + DateTime.Now.ToString() + "]----[Error]-----";
                         newmessage += Environment.NewLine;
@@ -144,7 +144,7 @@ namespace Obdetec.Cubed.Utilities.Logging
             switch (logtype)
             {
                 case LoggingTypes.Event:
-                    if (_loglevel == LoggingLevels.Both)
+                    if (_loglevel >= LoggingLevels.Medium)
                     {
                         string newmessage = "------------------------------------[" + DateTime.Now.ToString() + "]----[Event]-----";
                         newmessage += Environment.NewLine;
@@ -158,8 +158,8 @@ namespace Obdetec.Cubed.Utilities.Logging
                         File.AppendAllText(EventLogPath, newmessage);
                     }
                     break;
-                case LoggingTypes.Error:
-                    if (_loglevel == LoggingLevels.Both || _loglevel == LoggingLevels.Errors)
+                case LoggingTypes.MinorError:
+                    if (_loglevel >= LoggingLevels.Low)
                     {
                         string newmessage = "------------------------------------[" + DateTime.Now.ToString() + "]----[Error]-----";
                         newmessage += Environment.NewLine;
@@ -171,10 +171,10 @@ namespace Obdetec.Cubed.Utilities.Logging
                         File.AppendAllText(ErrorLogPath, newmessage);
                     }
                     break;
-                case LoggingTypes.CriticalError:
+                case LoggingTypes.MajorError:
                     // This follows the same level rule as the critical-error case in the
                     // header-and-message overload.
-                    if (_loglevel != LoggingLevels.None)
+                    if (_loglevel != LoggingLevels.Disabled)
                     {
                         string newmessage = "------------------------------------[" + DateTime.Now.ToString() + "]----[Error]-----";
                         newmessage += Environment.NewLine;

@@ -693,7 +693,7 @@ namespace Obdetec.Cubed.Designer {
 
 						break;
 
-					case AttributeValueTypes.MultipleSelectionList:
+					case AttributeValueTypes.MultiSelectList:
 
 						MultiSelectListAttributeValuePanel.Visible = true;
 
@@ -814,7 +814,7 @@ namespace Obdetec.Cubed.Designer {
 
 					break;
 
-				case AttributeValueTypes.MultipleSelectionList:
+				case AttributeValueTypes.MultiSelectList:
 
 					foreach (ListViewItem currentitem in MultiSelectListAttributeValue.Items) {
 						if (currentitem.Checked) {

@@ -143,7 +143,7 @@ namespace Obdetec.Cubed.Designer
                 // Remembered here so that Save writes back to the attribute whose values were
                 // opened last.
                 _editingattributeid = new Guid(CurrentAttributesGrid.Rows[e.RowIndex].Cells["AttributeID"].Value.ToString());
-                if (_editingcube.Dimensions[_dimensionid].Attributes[_editingattributeid].ValueType == AttributeValueTypes.String || _editingcube.Dimensions[_dimensionid].Attributes[_editingattributeid].ValueType == AttributeValueTypes.Enumeration)
+                if (_editingcube.Dimensions[_dimensionid].Attributes[_editingattributeid].ValueType == AttributeValueTypes.Text || _editingcube.Dimensions[_dimensionid].Attributes[_editingattributeid].ValueType == AttributeValueTypes.List)
                 {
                     if (CurrentAttributesGrid.Columns[e.ColumnIndex].Name == "AttributeValues")
                     {
@@ -190,7 +190,7 @@ namespace Obdetec.Cubed.Designer
 			    }
 		    }
 
-		    var newattrib = new Attribute(name, _editingcube.Dimensions[_dimensionid], AttributeValueTypes.Integer, new List<string>());
+		    var newattrib = new Attribute(name, _editingcube.Dimensions[_dimensionid], AttributeValueTypes.Number, new List<string>());
 		    _editingcube.Dimensions[_dimensionid].Attributes.Add(newattrib);
 		    BindGrid();
 		    // Reports whether the grid has a selected row after rebinding, not whether the add

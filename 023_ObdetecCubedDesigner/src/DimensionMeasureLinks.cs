@@ -109,7 +109,7 @@ namespace Obdetec.Cubed.Designer
                 {
                     // Static dimensions get the two-value link and all others the five-value link.
                     // In both cases every value starts empty.
-                    if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Static)
+                    if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Identifier)
                     {
                         MeasureLink newlink = new MeasureLink(measure, string.Empty);
                         _editingcube.Dimensions[_dimensionid].MeasureLinks.Add(newlink);

@@ -834,7 +834,7 @@ namespace Obdetec.Cubed.Designer
         CurrentMemberGeneratorsPanel.Visible = false;
 
         //Show the configuration panel to match the type of member group and hide the rest        
-        if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Ranges)
+        if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Filter)
         {
           //Show the ranges configuration panel
           RangesPanel.Visible = true;
@@ -1049,7 +1049,7 @@ namespace Obdetec.Cubed.Designer
           newvf.FieldName = MemberFilterField.Text;
           if (FilterListCheckBox.Checked)
           {
-            newvf.FilterType = FilterTypes.AcceptList;
+            newvf.FilterType = FilterTypes.List;
             foreach (string acceptablevalue in FilterValuesList.Items)
             {
               newvf.AcceptableValues.Add(acceptablevalue);
@@ -1057,7 +1057,7 @@ namespace Obdetec.Cubed.Designer
           }
           else
           {
-            newvf.FilterType = FilterTypes.Filter;
+            newvf.FilterType = FilterTypes.Range;
             newvf.UpperValue = UpperLimit.Text;
             newvf.LowerValue = LowerLimit.Text;
           }
@@ -1225,7 +1225,7 @@ namespace Obdetec.Cubed.Designer
         LoadMemberFilterTableFields();
         if (_editingcube.Dimensions[_dimensionid].MemberGenerators[_editinggeneratorid].MemberTables[_editingtabledetailsid].Filter != null)
         {
-          if (_editingcube.Dimensions[_dimensionid].MemberGenerators[_editinggeneratorid].MemberTables[_editingtabledetailsid].Filter.FilterType == FilterTypes.Filter)
+          if (_editingcube.Dimensions[_dimensionid].MemberGenerators[_editinggeneratorid].MemberTables[_editingtabledetailsid].Filter.FilterType == FilterTypes.Range)
           {
             FilterValuesList.Items.Clear();
             AddNewValue.Text = string.Empty;

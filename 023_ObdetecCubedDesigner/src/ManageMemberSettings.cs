@@ -70,7 +70,7 @@ namespace Obdetec.Cubed.Designer
             // Unique members are identified by a table, a filter field and a value list or range.
             // All other member types use a ';'-separated unique key, and the filter controls are
             // disabled.
-            if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Unique)
+            if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Identifier)
             {
                 MemberFilterField.Enabled = true;
                 MemberUniqueKey.Enabled = false;
@@ -159,7 +159,7 @@ namespace Obdetec.Cubed.Designer
                 _editingcube.Dimensions[_dimensionid].Members[_memberid].Sign = (Signage)Enum.Parse(typeof(Signage), MemberSignage.Text);
                 _editingcube.Dimensions[_dimensionid].Members[_memberid].Consolidation = (ConsolidationTypes)Enum.Parse(typeof(ConsolidationTypes), MemberConsolidationType.Text);
                 _editingcube.Dimensions[_dimensionid].Members[_memberid].Aggregation = (AggregationTypes)Enum.Parse(typeof(AggregationTypes), MemberAggregationType.Text);
-                if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Unique)
+                if (_editingcube.Dimensions[_dimensionid].MemberType == MemberTypes.Identifier)
                 {
                     _editingcube.Dimensions[_dimensionid].Members[_memberid].Tablename = MemberTable.Text;
                     _editingcube.Dimensions[_dimensionid].Members[_memberid].Filter.FieldName = MemberFilterField.Text;

@@ -169,7 +169,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                 LoggingManager log = new LoggingManager(SettingsManager.Settings);
 
                 // Write the Log
-                log.Write("Error calculating formula for member using " + this.Name, string.Join(Environment.NewLine, errorlist.ToArray()), LoggingTypes.Errors);
+                log.Write("Error calculating formula for member using " + this.Name, string.Join(Environment.NewLine, errorlist.ToArray()), LoggingTypes.MinorError);
 
                 // A failed compile returns 0, the same as a formula that yields 0. The log is the
                 // only way to tell them apart.
@@ -246,7 +246,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                 LoggingManager log = new LoggingManager(SettingsManager.Settings);
 
                 // Write the Log
-                log.Write("Error calculating formula for measure using " + this.Name, string.Join(Environment.NewLine, errorlist.ToArray()), LoggingTypes.Errors);
+                log.Write("Error calculating formula for measure using " + this.Name, string.Join(Environment.NewLine, errorlist.ToArray()), LoggingTypes.MinorError);
 
                 return 0;
             }

@@ -148,7 +148,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             {
                 foreach (System.CodeDom.Compiler.CompilerError _compilererror in results.Errors) { _errors.Add(_compilererror.ErrorText); }
                 LoggingManager _loggingmanager = new LoggingManager(SettingsManager.Settings);
-                _loggingmanager.Write("Error calculating formula for member using " + Name, string.Join(Environment.NewLine, _errors.ToArray()), LoggingTypes.Error);
+                _loggingmanager.Write("Error calculating formula for member using " + Name, string.Join(Environment.NewLine, _errors.ToArray()), LoggingTypes.MinorError);
                 // On compile failure the message is logged and 0 is returned, so a broken formula
                 // cannot be told apart from a real zero.
                 return 0;
@@ -207,7 +207,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             {
                 foreach (System.CodeDom.Compiler.CompilerError _compilererror in results.Errors) { _errors.Add(_compilererror.ErrorText); }
                 LoggingManager _loggingmanager = new LoggingManager(SettingsManager.Settings);
-                _loggingmanager.Write("Error calculating formula for measure using " + Name, string.Join(Environment.NewLine, _errors.ToArray()), LoggingTypes.Error);
+                _loggingmanager.Write("Error calculating formula for measure using " + Name, string.Join(Environment.NewLine, _errors.ToArray()), LoggingTypes.MinorError);
                 return 0;
             }
             #endregion

@@ -125,7 +125,7 @@ namespace Obdetec.Cubed.Engine.Formulas
                 // A logger is built from the current settings on every failure, so only the error
                 // path pays this cost.
                 LoggingManager logger = new LoggingManager(SettingsManager.Settings);
-                logger.Write(exc, LoggingTypes.Critical);
+                logger.Write(exc, LoggingTypes.MajorError);
                 // A failing formula yields zero, so callers cannot tell a failure from a genuine
                 // zero result without checking the log.
                 return 0;
@@ -149,7 +149,7 @@ namespace Obdetec.Cubed.Engine.Formulas
             catch (Exception exc)
             {
                 LoggingManager logger = new LoggingManager(SettingsManager.Settings);
-                logger.Write(exc, LoggingTypes.Critical);
+                logger.Write(exc, LoggingTypes.MajorError);
                 // Same rule as for measures: the failure is logged as critical and zero stands in
                 // for the member value.
                 return 0;

@@ -3,11 +3,9 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Obdetec.Prana;
 using Obdetec.Cubed;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Engine.Persistence;
-using Obdetec.Cubed.Engine.Interfaces;
 
 namespace Obdetec.Cubed.Engine
 {

@@ -195,7 +195,7 @@ namespace Obdetec.Cubed.Engine
                                             case AggregationTypes.Product:
                                                 datapointertoaggregate.Value = pointeragg.Value + measurevalue;
                                                 break;
-                                            case AggregationTypes.MaximumValue:
+                                            case AggregationTypes.Maximum:
 
                                                 // For Maximum the larger of the stored value and the
                                                 // new value is kept. Minimum below keeps the
@@ -208,7 +208,7 @@ namespace Obdetec.Cubed.Engine
                                                     datapointertoaggregate.Value = pointeragg.Value;
                                                 }
                                                 break;
-                                            case AggregationTypes.MinimumValue:
+                                            case AggregationTypes.Minimum:
 
                                                 if (measurevalue < pointeragg.Value) {
                                                     datapointertoaggregate.Value = measurevalue;
@@ -244,13 +244,13 @@ namespace Obdetec.Cubed.Engine
                                                 case AggregationTypes.Product:
                                                     newnode.Value = newnode.Value + writtennodes.Nodes[newnode.ID].Value;
                                                     break;
-                                                case AggregationTypes.MaximumValue:
+                                                case AggregationTypes.Maximum:
                                                     if (writtennodes.Nodes[newnode.ID].Value > newnode.Value)
                                                     {
                                                         newnode.Value = writtennodes.Nodes[newnode.ID].Value;
                                                     }
                                                     break;
-                                                case AggregationTypes.MinimumValue:
+                                                case AggregationTypes.Minimum:
                                                     if (writtennodes.Nodes[newnode.ID].Value < newnode.Value)
                                                     {
                                                         newnode.Value = writtennodes.Nodes[newnode.ID].Value;
@@ -374,13 +374,13 @@ namespace Obdetec.Cubed.Engine
                     // Checking the joined tables first keeps two dimensions that share a linking
                     // table from joining it twice.
                     if (!selectstatement.Tables.Contains(link.LinkingTable)) {
-                        selectstatement.AddJoinedTable(link.LinkingTable, link.LinkingTableMeasureLinkIDColumn, cube.Measures[measureid].TableName, link.MeasureTableMemberIDColumn);
+                        selectstatement.AddJoinedTable(link.LinkingTable, link.LinkingTableMeasureLinkIDColumn, cube.Measures[measureid].TableName, link.MeasureTableMemberIDColumn, SQLJoinTypes.Inner);
                     }
-                    selectstatement.AddField(link.LinkingTable, link.LinkingTableMemberIDColumn, dimension.Name, SQLFieldFunctionTypes.Field);
+                    selectstatement.AddField(link.LinkingTable, link.LinkingTableMemberIDColumn, dimension.Name, SQLFieldFunctionTypes.None);
                 }
                 else if (link.MeasureTableMemberIDColumn != string.Empty)
                 {
-                    selectstatement.AddField(cube.Measures[measureid].TableName, link.MeasureTableMemberIDColumn, dimension.Name, SQLFieldFunctionTypes.Field);
+                    selectstatement.AddField(cube.Measures[measureid].TableName, link.MeasureTableMemberIDColumn, dimension.Name, SQLFieldFunctionTypes.None);
                 }
                 else
                 {
@@ -540,10 +540,10 @@ namespace Obdetec.Cubed.Engine
             {
                 // Each column is aliased with the dimension name. WriteAggregatedRow reads the
                 // member ID back from this exact name.
-                selectstatement.AddField("AncestorsTable_" + cube.Name, currentdimension.Name, currentdimension.Name, SQLFieldFunctionTypes.Field);
+                selectstatement.AddField("AncestorsTable_" + cube.Name, currentdimension.Name, currentdimension.Name, SQLFieldFunctionTypes.None);
             }
 
-            selectstatement.AddField("AncestorsTable_" + cube.Name, "measure", "measure", SQLFieldFunctionTypes.Field);
+            selectstatement.AddField("AncestorsTable_" + cube.Name, "measure", "measure", SQLFieldFunctionTypes.None);
             
             // The aggregate function follows the measure's aggregation type. A type with no case
             // here gets no Aggregated Value column, and WriteAggregatedRow then has nothing to
@@ -551,19 +551,19 @@ namespace Obdetec.Cubed.Engine
             switch (currentmeasure.Aggregation)
             {
                 case AggregationTypes.Sum:
-                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.Sum);
+                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.SUM);
                     break;
                 case AggregationTypes.Product:
-                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.Product);
+                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.PRODUCT);
                     break;
-                case AggregationTypes.MaximumValue:
-                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.Max);
+                case AggregationTypes.Maximum:
+                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.MAX);
                     break;
-                case AggregationTypes.MinimumValue:
-                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.Min);
+                case AggregationTypes.Minimum:
+                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.MIN);
                     break;
                 case AggregationTypes.Average:
-                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.Average);
+                    selectstatement.AddField("AncestorsTable_" + cube.Name, "Aggregated Value", "Aggregated Value", SQLFieldFunctionTypes.AVG);
                     break;
             }
 
@@ -885,17 +885,17 @@ namespace Obdetec.Cubed.Engine
             switch (aggregationtype)
             {
                 case AggregationTypes.Average:
-                    return SQLFieldFunctionTypes.Average;
+                    return SQLFieldFunctionTypes.AVG;
                 case AggregationTypes.Product:
-                    return SQLFieldFunctionTypes.Product;
-                case AggregationTypes.MaximumValue:
-                    return SQLFieldFunctionTypes.Max;
-                case AggregationTypes.MinimumValue:
-                    return SQLFieldFunctionTypes.Min;
+                    return SQLFieldFunctionTypes.PRODUCT;
+                case AggregationTypes.Maximum:
+                    return SQLFieldFunctionTypes.MAX;
+                case AggregationTypes.Minimum:
+                    return SQLFieldFunctionTypes.MIN;
                 case AggregationTypes.Sum:
-                    return SQLFieldFunctionTypes.Sum;
+                    return SQLFieldFunctionTypes.SUM;
                 default:
-                    return SQLFieldFunctionTypes.Sum;
+                    return SQLFieldFunctionTypes.SUM;
             }
         }
         

@@ -73,14 +73,14 @@ namespace Obdetec.Cubed.Engine
                     foreach (Obdetec.Cubed.Structures.MemberGenerator thisgenerator in dimension.MemberGenerators)
                     {
                         // find all members
-                        if (dimension.MemberType == MemberTypes.ValueIsAlphanumeric)
+                        if (dimension.MemberType == MemberTypes.Filter)
                         {
                             // Alphanumeric dimensions take members from ranges instead of member
                             // tables. This branch ends with continue, so none of the table,
                             // relationship, total or duplicate steps below run for them.
                             DataSet membersfound = new DataSet();
                             GenericKeyCollection<Guid, Member> newmembers;
-                            if (thisgenerator.Ranges.RangeType == RangeTypes.Query)
+                            if (thisgenerator.Ranges.RangeType == RangeTypes.UniqueValues)
                             {
                                 // get members from query
                                 SQLQueryGenerator rquery = new SQLQueryGenerator();
@@ -164,7 +164,7 @@ namespace Obdetec.Cubed.Engine
                             // Related tables are left-joined so rows from the primary table are
                             // kept even when no related row exists.
                             if (detail.RelatedTable != null && detail.RelatedTable != string.Empty)
-                                memberquery.AddJoinedTable(detail.Table, detail.PrimaryKey, detail.RelatedTable, detail.RelatedKey, SQLJoinTypes.Left);
+                                memberquery.AddJoinedTable(detail.Table, detail.PrimaryKey, detail.RelatedTable, detail.RelatedKey, SQLJoinTypes.LeftOuter);
                         }
 
                         // add fields from each table
@@ -187,7 +187,7 @@ namespace Obdetec.Cubed.Engine
                                 // tables point at it. The right join keeps every row of the link
                                 // table.
                                 if (!memberquery.Tables.Contains(detail.ParentLink.ParentTable))
-                                    memberquery.AddJoinedTable(detail.ParentLink.ParentTable, detail.ParentLink.MemberIDField, detail.Table, detail.PrimaryKey, SQLJoinTypes.Right);
+                                    memberquery.AddJoinedTable(detail.ParentLink.ParentTable, detail.ParentLink.MemberIDField, detail.Table, detail.PrimaryKey, SQLJoinTypes.RightOuter);
                                 memberquery.AddField(detail.ParentLink.ParentTable, detail.ParentLink.ParentIDField, detail.ParentLink.ParentTable + "#" + detail.ParentLink.ParentIDField, SQLFieldFunctionTypes.None);
                             }
 
