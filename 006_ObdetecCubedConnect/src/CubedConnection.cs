@@ -356,10 +356,6 @@ namespace Obdetec.Cubed.Connect
 
             switch (this._connectiondetails.EndPoint.EndpointType)
             {
-                // This endpoint type creates no proxy, so the calls below use whatever client
-                // object this connection already holds.
-                case ServiceEndPointType.NamedPipes:
-                    break;
                 case ServiceEndPointType.NetTcp:
                     connectionstring = "net.tcp://" 
                                     + this._connectiondetails.EndPoint.Server

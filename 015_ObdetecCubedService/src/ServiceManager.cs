@@ -163,6 +163,8 @@ namespace Obdetec.Cubed.Service
                 foreach (OperationDescription operationDescription in host.Description.Endpoints[0].Contract.Operations)
                 {
                     DataContractSerializerOperationBehavior dataContractBehaviour = operationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+                    if (dataContractBehaviour == null)
+                        operationDescription.Behaviors.Add(dataContractBehaviour = new DataContractSerializerOperationBehavior(operationDescription));
                     dataContractBehaviour.MaxItemsInObjectGraph = Int32.MaxValue;
                 }
 
