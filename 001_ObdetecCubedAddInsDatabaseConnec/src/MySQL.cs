@@ -149,7 +149,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         /// </summary>
         public override string LeftWrappingCharacter
         {
-            get { return "'"; }
+            get { return "`"; }
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         /// </summary>
         public override string RightWrappingCharacter
         {
-            get { return "'"; }
+            get { return "`"; }
         }
         #endregion
 
@@ -330,28 +330,28 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                         switch (fieldtypes[index])
                         {
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "varchar(40) NOT NULL";
                                 break;
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "double NOT NULL";
                                 break;
-                            case DataCreationTypes.Filename:
+                            case DataCreationTypes.StringField:
                                 query += "varchar(1000) NOT NULL";
                                 break;
-                            case DataCreationTypes.Image:
+                            case DataCreationTypes.Binary:
                                 query += "longblob NOT NULL";
                                 break;
-                            case DataCreationTypes.Long:
+                            case DataCreationTypes.NumberField:
                                 query += "bigint NOT NULL";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "boolean NOT NULL";
                                 break;
-                            case DataCreationTypes.Date:
+                            case DataCreationTypes.DateTimeField:
                                 query += "datetime NOT NULL";
                                 break;
-                            case DataCreationTypes.Unbounded:
+                            case DataCreationTypes.LargeStringField:
                                 query += "varchar(8000) NOT NULL";
                                 break;
 
@@ -389,25 +389,25 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                         switch (fieldtypes[index])
                         {
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "varchar(40) NOT NULL";
                                 break;
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "double NOT NULL";
                                 break;
-                            case DataCreationTypes.Filename:
+                            case DataCreationTypes.StringField:
                                 query += "varchar(1000) NOT NULL";
                                 break;
-                            case DataCreationTypes.Image:
+                            case DataCreationTypes.Binary:
                                 query += "longblob NOT NULL";
                                 break;
-                            case DataCreationTypes.Long:
+                            case DataCreationTypes.NumberField:
                                 query += "bigint NOT NULL";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "boolean NOT NULL";
                                 break;
-                            case DataCreationTypes.Date:
+                            case DataCreationTypes.DateTimeField:
                                 query += "datetime NOT NULL";
                                 break;
                         }
@@ -502,32 +502,32 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                         switch (parametertypes[index])
                         {
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "varchar(40)";
                                 break;
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "double";
                                 break;
-                            case DataCreationTypes.Filename:
+                            case DataCreationTypes.StringField:
                                 query += "varchar(1000)";
                                 break;
-                            case DataCreationTypes.Image:
+                            case DataCreationTypes.Binary:
                                 query += "longblob";
                                 break;
-                            case DataCreationTypes.Long:
+                            case DataCreationTypes.NumberField:
                                 query += "bigint";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "boolean";
                                 break;
-                            case DataCreationTypes.Date:
+                            case DataCreationTypes.DateTimeField:
                                 query += "datetime";
                                 break;
                         }
                     }
                     query += ") ";
 
-                    if (functiontype == SQLFunctionTypes.SQLSelectFunction)
+                    if (functiontype == SQLFunctionTypes.InlineTable)
                     {
                         query += "RETURNS TABLE AS RETURN (";
                         if (code != string.Empty)
@@ -542,30 +542,30 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         query += ")";
                     }
-                    else if (functiontype == SQLFunctionTypes.ScalarFunction)
+                    else if (functiontype == SQLFunctionTypes.Scalar)
                     {
                         query += "RETURNS ";
                         switch (returntype)
                         {
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "varchar(40)";
                                 break;
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "double";
                                 break;
-                            case DataCreationTypes.Filename:
+                            case DataCreationTypes.StringField:
                                 query += "varchar(1000)";
                                 break;
-                            case DataCreationTypes.Image:
+                            case DataCreationTypes.Binary:
                                 query += "longblob";
                                 break;
-                            case DataCreationTypes.Long:
+                            case DataCreationTypes.NumberField:
                                 query += "bigint";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "boolean";
                                 break;
-                            case DataCreationTypes.Date:
+                            case DataCreationTypes.DateTimeField:
                                 query += "datetime";
                                 break;
                         }
@@ -607,32 +607,32 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                         switch (parametertypes[index])
                         {
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "varchar(40)";
                                 break;
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "double";
                                 break;
-                            case DataCreationTypes.Filename:
+                            case DataCreationTypes.StringField:
                                 query += "varchar(1000)";
                                 break;
-                            case DataCreationTypes.Image:
+                            case DataCreationTypes.Binary:
                                 query += "longblob";
                                 break;
-                            case DataCreationTypes.Long:
+                            case DataCreationTypes.NumberField:
                                 query += "bigint";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "boolean";
                                 break;
-                            case DataCreationTypes.Date:
+                            case DataCreationTypes.DateTimeField:
                                 query += "datetime";
                                 break;
                         }
                     }
                     query += ") ";
 
-                    if (functiontype == SQLFunctionTypes.SQLSelectFunction)
+                    if (functiontype == SQLFunctionTypes.InlineTable)
                     {
                         query += "RETURNS TABLE AS RETURN (";
                         if (code != string.Empty)
@@ -647,30 +647,30 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         query += ")";
                     }
-                    else if (functiontype == SQLFunctionTypes.ScalarFunction)
+                    else if (functiontype == SQLFunctionTypes.Scalar)
                     {
                         query += "RETURNS ";
                         switch (returntype)
                         {
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "varchar(40)";
                                 break;
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "double";
                                 break;
-                            case DataCreationTypes.Filename:
+                            case DataCreationTypes.StringField:
                                 query += "varchar(1000)";
                                 break;
-                            case DataCreationTypes.Image:
+                            case DataCreationTypes.Binary:
                                 query += "longblob";
                                 break;
-                            case DataCreationTypes.Long:
+                            case DataCreationTypes.NumberField:
                                 query += "bigint";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "boolean";
                                 break;
-                            case DataCreationTypes.Date:
+                            case DataCreationTypes.DateTimeField:
                                 query += "datetime";
                                 break;
                         }
@@ -1382,13 +1382,13 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 case SQLJoinTypes.Inner:
                                     command.CommandText += " INNER JOIN ";
                                     break;
-                                case SQLJoinTypes.Left:
+                                case SQLJoinTypes.LeftOuter:
                                     command.CommandText += " LEFT OUTER JOIN ";
                                     break;
-                                case SQLJoinTypes.Right:
+                                case SQLJoinTypes.RightOuter:
                                     command.CommandText += " RIGHT OUTER JOIN ";
                                     break;
-                                case SQLJoinTypes.Full:
+                                case SQLJoinTypes.FullOuter:
                                     command.CommandText += " FULL OUTER JOIN ";
                                     break;
                             }
@@ -1438,7 +1438,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             command.CommandText += " AND ";
                         }
 
-                        if (filter.FilterType == FilterTypes.Enumeration)
+                        if (filter.FilterType == FilterTypes.List)
                         {
                             command.CommandText += "(";
 
@@ -1623,13 +1623,13 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 case SQLJoinTypes.Inner:
                                     command.CommandText += " INNER JOIN ";
                                     break;
-                                case SQLJoinTypes.Left:
+                                case SQLJoinTypes.LeftOuter:
                                     command.CommandText += " LEFT OUTER JOIN ";
                                     break;
-                                case SQLJoinTypes.Right:
+                                case SQLJoinTypes.RightOuter:
                                     command.CommandText += " RIGHT OUTER JOIN ";
                                     break;
-                                case SQLJoinTypes.Full:
+                                case SQLJoinTypes.FullOuter:
                                     command.CommandText += " FULL OUTER JOIN ";
                                     break;
                             }
@@ -1679,7 +1679,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             command.CommandText += " AND ";
                         }
 
-                        if (filter.FilterType == FilterTypes.Enumeration)
+                        if (filter.FilterType == FilterTypes.List)
                         {
                             command.CommandText += "(";
 
@@ -1864,7 +1864,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             }
 
             //Take all WHERE filters and replace them with values in the case of passed values
-            foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.Enumeration && testfilter.AcceptableValues.Count > 0))
+            foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 string oldstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_value0";
                 string newstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = " + filter.AcceptableValues[0].ToString();

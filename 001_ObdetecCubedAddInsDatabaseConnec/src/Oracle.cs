@@ -399,15 +399,15 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         query += "\"" + fieldnames[index] + "\" ";
                         switch (fieldtypes[index])
                         {
-                            case DataCreationTypes.String:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "VARCHAR2(40) NOT NULL";
                                 break;
 
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "DOUBLE NOT NULL";
                                 break;
 
-                            case DataCreationTypes.Identifier:
+                            case DataCreationTypes.StringField:
                                 query += "VARCHAR2(1000) NOT NULL";
                                 break;
 
@@ -415,19 +415,19 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 query += "BLOB NOT NULL";
                                 break;
 
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.NumberField:
                                 query += "LONG NOT NULL";
                                 break;
 
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "SMALLINT NOT NULL";
                                 break;
 
-                            case DataCreationTypes.CreatedDate:
+                            case DataCreationTypes.DateTimeField:
                                 query += "DATE NOT NULL";
                                 break;
 
-                            case DataCreationTypes.LargeString:
+                            case DataCreationTypes.LargeStringField:
                                 query += "VARCHAR2(8000) NOT NULL";
                                 break;
 
@@ -556,15 +556,15 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         query += parameternames[index] + " ";
                         switch (parametertypes[index])
                         {
-                            case DataCreationTypes.String:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "VARCHAR2(40)";
                                 break;
 
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "DOUBLE";
                                 break;
 
-                            case DataCreationTypes.Identifier:
+                            case DataCreationTypes.StringField:
                                 query += "VARCHAR2(1000)";
                                 break;
 
@@ -572,19 +572,19 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 query += "BLOB";
                                 break;
 
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.NumberField:
                                 query += "LONG";
                                 break;
 
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "SMALLINT";
                                 break;
 
-                            case DataCreationTypes.CreatedDate:
+                            case DataCreationTypes.DateTimeField:
                                 query += "DATE";
                                 break;
 
-                            case DataCreationTypes.LargeString:
+                            case DataCreationTypes.LargeStringField:
                                 query += "VARCHAR2(8000)";
                                 break;
 
@@ -595,7 +595,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                     query += ") ";
 
-                    if (functiontype == SQLFunctionTypes.TableFunction)
+                    if (functiontype == SQLFunctionTypes.InlineTable)
                     {
                         query += "RETURNS TABLE AS RETURN (";
 
@@ -612,20 +612,20 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                         query += ")";
                     }
-                    else if (functiontype == SQLFunctionTypes.ScalarFunction)
+                    else if (functiontype == SQLFunctionTypes.Scalar)
                     {
                         query += "RETURNS ";
                         switch (returntype)
                         {
-                            case DataCreationTypes.String:
+                            case DataCreationTypes.UniqueIdentifier:
                                 query += "VARCHAR2(40)";
                                 break;
 
-                            case DataCreationTypes.Number:
+                            case DataCreationTypes.ValueField:
                                 query += "DOUBLE";
                                 break;
 
-                            case DataCreationTypes.Identifier:
+                            case DataCreationTypes.StringField:
                                 query += "VARCHAR2(1000)";
                                 break;
 
@@ -633,19 +633,19 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 query += "BLOB";
                                 break;
 
-                            case DataCreationTypes.Text:
+                            case DataCreationTypes.NumberField:
                                 query += "LONG";
                                 break;
 
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 query += "SMALLINT";
                                 break;
 
-                            case DataCreationTypes.CreatedDate:
+                            case DataCreationTypes.DateTimeField:
                                 query += "DATE";
                                 break;
 
-                            case DataCreationTypes.LargeString:
+                            case DataCreationTypes.LargeStringField:
                                 query += "VARCHAR2(8000)";
                                 break;
                         }
@@ -1192,7 +1192,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 command.CommandText += " AS " + this.LeftWrappingCharacter + field.Alias + this.RightWrappingCharacter;
                             }
                         }
-                        else if (field.Function != SQLFieldFunctionTypes.Group)
+                        else if (field.Function != SQLFieldFunctionTypes.GROUP)
                         {
                             if (first)
                             {
@@ -1345,7 +1345,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             command.CommandText += " AND ";
                         }
 
-                        if (filter.FilterType == FilterTypes.All)
+                        if (filter.FilterType == FilterTypes.List)
                         {
                             command.CommandText += "(";
 
@@ -1386,7 +1386,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                     foreach (var field in generator.Fields)
                     {
-                        if (field.Function == SQLFieldFunctionTypes.Group)
+                        if (field.Function == SQLFieldFunctionTypes.GROUP)
                         {
                             if (groupfirst)
                             {
@@ -1603,7 +1603,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             command.CommandText += " AND ";
                         }
 
-                        if (filter.FilterType == FilterTypes.All)
+                        if (filter.FilterType == FilterTypes.List)
                         {
                             command.CommandText += "(";
 
@@ -1796,7 +1796,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 retvalue = retvalue.Replace(firstfind, secondfind);
             }
 
-            var filters = generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.All && testfilter.AcceptableValues.Count > 0);
+            var filters = generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0);
             
 			foreach (var filter in filters)
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Obdetec.Cubed.Structures;
@@ -15,8 +16,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         #region Variable declarations
 
         private PostgreSQLProperties _properties;
-        private Npgsql.NpgsqlConnection Connection;
-        private Npgsql.NpgsqlTransaction ManagedTransaction;
+        // One connection a thread: the add-in instance is shared, and cubes are saved on a thread
+        // of their own while requests go on reading.
+        [ThreadStatic] private static Npgsql.NpgsqlConnection Connection;
+        [ThreadStatic] private static Npgsql.NpgsqlTransaction ManagedTransaction;
+        // Connections left behind by Open, kept while a reader still reads from them.
+        [ThreadStatic] private static List<Npgsql.NpgsqlConnection> LeftConnections;
 
         #endregion
 
@@ -126,9 +131,23 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
+                // Readers open without committing; close what they left (rolling it back) rather
+                // than drop the only reference to a connection that holds a server slot. A reader
+                // still reading (the instance is shared by source and storage) keeps its
+                // connection until a later Open finds it done.
+                if (LeftConnections == null)
+                    LeftConnections = new List<Npgsql.NpgsqlConnection>();
+                if (Connection != null)
+                    LeftConnections.Add(Connection);
+                foreach (Npgsql.NpgsqlConnection leftconnection in LeftConnections.Where(leftconnection => leftconnection.FullState != (ConnectionState.Open | ConnectionState.Fetching)).ToList())
+                {
+                    leftconnection.Close();
+                    LeftConnections.Remove(leftconnection);
+                }
+
                 // Create a connection from the connector properties
                 string connectionstring;
-                connectionstring = "Server=" + _properties.Server + "; Database=" + _properties.Database + "; User=" + _properties.UserID + "; Password=" + _properties.Password;
+                connectionstring = "Server=" + _properties.Server + "; Database=" + _properties.Database + "; Username=" + _properties.UserID + "; Password=" + _properties.Password;
                 Connection = new Npgsql.NpgsqlConnection(connectionstring);
                 Connection.Open();
 
@@ -197,18 +216,17 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 }
                 else
                 {
-                    string dropdatabase = "DROP DATABASE " + _properties.Database;
-                    Npgsql.NpgsqlCommand dropdatabasecommand = new Npgsql.NpgsqlCommand(dropdatabase, Connection, ManagedTransaction);
-                    dropdatabasecommand.ExecuteNonQuery();
+                    ExecuteOnServer("DROP DATABASE \"" + _properties.Database + "\"");
                     databaseexists = false;
                 }
 
                 if (!databaseexists)
                 {
-                    string createdb = "CREATE DATABASE " + _properties.Database;
-                    Npgsql.NpgsqlCommand createdbcommand = new Npgsql.NpgsqlCommand(createdb, Connection, ManagedTransaction);
-                    createdbcommand.ExecuteNonQuery();
+                    ExecuteOnServer("CREATE DATABASE \"" + _properties.Database + "\"");
                 }
+
+                // Product rollups (SQLFieldFunctionTypes.PRODUCT) need an aggregate PostgreSQL does not have.
+                new Npgsql.NpgsqlCommand("DO $$ BEGIN CREATE AGGREGATE PRODUCT(DOUBLE PRECISION) (SFUNC = float8mul, STYPE = DOUBLE PRECISION); EXCEPTION WHEN duplicate_function THEN NULL; END $$", Connection, ManagedTransaction).ExecuteNonQuery();
 
                 return true;
             }
@@ -218,13 +236,21 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             }
         }
 
+        // CREATE and DROP DATABASE may not run inside a transaction block, so they go through a
+        // connection of their own to the server's maintenance database.
+        private void ExecuteOnServer(string commandtext)
+        {
+            using (Npgsql.NpgsqlConnection serverconnection = new Npgsql.NpgsqlConnection("Server=" + _properties.Server + "; Database=postgres; Username=" + _properties.UserID + "; Password=" + _properties.Password))
+            {
+                serverconnection.Open();
+                new Npgsql.NpgsqlCommand(commandtext, serverconnection).ExecuteNonQuery();
+            }
+        }
+
         public override bool CreateTable(string table, string[] fieldnames, DataCreationTypes[] fieldtypes, string primarykeyfield, bool checkifexists)
         {
             try
             {
-                // Switch to the database selected in the properties
-                Connection.ChangeDatabase(_properties.Database);
-
                 bool tableexists = false;
 
                 if (checkifexists)
@@ -241,7 +267,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 }
                 else
                 {
-                    string droptable = "DROP TABLE " + table;
+                    string droptable = "DROP TABLE IF EXISTS \"" + table + "\"";
                     Npgsql.NpgsqlCommand droptablecommand = new Npgsql.NpgsqlCommand(droptable, Connection, ManagedTransaction);
                     droptablecommand.ExecuteNonQuery();
                     tableexists = false;
@@ -250,23 +276,23 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 if (!tableexists)
                 {
                     // Build up the SQL creation statement
-                    string createtable = "CREATE TABLE " + table + " (";
+                    string createtable = "CREATE TABLE \"" + table + "\" (";
                     for (int i = 0; i < fieldnames.Length; i++)
                     {
                         if (i != 0)
                             createtable += ", ";
-                        createtable += fieldnames[i] + " ";
+                        createtable += "\"" + fieldnames[i] + "\" ";
 
                         switch (fieldtypes[i])
                         {
-                            case DataCreationTypes.Numeric: createtable += "VARCHAR(40) NOT NULL"; break;
-                            case DataCreationTypes.Currency: createtable += "MONEY NOT NULL"; break;
-                            case DataCreationTypes.Text: createtable += "VARCHAR(1000) NOT NULL"; break;
-                            case DataCreationTypes.Picture: createtable += "BYTEA NOT NULL"; break;
-                            case DataCreationTypes.Int64: createtable += "BIGINT NOT NULL"; break;
-                            case DataCreationTypes.Boolean: createtable += "BIT NOT NULL"; break;
-                            case DataCreationTypes.DateTime: createtable += "DATE NOT NULL"; break;
-                            case DataCreationTypes.Large: createtable += "VARCHAR(8000) NOT NULL"; break;
+                            case DataCreationTypes.UniqueIdentifier: createtable += "UUID NOT NULL"; break;
+                            case DataCreationTypes.ValueField: createtable += "DOUBLE PRECISION NOT NULL"; break;
+                            case DataCreationTypes.StringField: createtable += "VARCHAR(1000) NOT NULL"; break;
+                            case DataCreationTypes.Binary: createtable += "BYTEA NOT NULL"; break;
+                            case DataCreationTypes.NumberField: createtable += "BIGINT NOT NULL"; break;
+                            case DataCreationTypes.YesNoField: createtable += "BIT NOT NULL"; break;
+                            case DataCreationTypes.DateTimeField: createtable += "TIMESTAMP NOT NULL"; break;
+                            case DataCreationTypes.LargeStringField: createtable += "VARCHAR(8000) NOT NULL"; break;
                         }
 
                         if (fieldnames[i].ToUpper() == primarykeyfield.ToUpper())
@@ -290,11 +316,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Switch to the database selected in the properties
-                Connection.ChangeDatabase(_properties.Database);
-
-
-                string droptable = "DROP TABLE " + table;
+                string droptable = "DROP TABLE IF EXISTS \"" + table + "\"";
                 Npgsql.NpgsqlCommand droptablecommand = new Npgsql.NpgsqlCommand(droptable, Connection, ManagedTransaction);
                 droptablecommand.ExecuteNonQuery();
 
@@ -310,14 +332,11 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Switch to the database selected in the properties
-                Connection.ChangeDatabase(_properties.Database);
-
                 bool functionexists = false;
 
                 if (checkifexists)
                 {
-                    string functioncheck = "select tablename from pg_functions where ( functionname = @functionname) ";
+                    string functioncheck = "select proname from pg_proc where ( proname = @functionname) ";
                     Npgsql.NpgsqlCommand functioncheckcommand = new Npgsql.NpgsqlCommand(functioncheck, Connection, ManagedTransaction);
                     functioncheckcommand.Parameters.Add(GetParameter("functionname", function));
                     Npgsql.NpgsqlDataAdapter functioncheckadapter = new Npgsql.NpgsqlDataAdapter(functioncheckcommand);
@@ -329,7 +348,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 }
                 else
                 {
-                    string dropfunction = "DROP FUNCTION \"" + function + "\"";
+                    string dropfunction = "DROP FUNCTION IF EXISTS \"" + function + "\"";
                     Npgsql.NpgsqlCommand dropfunctioncommand = new Npgsql.NpgsqlCommand(dropfunction, Connection, ManagedTransaction);
                     dropfunctioncommand.ExecuteNonQuery();
                     functionexists = false;
@@ -344,34 +363,35 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         if (i > 0)
                             createfunction += ", ";
 
-                        createfunction += parameternames[i] + " ";
+                        createfunction += parameternames[i].Replace('@', '_') + " ";
                         switch (parametertypes[i])
                         {
-                            case DataCreationTypes.Numeric: createfunction += "VARCHAR(40)"; break;
-                            case DataCreationTypes.Currency: createfunction += "MONEY"; break;
-                            case DataCreationTypes.Text: createfunction += "VARCHAR(1000)"; break;
-                            case DataCreationTypes.Picture: createfunction += "BYTEA"; break;
-                            case DataCreationTypes.Int64: createfunction += "BIGINT"; break;
-                            case DataCreationTypes.Boolean: createfunction += "BIT"; break;
-                            case DataCreationTypes.DateTime: createfunction += "DATE"; break;
-                            case DataCreationTypes.Large: createfunction += "VARCHAR(8000)"; break;
+                            case DataCreationTypes.UniqueIdentifier: createfunction += "UUID"; break;
+                            case DataCreationTypes.ValueField: createfunction += "DOUBLE PRECISION"; break;
+                            case DataCreationTypes.StringField: createfunction += "VARCHAR(1000)"; break;
+                            case DataCreationTypes.Binary: createfunction += "BYTEA"; break;
+                            case DataCreationTypes.NumberField: createfunction += "BIGINT"; break;
+                            case DataCreationTypes.YesNoField: createfunction += "BIT"; break;
+                            case DataCreationTypes.DateTimeField: createfunction += "TIMESTAMP"; break;
+                            case DataCreationTypes.LargeStringField: createfunction += "VARCHAR(8000)"; break;
                         }
                     }
                     createfunction += ") ";
 
-                    if (functiontype == SQLFunctionTypes.TableValued)
+                    if (functiontype == SQLFunctionTypes.InlineTable)
                     {
-                        createfunction += "RETURNS TABLE AS RETURN (";
+                        string tablequery = string.Empty;
                         if (code != string.Empty)
-                            createfunction += code.Replace(leftwrappingcharacter, LeftWrappingCharacter).Replace(rightwrappingcharacter, RightWrappingCharacter);
+                            tablequery = code.Replace(leftwrappingcharacter, LeftWrappingCharacter).Replace(rightwrappingcharacter, RightWrappingCharacter);
                         else
                             if (tablegenerator != null && tablegenerator.Tables.Count > 0 && tablegenerator.Fields.Count > 0)
                             {
                                 Npgsql.NpgsqlCommand tablecreationcommand = new Npgsql.NpgsqlCommand();
                                 GenerateSQLQuery(tablegenerator, ref tablecreationcommand);
-                                createfunction += ParameterizeFunctionQuery(tablecreationcommand.CommandText, function, tablegenerator, parameternames);
+                                tablequery = ParameterizeFunctionQuery(tablecreationcommand.CommandText, function, tablegenerator, parameternames);
                             }
-                        createfunction += ")";
+                        // PostgreSQL names the columns a table function returns: the server describes the query's.
+                        createfunction += "RETURNS TABLE (" + DescribeColumns(tablequery, parameternames) + ") AS $$ " + Regex.Replace(tablequery, @"@(\w+)", "_$1") + " $$ LANGUAGE sql";
                     }
                     else
                         if (functiontype == SQLFunctionTypes.Scalar)
@@ -379,26 +399,26 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             createfunction += "RETURNS ";
                             switch (returntype)
                             {
-                                case DataCreationTypes.Numeric: createfunction += "VARCHAR(40)"; break;
-                                case DataCreationTypes.Currency: createfunction += "MONEY"; break;
-                                case DataCreationTypes.Text: createfunction += "VARCHAR(1000)"; break;
-                                case DataCreationTypes.Picture: createfunction += "BYTEA"; break;
-                                case DataCreationTypes.Int64: createfunction += "BIGINT"; break;
-                                case DataCreationTypes.Boolean: createfunction += "BIT"; break;
-                                case DataCreationTypes.DateTime: createfunction += "DATE"; break;
-                                case DataCreationTypes.Large: createfunction += "VARCHAR(8000)"; break;
+                                case DataCreationTypes.UniqueIdentifier: createfunction += "UUID"; break;
+                                case DataCreationTypes.ValueField: createfunction += "DOUBLE PRECISION"; break;
+                                case DataCreationTypes.StringField: createfunction += "VARCHAR(1000)"; break;
+                                case DataCreationTypes.Binary: createfunction += "BYTEA"; break;
+                                case DataCreationTypes.NumberField: createfunction += "BIGINT"; break;
+                                case DataCreationTypes.YesNoField: createfunction += "BIT"; break;
+                                case DataCreationTypes.DateTimeField: createfunction += "TIMESTAMP"; break;
+                                case DataCreationTypes.LargeStringField: createfunction += "VARCHAR(8000)"; break;
                             }
-                            createfunction += " AS BEGIN";
+                            createfunction += " AS $$ ";
                             if (code != string.Empty)
-                                createfunction += code.Replace(leftwrappingcharacter, LeftWrappingCharacter).Replace(rightwrappingcharacter, RightWrappingCharacter);
+                                createfunction += TranslateFunctionCode(code.Replace(leftwrappingcharacter, LeftWrappingCharacter).Replace(rightwrappingcharacter, RightWrappingCharacter));
                             else
                                 if (tablegenerator != null && tablegenerator.Tables.Count > 0 && tablegenerator.Fields.Count > 0)
                                 {
                                     Npgsql.NpgsqlCommand tablecreationcommand = new Npgsql.NpgsqlCommand();
                                     GenerateSQLQuery(tablegenerator, ref tablecreationcommand);
-                                    createfunction += " RETURN " + tablecreationcommand.CommandText;
+                                    createfunction += "BEGIN RETURN (" + tablecreationcommand.CommandText + ");";
                                 }
-                            createfunction += " END";
+                            createfunction += " END $$ LANGUAGE plpgsql";
                         }
 
                     Npgsql.NpgsqlCommand functioncreationcommand = new Npgsql.NpgsqlCommand(createfunction, Connection, ManagedTransaction);
@@ -413,13 +433,39 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             }
         }
 
+        // The columns (name and type) the query returns, as the server describes them without running it.
+        private string DescribeColumns(string query, string[] parameternames)
+        {
+            Npgsql.NpgsqlCommand describecommand = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
+            foreach (string parametername in parameternames)
+                describecommand.Parameters.Add(new Npgsql.NpgsqlParameter(parametername, NpgsqlTypes.NpgsqlDbType.Unknown) { Value = DBNull.Value });
+            string columns = string.Empty;
+            using (IDataReader reader = describecommand.ExecuteReader(CommandBehavior.SchemaOnly))
+                for (int i = 0; i < reader.FieldCount; i++)
+                    columns += (i > 0 ? ", " : string.Empty) + LeftWrappingCharacter + reader.GetName(i) + RightWrappingCharacter + " " + reader.GetDataTypeName(i);
+            return columns;
+        }
+
+        // The function code handed in is T-SQL. This rewrites what PL/pgSQL spells otherwise:
+        // @names, DECLARE, SET, WHILE ... BEGIN ... END and the ends of statements.
+        private string TranslateFunctionCode(string code)
+        {
+            code = Regex.Replace(code, @"@(\w+)", "_$1");
+            code = Regex.Replace(code, @"\bUNIQUEIDENTIFIER\b", "UUID", RegexOptions.IgnoreCase);
+            string declarations = string.Empty;
+            foreach (Match declaration in Regex.Matches(code, @"\bDECLARE\s+(_\w+)\s+(\w+)", RegexOptions.IgnoreCase))
+                declarations += declaration.Groups[1].Value + " " + declaration.Groups[2].Value + "; ";
+            code = Regex.Replace(code, @"\bDECLARE\s+_\w+\s+\w+", string.Empty, RegexOptions.IgnoreCase);
+            code = Regex.Replace(code, @"\bWHILE\b(.*?)\bBEGIN\b(.*?)\bEND\b", "WHILE$1LOOP$2END LOOP;", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            code = Regex.Replace(code, @"\bSET\s+(_\w+)\s*=", "$1 :=", RegexOptions.IgnoreCase);
+            code = Regex.Replace(code, @"(?<=[^\s;])(?<!\bLOOP)(\s+)(?=_\w+\s*:=|WHILE\b|RETURN\b|END LOOP\b)", ";$1", RegexOptions.IgnoreCase);
+            return "DECLARE " + declarations + "BEGIN " + code.Trim() + ";";
+        }
+
         public override bool DeleteFunction(string function)
         {
             try
             {
-                // Switch to the database selected in the properties
-                Connection.ChangeDatabase(_properties.Database);
-
                 string dropfunction = "DROP FUNCTION \"" + function + "\"";
                 Npgsql.NpgsqlCommand dropfunctioncommand = new Npgsql.NpgsqlCommand(dropfunction, Connection, ManagedTransaction);
                 dropfunctioncommand.ExecuteNonQuery();
@@ -458,11 +504,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 bool recordexists = false;
 
                 if (checkifexists)
@@ -522,7 +563,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     {
                         if (i != 0)
                             insertstring += ", ";
-                        insertstring += "[" + fieldnames[i] + "]";
+                        insertstring += "\"" + fieldnames[i] + "\"";
                     }
                     insertstring += ") VALUES (";
                     for (int i = 0; i < fieldnames.Length; i++)
@@ -576,9 +617,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 DataSet results = new DataSet();
 
-                // Set the database being queried as defined in the connector properties
-                Connection.ChangeDatabase(_properties.Database);
-
                 Npgsql.NpgsqlCommand connectorcommand = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
                 Npgsql.NpgsqlDataAdapter connectoradapter = new Npgsql.NpgsqlDataAdapter(connectorcommand);
                 connectoradapter.Fill(results);
@@ -595,17 +633,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 string deletestring = "DELETE FROM \"" + tablename + "\" WHERE (";
                 for (int i = 0; i < filterfieldnames.Length; i++)
                 {
                     if (i != 0)
                         deletestring += " AND ";
-                    deletestring += filterfieldnames[i] + " = @" + filterfieldnames[i].Replace(' ', '_');
+                    deletestring += "\"" + filterfieldnames[i] + "\" = @" + filterfieldnames[i].Replace(' ', '_');
                 }
                 deletestring += ")";
 
@@ -627,11 +660,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 DataSet results = new DataSet();
 
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 // Create the final SQL command
                 Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(string.Empty, Connection, ManagedTransaction);
                 GenerateSQLQuery(generator, ref comm);
@@ -652,11 +680,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
                 return comm.ExecuteReader();
             }
@@ -670,11 +693,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 // Create the final SQL command
                 Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(string.Empty, Connection, ManagedTransaction);
                 GenerateSQLQuery(generator, ref comm);
@@ -692,11 +710,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 // Create the final SQL command
                 Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(query, Connection, ManagedTransaction);
                 Npgsql.NpgsqlDataAdapter adapter = new Npgsql.NpgsqlDataAdapter(comm);
@@ -714,11 +727,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Set the database being queried as defined in the connector properties
-                string usedb = "USE \"" + _properties.Database + "\"";
-                Npgsql.NpgsqlCommand exeusedb = new Npgsql.NpgsqlCommand(usedb, Connection, ManagedTransaction);
-                exeusedb.ExecuteNonQuery();
-
                 // Create the final SQL command
                 Npgsql.NpgsqlCommand comm = new Npgsql.NpgsqlCommand(string.Empty, Connection, ManagedTransaction);
                 GenerateSQLQuery(generator, ref comm);
@@ -797,7 +805,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         else
                             command.CommandText += ", ";
 
-                        command.CommandText += LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                        command.CommandText += LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
                         for (int i = 0; i < field.FunctionParameters.Count; i++)
                         {
                             if (i > 0)
@@ -844,7 +852,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         if (table.IsFunction)
                         {
                             primarytable = table.Tablename;
-                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            command.CommandText += " FROM " + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
                             for (int i = 0; i < table.TableFunctionParameters.Count; i++)
                             {
                                 if (i > 0)
@@ -880,7 +888,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         if (table.IsFunction)
                         {
-                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            command.CommandText += LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
                             for (int i = 0; i < table.TableFunctionParameters.Count; i++)
                             {
                                 if (i > 0)
@@ -909,7 +917,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     else
                         command.CommandText += " AND ";
 
-                    if (filter.FilterType == FilterTypes.Set)
+                    if (filter.FilterType == FilterTypes.List)
                     {
                         command.CommandText += "(";
                         bool firsttest = true;
@@ -991,7 +999,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         else
                             command.CommandText += ", ";
 
-                        command.CommandText += LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                        command.CommandText += LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
                         for (int i = 0; i < field.FunctionParameters.Count; i++)
                         {
                             if (i > 0)
@@ -1026,13 +1034,13 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         if (table.IsFunction)
                         {
                             primarytable = table.Tablename;
-                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            command.CommandText += " FROM " + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
                             for (int i = 0; i < table.TableFunctionParameters.Count; i++)
                             {
                                 if (i > 0)
                                     command.CommandText += ", ";
                                 command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + i.ToString();
-                                command.Parameters.Add(GetParameter(table + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
+                                command.Parameters.Add(GetParameter(table.Tablename + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
                             }
                             command.CommandText += ")";
                         }
@@ -1062,13 +1070,13 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         if (table.IsFunction)
                         {
-                            command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
+                            command.CommandText += LeftWrappingCharacter + table.Tablename + RightWrappingCharacter + "(";
                             for (int i = 0; i < table.TableFunctionParameters.Count; i++)
                             {
                                 if (i > 0)
                                     command.CommandText += ", ";
                                 command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + i.ToString();
-                                command.Parameters.Add(GetParameter(table + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
+                                command.Parameters.Add(GetParameter(table.Tablename + "_functionparameter_" + i.ToString(), table.TableFunctionParameters[i]));
                             }
                             command.CommandText += ")";
                         }
@@ -1091,7 +1099,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     else
                         command.CommandText += " AND ";
 
-                    if (filter.FilterType == FilterTypes.Set)
+                    if (filter.FilterType == FilterTypes.List)
                     {
                         command.CommandText += "(";
                         bool firsttest = true;
@@ -1154,14 +1162,15 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             Npgsql.NpgsqlParameter returnparameter = new Npgsql.NpgsqlParameter();
             
             if (fieldvalue is byte[]) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Bytea); }
-            else if (fieldvalue is string) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Varchar); }
-            else if (fieldvalue is Guid) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Varchar); }
+            // Strings go untyped, so the server reads them as the column's type (callers pass ids as strings).
+            else if (fieldvalue is string) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Unknown); }
+            else if (fieldvalue is Guid) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Uuid); }
             else if (fieldvalue is double) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Numeric); }
             else if (fieldvalue is short) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Smallint); }
             else if (fieldvalue is int) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Integer); }
             else if (fieldvalue is long) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Bigint); }
             else if (fieldvalue is bool) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Bit); }
-            else if (fieldvalue is DateTime) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Date); }
+            else if (fieldvalue is DateTime) { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Timestamp); }
             else { returnparameter = new Npgsql.NpgsqlParameter("@" + fieldname.Replace(' ', '_'), NpgsqlTypes.NpgsqlDbType.Varchar); }
 
             returnparameter.Value = fieldvalue;
@@ -1178,7 +1187,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
             foreach (SQLQueryField field in generator.Fields.Where(testfield => testfield.IsUserFunction))
             {
-                encodefield = LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                encodefield = LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
                 for (i = 0; i < field.FunctionParameters.Count; i++)
                 {
                     if (i > 0)
@@ -1187,7 +1196,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 }
                 encodefield += ") AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
 
-                decodefunction = LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
+                decodefunction = LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
                 for (i = 0; i < field.FunctionParameters.Count; i++)
                 {
                     if (i > 0)
@@ -1203,10 +1212,11 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 returnquery = returnquery.Replace(encodefield, decodefunction);
             }
 
-            foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.Set && testfilter.AcceptableValues.Count > 0))
+            foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 encodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value0";
-                decodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = " + filter.AcceptableValues[0].ToString();
+                // A value that is no parameter goes in as a literal, which the server reads as the field's type.
+                decodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = " + (parameternames.Contains(filter.AcceptableValues[0].ToString()) ? filter.AcceptableValues[0].ToString() : "'" + filter.AcceptableValues[0].ToString().Replace("'", "''") + "'");
 
                 returnquery = returnquery.Replace(encodefield, decodefield);
             }

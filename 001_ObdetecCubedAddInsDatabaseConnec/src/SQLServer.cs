@@ -396,28 +396,28 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                         switch (fieldtypes[j])
                         {
-                            case DataCreationTypes.Guid:
+                            case DataCreationTypes.UniqueIdentifier:
                                 sqlcreatestring += "[uniqueidentifier] NOT NULL";
                                 break;
-                            case DataCreationTypes.Decimal:
+                            case DataCreationTypes.ValueField:
                                 sqlcreatestring += "[money] NOT NULL";
                                 break;
-                            case DataCreationTypes.String:
+                            case DataCreationTypes.StringField:
                                 sqlcreatestring += "[varchar] (1000) NOT NULL";
                                 break;
                             case DataCreationTypes.Binary:
                                 sqlcreatestring += "[varbinary] (MAX) NOT NULL";
                                 break;
-                            case DataCreationTypes.Integer:
+                            case DataCreationTypes.NumberField:
                                 sqlcreatestring += "[bigint] NOT NULL";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 sqlcreatestring += "[bit] NOT NULL";
                                 break;
-                            case DataCreationTypes.DateTime:
+                            case DataCreationTypes.DateTimeField:
                                 sqlcreatestring += "[datetime] NOT NULL";
                                 break;
-                            case DataCreationTypes.Object:
+                            case DataCreationTypes.LargeStringField:
                                 sqlcreatestring += "[varchar] (MAX) NOT NULL";
                                 break;
                         }
@@ -566,28 +566,28 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         sqlcreatestring += parameternames[j] + " ";
                         switch (parametertypes[j])
                         {
-                            case DataCreationTypes.Guid:
+                            case DataCreationTypes.UniqueIdentifier:
                                 sqlcreatestring += "[uniqueidentifier]";
                                 break;
-                            case DataCreationTypes.Decimal:
+                            case DataCreationTypes.ValueField:
                                 sqlcreatestring += "[money]";
                                 break;
-                            case DataCreationTypes.String:
+                            case DataCreationTypes.StringField:
                                 sqlcreatestring += "[varchar]";
                                 break;
                             case DataCreationTypes.Binary:
                                 sqlcreatestring += "[varbinary]";
                                 break;
-                            case DataCreationTypes.Integer:
+                            case DataCreationTypes.NumberField:
                                 sqlcreatestring += "[bigint]";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 sqlcreatestring += "[bit]";
                                 break;
-                            case DataCreationTypes.DateTime:
+                            case DataCreationTypes.DateTimeField:
                                 sqlcreatestring += "[datetime]";
                                 break;
-                            case DataCreationTypes.Object:
+                            case DataCreationTypes.LargeStringField:
                                 sqlcreatestring += "[varchar]";
                                 break;
                         }
@@ -596,7 +596,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     sqlcreatestring += ") ";
 
                     // function - returns table or returns type?
-                    if (functiontype == SQLFunctionTypes.Table)
+                    if (functiontype == SQLFunctionTypes.InlineTable)
                     {
                         sqlcreatestring += "RETURNS TABLE AS RETURN (";
                         if (code != string.Empty)
@@ -615,33 +615,33 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         sqlcreatestring += ")";
                     }
-                    else if (functiontype == SQLFunctionTypes.Type)
+                    else if (functiontype == SQLFunctionTypes.Scalar)
                     {
                         sqlcreatestring += "RETURNS ";
                         switch (returntype)
                         {
-                            case DataCreationTypes.Guid:
+                            case DataCreationTypes.UniqueIdentifier:
                                 sqlcreatestring += "[uniqueidentifier]";
                                 break;
-                            case DataCreationTypes.Decimal:
+                            case DataCreationTypes.ValueField:
                                 sqlcreatestring += "[money]";
                                 break;
-                            case DataCreationTypes.String:
+                            case DataCreationTypes.StringField:
                                 sqlcreatestring += "[varchar]";
                                 break;
                             case DataCreationTypes.Binary:
                                 sqlcreatestring += "[varbinary]";
                                 break;
-                            case DataCreationTypes.Integer:
+                            case DataCreationTypes.NumberField:
                                 sqlcreatestring += "[bigint]";
                                 break;
-                            case DataCreationTypes.Boolean:
+                            case DataCreationTypes.YesNoField:
                                 sqlcreatestring += "[bit]";
                                 break;
-                            case DataCreationTypes.DateTime:
+                            case DataCreationTypes.DateTimeField:
                                 sqlcreatestring += "[datetime]";
                                 break;
-                            case DataCreationTypes.Object:
+                            case DataCreationTypes.LargeStringField:
                                 sqlcreatestring += "[varchar]";
                                 break;
                         }
@@ -1290,7 +1290,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 command.CommandText += " AS " + WrapIdentifier(field.Alias);
                             }
                         }
-                        else if (field.Function != SQLFieldFunctionTypes.Group)
+                        else if (field.Function != SQLFieldFunctionTypes.GROUP)
                         {
                             if (first) { first = false; } else { command.CommandText += ","; }
                             command.CommandText += field.Function.ToString().ToUpper() + "(" + WrapIdentifier(GetFieldTableName(field, generator)) + "." + WrapIdentifier(field.FieldName) + ")";
@@ -1413,7 +1413,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             command.CommandText += " AND ";
                         }
 
-                        if (filter.FilterType == FilterTypes.IN)
+                        if (filter.FilterType == FilterTypes.List)
                         {
                             command.CommandText += "(";
 
@@ -1449,7 +1449,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     bool firstgroupfield = true;
                     foreach (SQLQueryField field in generator.Fields)
                     {
-                        if (field.Function == SQLFieldFunctionTypes.Group)
+                        if (field.Function == SQLFieldFunctionTypes.GROUP)
                         {
                             if (firstgroupfield) { firstgroupfield = false; command.CommandText += " GROUP BY "; } else { command.CommandText += ", "; }
                             command.CommandText += WrapIdentifier(GetFieldTableName(field, generator)) + "." + WrapIdentifier(field.FieldName);
@@ -1603,7 +1603,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     foreach (Structures.SQLQueryFilter filter in generator.Filters)
                     {
                         if (firstfilter) { firstfilter = false; command.CommandText += " WHERE "; } else { command.CommandText += " AND "; }
-                        if (filter.FilterType == FilterTypes.IN)
+                        if (filter.FilterType == FilterTypes.List)
                         {
                             command.CommandText += "(";
 
@@ -1782,7 +1782,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             }
 
             // second, just look for filters
-            foreach (Structures.SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.IN && testfilter.AcceptableValues.Count > 0))
+            foreach (Structures.SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 string filterinstance = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + ParameterName(filter.TableName + "_" + filter.FieldName + "_value" + 0.ToString());
                 string replacewith = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + filter.AcceptableValues[0].ToString();

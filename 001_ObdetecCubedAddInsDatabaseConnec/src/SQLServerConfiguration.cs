@@ -55,7 +55,6 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SQLServerConfiguration));
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.HeaderLabel = new System.Windows.Forms.Label();
             this.HeaderVersionLabel = new System.Windows.Forms.Label();
@@ -82,7 +81,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             // 
             // pictureBox1
             // 
-            this.pictureBox1.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox1.Image")));
+            // The logo came from a .resx that the tree does not hold, so the box stays empty.
             this.pictureBox1.Location = new System.Drawing.Point(3, 3);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(252, 112);

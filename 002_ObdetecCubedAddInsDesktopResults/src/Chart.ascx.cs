@@ -146,7 +146,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
             {
                 DisplaySettings.DefaultXAxis = string.Empty;
                 DisplaySettings.DefaultYAxis = string.Empty;
-                DisplaySettings.Chart = ChartType.Bar;
+                DisplaySettings.Chart = ChartType.Bar2D;
                 DisplaySettings.DecimalPlaces = 2;
             }
 

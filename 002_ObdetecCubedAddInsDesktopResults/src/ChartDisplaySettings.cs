@@ -8,7 +8,7 @@ using Obdetec.Cubed.UI.WebControls;
 namespace Obdetec.Cubed.AddIns.DesktopResults
 {
     /// <summary>
-    /// Saved as Base64 of the UTF-16 text "x;y;chart;places", e.g. "Year;Region;Line3d;2". The
+    /// Saved as Base64 of the UTF-16 text "x;y;chart;places", e.g. "Year;Region;Line;2". The
     /// chart is stored by member name, so renaming a ChartType member stops saved strings from
     /// loading.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
         {
             _defaultxaxis = string.Empty;
             _defaultyaxis = string.Empty;
-            _chart = ChartType.Line3d;
+            _chart = ChartType.Line;
             _decimalplaces = 2;
         }
 

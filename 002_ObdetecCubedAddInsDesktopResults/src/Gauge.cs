@@ -12,7 +12,6 @@ using System.Globalization;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Structures.XMLA;
 using Obdetec.Cubed.UI.WebControls;
-using Obdetec.Cubed.Core.Helpers;
 
 namespace Obdetec.Cubed.AddIns.DesktopResults
 {
@@ -202,7 +201,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                         // Colour follows the row index, counting skipped rows, so row i always
                         // gets enum value i.
                         n1.NeedleColor = (Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.NeedleColorEnum)System.Enum.ToObject(typeof(Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.NeedleColorEnum), i);
-                        if (DisplaySettings.ValueType == GaugeValueType.NumbericValue)
+                        if (DisplaySettings.ValueType == GaugeValueType.OriginalValue)
                         {
                             n1.Value = value;
                         }
@@ -220,7 +219,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                     }
                 }
                 imggauge.Needles = (ImageGaugeSubControl.Needle[])al.ToArray(typeof(ImageGaugeSubControl.Needle));
-                if (DisplaySettings.ValueType == GaugeValueType.NumbericValue)
+                if (DisplaySettings.ValueType == GaugeValueType.OriginalValue)
                 {
                     imggauge.MaxValue = (float)DisplaySettings.MaxValue;
                     imggauge.ScaleLinesMajorStepValue = (float)DisplaySettings.StepValue;

@@ -278,7 +278,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
             if (SelectedXAxis.SelectedIndex > -1 && SelectedYAxis.SelectedIndex > -1 && Results is MDDataSet)
             { results = ((MDDataSet)Results).ToDataSet(SelectedXAxis.Text, SelectedYAxis.Text).Tables[0]; }
 
-            // Null or empty results skip binding entirely.
+            // Null or empty results bind nothing.
             if (results != null && results.Rows.Count > 0)
             {
                 // Every column becomes a string column, so the formatted text, separators
@@ -319,6 +319,12 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                     formattedresults.Rows.Add(formattedrow);
                 }
                 ResultsGrid.DataSource = formattedresults;
+                ResultsGrid.DataBind();
+            }
+            else
+            {
+                // Clears the rows kept from an earlier binding, so empty results show as such.
+                ResultsGrid.DataSource = null;
                 ResultsGrid.DataBind();
             }
         }

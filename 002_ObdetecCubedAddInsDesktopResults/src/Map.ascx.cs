@@ -382,8 +382,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
         private void PrepareMapFiles()
         {
             string codeBase = Assembly.GetExecutingAssembly().CodeBase;
-            string executableDir = codeBase.Replace('/', '\\');
-            executableDir = executableDir.Substring(8, executableDir.Length - 8);
+            string executableDir = new Uri(codeBase).LocalPath.Replace('/', '\\');
             executableDir = executableDir.Substring(0, executableDir.LastIndexOf('\\') + 1);
             if (executableDir.EndsWith("bin\\", StringComparison.OrdinalIgnoreCase)) { executableDir = executableDir.Substring(0, executableDir.Length - 4); }
             executableDir = executableDir.TrimEnd('\\');

@@ -21,7 +21,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
 
         private double _loMaxValue = 0;
         private double _hiMinValue = 0;
-        private TrafficLightsGaugeDisplayStyle _displayStyle = TrafficLightsGaugeDisplayStyle.LightsSmall;
+        private TrafficLightsGaugeDisplayStyle _displayStyle = TrafficLightsGaugeDisplayStyle.RedIsHighest;
 
         #endregion
 

@@ -21,7 +21,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
 
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         protected ScriptManager VEScriptManager;
-        protected Map VirtualEarthMap;
+        protected Microsoft.Live.ServerControls.VE.Map VirtualEarthMap;
 
         #endregion
 
@@ -303,7 +303,8 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
             }
 
             System.Net.WebClient client = new System.Net.WebClient();
-            string location_xml = client.DownloadString("http://maps.google.com/maps/geo?q=" + Uri.EscapeDataString(locationname) + "&output=CSV");
+            // The GeocodingUrl setting, where present, points at another service answering in the same form.
+            string location_xml = client.DownloadString((System.Configuration.ConfigurationManager.AppSettings["GeocodingUrl"] ?? "http://maps.google.com/maps/geo") + "?q=" + Uri.EscapeDataString(locationname) + "&output=CSV");
             string[] location_array = location_xml.Split(',');
             double latitude = 1;
             double longnitude = 1;

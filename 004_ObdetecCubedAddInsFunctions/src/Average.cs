@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Obdetec.Cubed.Data.DataTypeUtilities;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Structures;
 using System.Xml.Serialization;

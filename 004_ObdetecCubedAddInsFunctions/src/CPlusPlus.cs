@@ -103,7 +103,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             }
             //end evaluate section
             List<string> Errors = new List<string>();
-            ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
+            _properties.Source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
 
             CppCodeProvider provider = new CppCodeProvider();
             CompilerParameters Params = new CompilerParameters();
@@ -113,8 +113,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             Params.ReferencedAssemblies.Add("System.Data.dll");
             Params.ReferencedAssemblies.Add("System.Xml.dll");
             Params.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().Location);
-            Params.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.Structures.dll");
-            Params.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.AddIns.dll");
+            Params.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.dll");
 
             //Build the calculate function.
             string CalculateFunction = string.Empty;
@@ -131,7 +130,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             CalculateFunction += "public: double Calculate(Cube cube, DataMatrix data, GenericKeyCollection<string, CubedFunctionParameter> Parameters, Measure measure, List<Member> selectedmembers)";
             CalculateFunction += "{";
             CalculateFunction += "double _value = 0;";
-            CalculateFunction += _properties.Source;
+            CalculateFunction += _properties.Source + "\n";
             CalculateFunction += "return _value;";
             CalculateFunction += "};";
             CalculateFunction += "};";

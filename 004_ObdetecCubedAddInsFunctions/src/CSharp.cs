@@ -132,7 +132,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             }
             //end evaluate section
             List<string> Errors = new List<string>();
-            ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
+            _properties.Source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
 
             CSharpCodeProvider provider = new CSharpCodeProvider();
             CompilerParameters Params = new CompilerParameters();
@@ -143,8 +143,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             Params.ReferencedAssemblies.Add("System.Data.dll");
             Params.ReferencedAssemblies.Add("System.Xml.dll");
             Params.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().Location);
-            Params.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.Structures.dll");
-            Params.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.AddIns.dll");
+            Params.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.dll");
 
             //Build the calculate function.
             string CalculateFunction = string.Empty;

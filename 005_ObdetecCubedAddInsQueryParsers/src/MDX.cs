@@ -207,19 +207,28 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
         public override MDMStatement Parse(string commandtext)
         {
             QueryExpression expression = new QueryExpression(commandtext);
-            this.Normalize(ref expression);
-
-            // Statement type is decided on the normalized text, so an UPDATE CUBE query is already
-            // reduced to UPDATE here.
-            switch (this.getStatementType(expression))
+            try
             {
-                case MDMStatementTypes.Query:
-                    return this.parseQuery(this.Evaluate(expression));
-                case MDMStatementTypes.Update:
-                    return this.parseUpdate(this.Evaluate(expression));
-                case MDMStatementTypes.Alter:
-                default:
-                    return this.parseQuery(this.Evaluate(expression));
+                this.Normalize(ref expression);
+
+                // Statement type is decided on the normalized text, so an UPDATE CUBE query is
+                // already reduced to UPDATE here.
+                switch (this.getStatementType(expression))
+                {
+                    case MDMStatementTypes.Query:
+                        return this.parseQuery(this.Evaluate(expression));
+                    case MDMStatementTypes.Update:
+                        return this.parseUpdate(this.Evaluate(expression));
+                    case MDMStatementTypes.Alter:
+                    default:
+                        return this.parseQuery(this.Evaluate(expression));
+                }
+            }
+            catch (Exception ex)
+            {
+                // Text the splitters cannot follow is reported as the parser's own error.
+                this.AddToErrorCollection(ex.Message);
+                throw new QueryParsingException("The statement could not be parsed: " + ex.Message, string.Empty);
             }
         }
 
@@ -367,7 +376,8 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 // Match.Value is never null; an empty value means the keyword did not occur.
                 if (m.Value != null && m.Value != "")
                 {
-                    statementText += token.ProcessToken(Expression.Expression, m.Value);
+                    // A space keeps the last word of one splitter apart from the first of the next.
+                    statementText += token.ProcessToken(Expression.Expression, m.Value) + " ";
                 }
             }
 
@@ -468,12 +478,14 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             {
                 foreach (string s in calculatedmember.Operations)
                 {
-                    // One-character items are operators, longer ones are member names; a member
-                    // built this way has no dimension, so its dimension must not be null.
+                    // One-character items are operators, longer ones are member names; such a
+                    // member is written in the calculated member's own dimension, where the axis
+                    // creator looks its operands up.
                     if (s.Length > 1)
                     {
                         MDMMember m = new MDMMember();
                         m.MemberName = s;
+                        m.MemberDimension = calculatedmember.Member.MemberDimension;
                         unparseMDMMember(m, ref mdxBuilder, false);
                         mdxBuilder.Remove(mdxBuilder.Length - 1, 1); // we need to remove the last comma
                     }
@@ -488,9 +500,8 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 unparseMDMSetFunction(calculatedmember.Function, ref mdxBuilder);
             }
             mdxBuilder.Append("',");
-            // Writes "SOLVE ORDER" with a space, while the parser reads "SOLVE_ORDER", so this
-            // text does not round-trip the solve order.
-            mdxBuilder.AppendLine(" SOLVE ORDER = " + calculatedmember.SolveOrder);
+            // Written as SOLVE_ORDER, the word the parser reads back.
+            mdxBuilder.AppendLine(" SOLVE_ORDER = " + calculatedmember.SolveOrder);
         }
 
         private void unparseMDMNamedSet(MDMNamedSet namedset, ref StringBuilder mdxBuilder)
@@ -852,6 +863,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                     case "ANCESTORS": mbr.Relationship = MemberRelationship.Ancestors; break;
                     case "CHILDREN": mbr.Relationship = MemberRelationship.Children; break;
                     case "COUSINS": mbr.Relationship = MemberRelationship.Cousins; break;
+                    case "PARENT":
                     case "PARENTS": mbr.Relationship = MemberRelationship.Parent; break;
                     default: mbr.Relationship = MemberRelationship.Self; break;
                 }
@@ -1221,6 +1233,9 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 {
                     i++;
                     updateBuilder.addTuple(this.parseTuple(ref expression, ref i, ref statementHelper));
+                    // The tuple slices the cube down to the cells written, so it is the update's
+                    // one axis.
+                    statementHelper.addAxis("SLICER");
                 }
 
                 if (expression[++i] == "NewValue")
@@ -1582,6 +1597,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 lastItem == "SIBLINGS" ||
                 lastItem == "COUSINS" ||
                 lastItem == "PARENTS" ||
+                lastItem == "PARENT" ||
                 lastItem == "ANCESTORS" ||
                 lastItem == "CHILDREN" ||
                 lastItem == "SIBILING")
@@ -1654,14 +1670,14 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
 
             int resIndex = 0;
 
-            // The first word of the argument text decides whether the first argument is a literal
-            // set ending at "} ," or a function ending at ") ,".
-            if (functionEvalPortionTwo.Trim().Substring(0,
-                functionEvalPortionTwo.Trim().IndexOf(' ')) == "{")
+            // The first character of the argument text decides whether the first argument is a
+            // literal set ending at "} ," (the set is split without that comma) or a function
+            // ending at ") ,".
+            if (functionEvalPortionTwo.Trim().Substring(0, 1) == "{")
             {
                 resIndex = functionEvalPortionTwo.IndexOf("} ,") + 3;
                 returnToken += " MdmSet " +
-                            this.SetSplitter(functionEvalPortionTwo.Substring(0, resIndex));
+                            this.SetSplitter(functionEvalPortionTwo.Substring(0, resIndex - 1));
             }
             else
             {
@@ -1693,7 +1709,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
 
             // A single-set function takes its argument up to the first "}" or ")", so nested
             // arguments are cut at the first close.
-            if (functionEvalPortionTwo.Trim().Substring(0, functionEvalPortionTwo.Trim().IndexOf(' ')) == "{")
+            if (functionEvalPortionTwo.Trim().Substring(0, 1) == "{")
             {
                 returnToken = returnToken + " MdmSet " +
                             this.SetSplitter(functionEvalPortionTwo.Substring(0, functionEvalPortionTwo.IndexOf("}")));
@@ -1720,12 +1736,11 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
 
             int resIndex = 0;
 
-            if (functionEvalPortionTwo.Trim().Substring(0,
-                functionEvalPortionTwo.Trim().IndexOf(' ')) == "{")
+            if (functionEvalPortionTwo.Trim().Substring(0, 1) == "{")
             {
                 resIndex = functionEvalPortionTwo.IndexOf("} ,") + 3;
                 returnToken += " MdmSet " +
-                            this.SetSplitter(functionEvalPortionTwo.Substring(0, resIndex));
+                            this.SetSplitter(functionEvalPortionTwo.Substring(0, resIndex - 1));
             }
             else
             {
@@ -1766,7 +1781,8 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 Match match = evaluator.Match(setClause.Value.Trim());
                 if (match.Value != null && match.Value != "")
                 {
-                    returnToken = returnToken + " MdmFunction " +
+                    // The function splitter writes the MdmFunction marker itself.
+                    returnToken = returnToken +
                         ((Token)fToken).ProcessToken(setClause.Value.Trim().ToUpper(), match.Value.Trim().ToUpper());
 
                     functionFound = true;

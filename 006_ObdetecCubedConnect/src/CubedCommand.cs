@@ -228,7 +228,9 @@ namespace Obdetec.Cubed.Connect
                     PropertyList properties = Properties;
 
                     properties.Format = FormatTypes.Tabular;
-                    properties.Content = ContentTypes.Data;
+                    // FillSchema asks for the schema only; every other call asks for data.
+                    if (properties.Content != ContentTypes.Schema)
+                        properties.Content = ContentTypes.Data;
                     _command.Statement = CommandText;
 
                     string xmlresult = (string)_connection.Execute(_command, properties);
@@ -482,13 +484,13 @@ namespace Obdetec.Cubed.Connect
             {
                 if (_connection != null && _connection.State == ConnectionState.Open) 
                 {
-                    _command.Statement = Command.Statement.ToUpper();
+                    _command.Statement = CommandText.ToUpper();
 
                     foreach (CubedParameter parameter in Parameters) 
                     {
                         if (_command.Statement.Contains(parameter.ParameterName.ToUpper()))
                         {
-                            _command.Statement.Replace(parameter.ParameterName.ToUpper(), parameter.Value.ToString());
+                            _command.Statement = _command.Statement.Replace(parameter.ParameterName.ToUpper(), parameter.Value.ToString());
                         }
                     }
                 } 

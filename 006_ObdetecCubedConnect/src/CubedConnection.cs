@@ -165,9 +165,9 @@ namespace Obdetec.Cubed.Connect
         public IDbTransaction BeginTransaction(IsolationLevel isolation)
         {
             CheckTimeout();
-            // Only one transaction may be open at a time. It is cleared by ChangeDatabase or
-            // Close, both of which commit it.
-            if (_transaction == null)
+            // Only one transaction may be open at a time. It ends with its own Commit, or with
+            // ChangeDatabase or Close, both of which commit it.
+            if (_transaction == null || !_transaction._active)
             {
                 _transaction = new CubedTransaction(this);
                 _transaction.IsolationLevel = isolation;
@@ -183,7 +183,7 @@ namespace Obdetec.Cubed.Connect
         public IDbTransaction BeginTransaction()
         {
             CheckTimeout();
-            if (_transaction == null)
+            if (_transaction == null || !_transaction._active)
             {
                 _transaction = new CubedTransaction(this);
                 // Without an explicit level, the transaction uses read committed.
@@ -199,12 +199,12 @@ namespace Obdetec.Cubed.Connect
 
         /// <summary>
         /// Switching cubes commits any open transaction and closes the connection before the cube
-        /// is looked up again.
+        /// is looked up again; the connection is open again once the cube is found.
         /// </summary>
         public void ChangeDatabase(string cube)
         {
             CheckTimeout();
-            if (_transaction != null)
+            if (_transaction != null && _transaction._active)
             {
                 _transaction.Commit();
                 _transaction = null;
@@ -214,12 +214,12 @@ namespace Obdetec.Cubed.Connect
                 this.Close();
             }
             this._connectiondetails.Cube = cube;
-            this._connectiondetails = _clientconnection.CheckAuthenticatedUser(this._connectiondetails.ConnectionString);
+            this._connectiondetails = CheckAuthenticatedUser(this._connectiondetails.ConnectionString);
             if (this._connectiondetails == null)
             {
                 throw new CubeConnectionException("A connection to the server could not be established.", null, String.Empty);
             }
-            List<Cube> cubes = _clientconnection.ReadCubes(this._connectiondetails.ConnectionString);
+            List<Cube> cubes = ReadCubes(this._connectiondetails.ConnectionString);
             // As in Open, the match is case-insensitive and the last matching cube wins.
             foreach (Cube cubeloop in cubes)
             {
@@ -231,6 +231,8 @@ namespace Obdetec.Cubed.Connect
             }
             if (!(this._cube == null))
             {
+                this._state = ConnectionState.Open;
+                this._connectiontimeout = this._connectiondetails.Timeout;
                 return;
             }
             throw new CubeConnectionException("The specified Cube could not be found on the server.", null, String.Empty);
@@ -242,7 +244,7 @@ namespace Obdetec.Cubed.Connect
         /// </summary>
         public void Close()
         {
-            if (_transaction != null)
+            if (_transaction != null && _transaction._active)
             {
                 _transaction.Commit();
                 _transaction = null;
@@ -295,7 +297,7 @@ namespace Obdetec.Cubed.Connect
                             }
                             this._administration = null;
                             this._transaction = null;
-                            List<Cube> cubes = _clientconnection.ReadCubes(this._connectionstring);
+                            List<Cube> cubes = ReadCubes(this._connectionstring);
                             // Cube names are compared case-insensitively. If more than one name
                             // matches, the last match wins.
                             foreach (Cube cubeloop in cubes)
@@ -474,7 +476,10 @@ namespace Obdetec.Cubed.Connect
             // when the size quotas allow them.
             foreach (System.ServiceModel.Description.OperationDescription op in this._clientconnection.Endpoint.Contract.Operations)
             {
-                op.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>().MaxItemsInObjectGraph = int.MaxValue;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behaviour = op.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behaviour == null)
+                    op.Behaviors.Add(behaviour = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(op));
+                behaviour.MaxItemsInObjectGraph = int.MaxValue;
             }
             // The proxy is opened once it is fully configured. Every public call below opens a
             // proxy, makes one service call and closes it again.
@@ -510,6 +515,7 @@ namespace Obdetec.Cubed.Connect
 
         public string Discover(RequestTypes requesttype, RestrictionList restrictions, PropertyList properties)
         {
+            properties.ConnectionString = this._connectionstring;
             OpenClient();
             string thexml = this._clientconnection.Discover(requesttype, restrictions, properties);
             CloseClient();
@@ -519,6 +525,7 @@ namespace Obdetec.Cubed.Connect
 
         public object Execute(Command command, PropertyList properties)
         {
+            properties.ConnectionString = this._connectionstring;
             OpenClient();
             object thedocument = this._clientconnection.Execute(command, properties);
             CloseClient();            
@@ -527,6 +534,7 @@ namespace Obdetec.Cubed.Connect
 
         public object ExecuteRelational(Command command, PropertyList properties)
         {
+            properties.ConnectionString = this._connectionstring;
             OpenClient();
             object thedocument = this._clientconnection.ExecuteRelational(command, properties);
             CloseClient();
@@ -788,6 +796,14 @@ namespace Obdetec.Cubed.Connect
 
         public bool SetNode(string connectionstring, Cube cube, Node node)
         {
+            // Inside a transaction the node's value before the write is kept for Rollback.
+            if (_transaction != null && _transaction._active)
+            {
+                List<Guid> members = new List<Guid>();
+                foreach (Member member in node.Members)
+                    members.Add(member.ID);
+                _transaction.Shadow(GetNode(connectionstring, cube.ID, node.Measure.ID, members));
+            }
             OpenClient();
             bool theresult = this._clientconnection.SetNode(connectionstring, cube, node);
             CloseClient();

@@ -25,6 +25,7 @@ namespace Obdetec.Cubed.Connect
             if (_connection != null && _connection.State == ConnectionState.Open && _connection.ConnectionDetails.Admin == false && _connection.Cube != null)
             {
                 _active = true;
+                _shadow = new DataMatrix(_connection.Cube);
             }
             else if (_connection == null || _connection.State != ConnectionState.Open)
             {
@@ -126,6 +127,15 @@ namespace Obdetec.Cubed.Connect
                 Dispose();
                 throw new CubeConnectionException("An unknown error has occured.", null, string.Empty);
             }
+        }
+
+        /// <summary>
+        /// Called by the connection before each write; only the first value of a node is kept.
+        /// </summary>
+        internal void Shadow(Node node)
+        {
+            if (!_shadow.Nodes.Contains(node.ID))
+                _shadow.Nodes.Add(node);
         }
 
         /// <summary>

@@ -193,7 +193,10 @@ namespace Obdetec.Cubed.Desktop
 
 				// The new interval is stored on the item and restarts the countdown. Listeners are
 				// told before any immediate refresh runs.
-				DashboardItem.RefreshInterval = int.Parse(RefreshInterval.SelectedValue);
+				// "Manual" and "Refresh Now" read as 0, no automatic refresh.
+				int interval;
+				int.TryParse(RefreshInterval.SelectedValue, out interval);
+				DashboardItem.RefreshInterval = interval;
 				MinutesToRefresh = DashboardItem.RefreshInterval;
 				DashboardItemActionArgs data = new DashboardItemActionArgs(DashboardItemActionTypes.ChangeRefresh, DashboardItem);
 				OnItemEvent(data);

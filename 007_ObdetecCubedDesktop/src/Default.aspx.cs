@@ -82,7 +82,8 @@ namespace Obdetec.Cubed.Desktop
                                                              ";Integrated Security=false" +
                                                              ";Certificate=" + ConfigurationManager.AppSettings["Certificate"] +
                                                              ";CertificateDNS=" + ConfigurationManager.AppSettings["CertificateDNS"] +
-                                                             ";CertificatePassword=" + ConfigurationManager.AppSettings["CertificatePassword"];
+                                                             ";CertificatePassword=" + ConfigurationManager.AppSettings["CertificatePassword"] +
+                                                             ";Admin=true";
                                 return (string)Session["ConnectionString"];
                             }
                             else
@@ -103,7 +104,8 @@ namespace Obdetec.Cubed.Desktop
                                                              ";Protocol=" + ConfigurationManager.AppSettings["Protocol"] +
                                                              ";Port=" + ConfigurationManager.AppSettings["Port"] +
                                                              ";User ID=" + System.Web.HttpContext.Current.User.Identity.Name +
-                                                             ";Integrated Security=true";
+                                                             ";Integrated Security=true" +
+                                                             ";Admin=true";
                                 return (string)Session["ConnectionString"];
                             }
                             else return null;
@@ -328,9 +330,17 @@ namespace Obdetec.Cubed.Desktop
 
                 // connect to the the cubes
                 CubedConnection Connection = new CubedConnection(ConnectionString);
-                // A failure to open throws to the caller, where OnInit logs it and the page
-                // carries on without redirecting.
-                Connection.Open();
+                // The server refuses a user it does not accept by failing the open.
+                try
+                {
+                    Connection.Open();
+                }
+                catch (CubeConnectionException)
+                {
+                    LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+                    Logger.Write("Failed user access attempt detected", "User: " + HttpContext.Current.User.Identity.Name + " attempted to access Cubed Desktop but the server refused the connection.", LoggingTypes.MinorError);
+                    return false;
+                }
 
                 if (Connection.Administration.CubeHeaders.Count < 1)
                 {

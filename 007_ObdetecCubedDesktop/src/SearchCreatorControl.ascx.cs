@@ -206,9 +206,6 @@ namespace Obdetec.Cubed.Desktop
         {
             try
             {
-                // The field is replaced with a new object that is never added to the page. Only
-                // the panel visibility changes what is rendered.
-                AddNewSearch = new AddSearchControl();
                 AddSearchPanel.Visible = false;
             }
             catch (Exception ex)
@@ -240,12 +237,13 @@ namespace Obdetec.Cubed.Desktop
                 // another search instead of reusing the IDs that were just saved.
                 Engine.Desktop.WebDesktopManager.AddNewSearch(CurrentSearch);
                 CurrentSearch.ID = Guid.NewGuid();
-                foreach (Structures.DesktopSearchResult thisviewer in CurrentSearch.AvailableViewers)
+                foreach (Structures.DesktopSearchResult thisviewer in CurrentSearch.AvailableViewers.List)
                 {
+                    CurrentSearch.AvailableViewers.Remove(thisviewer.ID);
                     thisviewer.ID = Guid.NewGuid();
+                    CurrentSearch.AvailableViewers.Add(thisviewer);
                 }
                 AddSearchPanel.Visible = false;
-                AddNewSearch = new AddSearchControl();
                 AddNewSearch.NewSearchName = string.Empty;
                 AddNewSearch.NewSearchDescription = string.Empty;
                 AddNewSearch.NewSearchKeywords = new List<string>();

@@ -57,14 +57,14 @@ namespace Obdetec.Cubed.Engine.Desktop
 						if (ConfigurationManager.AppSettings.AllKeys.Contains("Server") && ConfigurationManager.AppSettings.AllKeys.Contains("Port") && ConfigurationManager.AppSettings.AllKeys.Contains("Protocol")
 							  && ConfigurationManager.AppSettings.AllKeys.Contains("Certificate") && ConfigurationManager.AppSettings.AllKeys.Contains("CertificateDNS") && ConfigurationManager.AppSettings.AllKeys.Contains("CertificatePassword")
 								&& ConfigurationManager.AppSettings.AllKeys.Contains("CubedUser") && ConfigurationManager.AppSettings.AllKeys.Contains("CubedPassword"))
-							_connectionstring = "Server=" + ConfigurationManager.AppSettings["Server"] + ";Protocol=" + ConfigurationManager.AppSettings["Protocol"] + ";Port=" + ConfigurationManager.AppSettings["Port"] + ";User ID=" + ConfigurationManager.AppSettings["CubedUser"] + ";Password=" + ConfigurationManager.AppSettings["CubedPassword"] + ";Integrated Security=false;Certificate=" + ConfigurationManager.AppSettings["Certificate"] + ";CertificateDNS=" + ConfigurationManager.AppSettings["CertificateDNS"] + ";CertificatePassword=" + ConfigurationManager.AppSettings["CertificatePassword"];
+							_connectionstring = "Server=" + ConfigurationManager.AppSettings["Server"] + ";Protocol=" + ConfigurationManager.AppSettings["Protocol"] + ";Port=" + ConfigurationManager.AppSettings["Port"] + ";User ID=" + ConfigurationManager.AppSettings["CubedUser"] + ";Password=" + ConfigurationManager.AppSettings["CubedPassword"] + ";Integrated Security=false;Certificate=" + ConfigurationManager.AppSettings["Certificate"] + ";CertificateDNS=" + ConfigurationManager.AppSettings["CertificateDNS"] + ";CertificatePassword=" + ConfigurationManager.AppSettings["CertificatePassword"] + ";Admin=true";
 						else
 							return null;
 					}
 					else // user integrated authentication
 					{
 						if (ConfigurationManager.AppSettings.AllKeys.Contains("Server") && ConfigurationManager.AppSettings.AllKeys.Contains("Port") && ConfigurationManager.AppSettings.AllKeys.Contains("Protocol"))
-							_connectionstring = "Server=" + ConfigurationManager.AppSettings["Server"] + ";Protocol=" + ConfigurationManager.AppSettings["Protocol"] + ";Port=" + ConfigurationManager.AppSettings["Port"] + ";User ID=" + System.Environment.UserDomainName + "\\" + System.Environment.UserName + ";Integrated Security=true";
+							_connectionstring = "Server=" + ConfigurationManager.AppSettings["Server"] + ";Protocol=" + ConfigurationManager.AppSettings["Protocol"] + ";Port=" + ConfigurationManager.AppSettings["Port"] + ";User ID=" + System.Environment.UserDomainName + "\\" + System.Environment.UserName + ";Integrated Security=true;Admin=true";
 						else
 							return null;
 					}

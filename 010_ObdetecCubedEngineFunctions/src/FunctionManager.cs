@@ -3,6 +3,7 @@ namespace Obdetec.Cubed.Engine.Functions
 	using System;
 	using System.Collections.Generic;
 	using Obdetec.Cubed.AddIns;
+	using Obdetec.Cubed.Structures;
 	
 	/// <summary>
 	/// Locates and initialises a function add-in
@@ -36,6 +37,8 @@ namespace Obdetec.Cubed.Engine.Functions
             // configuration object must agree, so neither call can be skipped.
             Calculator.FunctionInstance.InitialiseProperties(evaluator.FunctionConfiguration, evaluator.FunctionVersion);
             Calculator.ConfigurationInstance.InitialiseProperties(evaluator.FunctionConfiguration, evaluator.FunctionVersion);
+            // The add-in instance is shared, so the parameters of an earlier use are cleared.
+            Calculator.FunctionInstance.Parameters = new GenericKeyCollection<string, CubedFunctionParameter>();
         }
 
 		/// <summary>
@@ -54,6 +57,7 @@ namespace Obdetec.Cubed.Engine.Functions
                 Calculator = AddInManager.Functions[settings.Functions[functionname].FunctionID];
                 Calculator.FunctionInstance.InitialiseProperties(settings.Functions[functionname].FunctionConfiguration, settings.Functions[functionname].FunctionVersion);
                 Calculator.ConfigurationInstance.InitialiseProperties(settings.Functions[functionname].FunctionConfiguration, settings.Functions[functionname].FunctionVersion);
+                Calculator.FunctionInstance.Parameters = new GenericKeyCollection<string, CubedFunctionParameter>();
                 foundit = true;
             }
             

@@ -70,6 +70,11 @@ namespace Obdetec.Cubed.Engine.Persistence
             {
                 nodekey += "|" + memberid.ToString();
             }
+            // A node written back and not yet flushed is the current value.
+            if (_writtendatamatrices != null && _writtendatamatrices.Contains(cubeid) && _writtendatamatrices[cubeid].Nodes.Contains(nodekey))
+            {
+                return _writtendatamatrices[cubeid].Nodes[nodekey];
+            }
             if (_readdatamatrices[cubeid].Nodes.Contains(nodekey))
             {
                 return _readdatamatrices[cubeid].Nodes[nodekey];
@@ -299,6 +304,11 @@ namespace Obdetec.Cubed.Engine.Persistence
                 _writtendatamatrices[cubeid].Nodes.Remove(node.ID);
             }
             _writtendatamatrices[cubeid].Nodes.Add(node);
+            // The value read before is no longer current.
+            if (_readdatamatrices != null && _readdatamatrices.Contains(cubeid))
+            {
+                _readdatamatrices[cubeid].Nodes.Remove(node.ID);
+            }
             // Uses the same memory threshold as the read cache, but here it flushes every pending
             // write for this cube to storage instead of discarding anything.
             if ((GC.GetTotalMemory(false) / 1024 / 1024) + 64 > SettingsManager.Settings.MaxMemory)
@@ -654,7 +664,8 @@ namespace Obdetec.Cubed.Engine.Persistence
             List<string> thesefieldnames = new List<string>();
             List<DataCreationTypes> thesefieldtypes = new List<DataCreationTypes>();
             thesefieldnames.Add("ID");
-            thesefieldtypes.Add(DataCreationTypes.UniqueIdentifier);
+            // The ID is the text "measure|member|member...", not a single Guid.
+            thesefieldtypes.Add(DataCreationTypes.StringField);
             foreach (Dimension thisdimension in cube.Dimensions)
             {
                 thesefieldnames.Add(thisdimension.Name);

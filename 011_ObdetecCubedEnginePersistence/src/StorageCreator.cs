@@ -158,7 +158,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
                     throw new ApplicationException("Error creating Cubed storage tables: Desktop Dashboard Items table");
                 }
                 //Functions
-                if(!connector.CreateFunction(settings.StructuresTableName + "_GetMemberAncestor",SQLFunctionTypes.InlineTable,DataDefinitions.GetMemberAncestorParameterNames,DataDefinitions.GetMemberAncestorParameterTypes,System.Text.RegularExpressions.Regex.Replace(DataDefinitions.GetMemberAncestorCode,"Members",settings.StructuresTableName + "_Members",System.Text.RegularExpressions.RegexOptions.IgnoreCase),"[","]",null,DataCreationTypes.UniqueIdentifier,true)) {
+                if(!connector.CreateFunction(settings.StructuresTableName + "_GetMemberAncestor",SQLFunctionTypes.Scalar,DataDefinitions.GetMemberAncestorParameterNames,DataDefinitions.GetMemberAncestorParameterTypes,System.Text.RegularExpressions.Regex.Replace(DataDefinitions.GetMemberAncestorCode,"Members",settings.StructuresTableName + "_Members",System.Text.RegularExpressions.RegexOptions.IgnoreCase),"[","]",null,DataCreationTypes.UniqueIdentifier,true)) {
                     connector.Rollback();
                     throw new ApplicationException("Error created Cubed storage functions: GetMemberAncestor function");
                 }

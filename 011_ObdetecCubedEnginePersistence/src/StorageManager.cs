@@ -21,9 +21,10 @@ namespace Obdetec.Cubed.Engine.Persistence
     {
         /// <summary>
         /// Holds every reference table while a read is in progress. Read methods set it to null
-        /// when they finish, so it only holds data during a read.
+        /// when they finish, so it only holds data during a read. Each thread has its own, as cubes
+        /// are saved on a thread of their own while requests read.
         /// </summary>
-        private static DataSet _referencedata;
+        [ThreadStatic] private static DataSet _referencedata;
         /// <summary>
         /// Queue of cubes waiting to be saved, keyed by an increasing number.
         /// SaveQueuedCubesToDatabase saves the lowest key first.
@@ -33,7 +34,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         /// Set only while ReadCubesFromDatabase is looping over cubes. It stops
         /// ReadCubeFromDatabase from dropping _referencedata between cubes.
         /// </summary>
-        private static bool _allcubes=false;
+        [ThreadStatic] private static bool _allcubes;
 
         /// <summary>
         /// Fully loaded cubes, with datasources, measures and dimensions. Each save replaces the
@@ -1189,8 +1190,8 @@ namespace Obdetec.Cubed.Engine.Persistence
 
                 Cube saveme = _cubestopersist[showkey];
 
-                // The cache is updated before the database write, so readers see the new cube even
-                // if the write then fails.
+                // The caches are updated before the database write, so readers see the new cube
+                // even if the write then fails.
                 if (_cachedcubes != null)
                 {
                     if (_cachedcubes.Contains(saveme.ID))
@@ -1203,6 +1204,14 @@ namespace Obdetec.Cubed.Engine.Persistence
                 {
                     _cachedcubes = new GenericKeyCollection<Guid, Cube>();
                     _cachedcubes.Add(saveme);
+                }
+                if (_cachedcubeheaders != null)
+                {
+                    if (_cachedcubeheaders.Contains(saveme.ID))
+                    {
+                        _cachedcubeheaders.Remove(saveme.ID);
+                    }
+                    _cachedcubeheaders.Add(saveme);
                 }
 
                 DatabaseManager dbmanager = new DatabaseManager(SettingsManager.Settings.StorageProvider);

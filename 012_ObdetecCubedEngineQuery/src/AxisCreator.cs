@@ -46,6 +46,8 @@ namespace Obdetec.Cubed.Engine.Query
                         {
                             // Set up parameter
                             FunctionParameterType parameter = new FunctionParameterType();
+                            parameter.Value = functionparam.Param;
+                            parameter.ValueType = functionparam.ParamType;
                             function.Parameters.Add(parameter);
                         }
                         axis.Function = function;
@@ -473,7 +475,9 @@ namespace Obdetec.Cubed.Engine.Query
                                                         }
                                                         break;
                                                     case MemberRelationship.Children:
-                                                        // Use children
+                                                        // Use children, each its own one-member tuple as
+                                                        // for the all-members wildcard below.
+                                                        useallMembers = true;
                                                         foreach (Guid child in querymember.Children)
                                                         {
                                                             member = new MemberType();
@@ -491,7 +495,9 @@ namespace Obdetec.Cubed.Engine.Query
                                                             member.LNum = Convert.ToUInt32(childmember.Level);
                                                             member.LNumSpecified = true;
                                                             member.LName = thisdimension.Levels[childmember.Level].Name;
-                                                            querytuple.Members.Add(member);
+                                                            TupleType childtuple = new TupleType();
+                                                            childtuple.Members.Add(member);
+                                                            axis.Tuples.Add(childtuple);
                                                             axis.Members.Add(member);
                                                         }
                                                         break;

@@ -97,6 +97,7 @@ namespace Obdetec.Cubed.Engine.Query
                             }
                         }
 
+                        int firstcell = mddataset.Cells.Count;
                         AxisCellHelper axiscollection = new AxisCellHelper(mddataset.Axes.Count);
                         axiscollection.AddSelectedMember(axiaindex, i);
                         if (!AxisCellCreator(ref mddataset, 0, currentnode, ref targetcube, axiscollection, errors, filterdimensions, settings, username))
@@ -104,11 +105,11 @@ namespace Obdetec.Cubed.Engine.Query
                             return false;
                         }
 
-                        // This copies all cells of the dataset accumulated so far, not only the
-                        // cells just produced for this measure. With two measures, the cells of
-                        // the first measure are therefore added to CellInfo twice.
-                        foreach (Cell thiscelliterator in mddataset.Cells)
+                        // Only the cells just produced for this measure are described, so each
+                        // cell has one CellInfo.
+                        for (int c = firstcell; c < mddataset.Cells.Count; c++)
                         {
+                            Cell thiscelliterator = mddataset.Cells[c];
                             CellInfo newcell = new CellInfo();
                             newcell.BackColor = thiscelliterator.BackColor;
                             newcell.Expression = thiscelliterator.Expression;
@@ -176,11 +177,12 @@ namespace Obdetec.Cubed.Engine.Query
                                 }
                                 else
                                 {
-                                    Member testmember = thisdim.Members[mddataset.Axes[axisdepth].Tuples[i].Members[j].UName];
+                                    Member testmember = thisdim.Members.Contains(mddataset.Axes[axisdepth].Tuples[i].Members[j].UName) ? thisdim.Members[mddataset.Axes[axisdepth].Tuples[i].Members[j].UName] : null;
                                     // Members whose UName is not in the dimension are dropped
                                     // silently at the leaf level. At inner axis depths the same
-                                    // case is reported as an error instead.
-                                    if (testmember != null)
+                                    // case is reported as an error instead. A calculated member is
+                                    // not in the dimension; it is kept with its operations.
+                                    if (testmember != null || mddataset.Axes[axisdepth].Tuples[i].Members[j].Operations.Count > 0)
                                     {
                                         currentnode.Members.Add(mddataset.Axes[axisdepth].Tuples[i].Members[j]);
                                     }
@@ -385,10 +387,11 @@ namespace Obdetec.Cubed.Engine.Query
                                 }
                                 else if (operationormember.Length > 1)
                                 {
-                                    // Sumnode is the same object as previousnode, not a copy. Each
-                                    // matched member is appended to it, so the members found
-                                    // earlier stay in the coordinate list used for later lookups.
-                                    Node sumnode = previousnode;
+                                    // Sumnode is a copy of previousnode, so each operand member
+                                    // is read with the cell's own coordinates only.
+                                    Node sumnode = new Node();
+                                    sumnode.Measure = previousnode.Measure;
+                                    foreach (Member coordinate in previousnode.Members) sumnode.Members.Add(coordinate);
                                     foreach (Dimension thisdimension in targetcube.Dimensions)
                                     {
                                         // A dimension that has no roles is open to everyone.
@@ -660,8 +663,8 @@ namespace Obdetec.Cubed.Engine.Query
                                 }
                                 else
                                 {
-                                    Member testmember = thisdim.Members[mddataset.Axes[axisdepth].Tuples[i].Members[j].UName];
-                                    if (testmember != null)
+                                    Member testmember = thisdim.Members.Contains(mddataset.Axes[axisdepth].Tuples[i].Members[j].UName) ? thisdim.Members[mddataset.Axes[axisdepth].Tuples[i].Members[j].UName] : null;
+                                    if (testmember != null || mddataset.Axes[axisdepth].Tuples[i].Members[j].Operations.Count > 0)
                                     {
                                         currentnode.Members.Add(mddataset.Axes[axisdepth].Tuples[i].Members[j]);
                                     }

@@ -827,7 +827,8 @@ namespace Obdetec.Cubed.Engine.Query
                 if (_selectquery.NamedSets != null)
                 {
                     // Named sets are built as extra Columns axes. A failure here adds to Errors
-                    // but does not stop execution.
+                    // but does not stop execution. Each is a query axis from here on, so its
+                    // dimensions get no default filter member below.
                     foreach (MDMNamedSet namedset in _selectquery.NamedSets)
                     {
                         MDMQueryAxis queryaxis = new MDMQueryAxis();
@@ -836,6 +837,7 @@ namespace Obdetec.Cubed.Engine.Query
                         queryaxis.Set = namedset.Set;
                         queryaxis.SetFunction = namedset.Function;
                         AxisCreator.CreateAxis(ref mddataset, queryaxis, true, _selectquery.CalculatedMembers, Errors, _targetcube, false, _username);
+                        _selectquery.Axes.Add(queryaxis);
                     }
                 }
 
@@ -1241,6 +1243,8 @@ namespace Obdetec.Cubed.Engine.Query
                         }
                     }
                 }
+                // The written cells are stored at once, so a following query reads them.
+                if (cellsupdated > 0) { Persistence.MatrixManager.FlushMatrix(this.TargetCube.ID); }
                 // Executed is set even when some nodes were skipped.
                 _executed = true;
                 return true;

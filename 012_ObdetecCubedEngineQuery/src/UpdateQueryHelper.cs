@@ -22,7 +22,7 @@ namespace Obdetec.Cubed.Engine.Query
                 {
                     foreach (var membercell in singlenode.Members)
                     {
-                        if (membercell.Dimension.Equals(datadimension))
+                        if (membercell.Dimension.Equals(datadimension.ID))
                         {
                             var newnode = new Node();
                             newnode.Measure = singlenode.Measure;
@@ -39,7 +39,7 @@ namespace Obdetec.Cubed.Engine.Query
 
                     foreach (var coordmember in singlenode.Members)
                     {
-                        if (coordmember.Dimension.Equals(datadimension))
+                        if (coordmember.Dimension.Equals(datadimension.ID))
                         {
                             // The nodes built for earlier dimensions are extended in place with
                             // this dimension's member, not copied.

@@ -35,13 +35,18 @@ namespace Obdetec.Cubed.Engine.XMLA
                 {
                     if (myQm.Execute() == true)
                     {
-                        if (myQm.Format == FormatTypes.Multidimensional)
+                        // An update returns the number of cells it wrote.
+                        if (myQm.QueryType == Obdetec.Cubed.Structures.Query.MDMStatementTypes.Update)
+                            return myQm.CellsUpdated;
+                        else if (myQm.Format == FormatTypes.Multidimensional)
                             return myQm.MDDataSet as MDDataSet;
                         else if (myQm.Format == FormatTypes.Tabular)
                             return myQm.DataSet as DataSet;
-                        else if (myQm.Format == FormatTypes.Native && myQm.MDDataSet != null && myQm.MDDataSet.Cells.Count > 0)
+                        // Native gives the tabular result for schema content and the
+                        // multidimensional one otherwise, as QueryManager produces them.
+                        else if (myQm.Format == FormatTypes.Native && myQm.Content != ContentTypes.Schema && myQm.MDDataSet != null && myQm.MDDataSet.Cells.Count > 0)
                             return myQm.MDDataSet as MDDataSet;
-                        else if (myQm.Format == FormatTypes.Native && myQm.DataSet != null && myQm.DataSet.Tables.Count > 0 && myQm.DataSet.Tables[0].Rows.Count > 0)
+                        else if (myQm.Format == FormatTypes.Native && myQm.Content == ContentTypes.Schema && myQm.DataSet != null && myQm.DataSet.Tables.Count > 0 && myQm.DataSet.Tables[0].Rows.Count > 0)
                             return myQm.DataSet as DataSet;
                         else
                             throw new XMLAException("No data was returned by the query.", null, string.Empty);

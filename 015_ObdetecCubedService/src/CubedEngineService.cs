@@ -231,10 +231,12 @@ namespace Obdetec.Cubed.Service
 
                     return strBck.ToString();
                 }
-                else
+                else if (returndata is MDDataSet)
                 {
                     return XMLManager<MDDataSet>.SerialiseXML((MDDataSet)returndata);
                 }
+                // An update's count of the cells it wrote goes back as it is.
+                return returndata;
             }
             catch (Exception ex)
             {
@@ -1243,7 +1245,9 @@ namespace Obdetec.Cubed.Service
                     return false;
                 }
 
-                SettingsManager.Settings.RootUsers.Add(newusername);
+                ServerSettings settings = SettingsManager.Settings;
+                settings.RootUsers.Add(newusername);
+                SettingsManager.Settings = settings;
 
                 return true;
             }
@@ -1289,7 +1293,9 @@ namespace Obdetec.Cubed.Service
                     return false;
                 }
 
-                SettingsManager.Settings.RootUsers.Remove(username);
+                ServerSettings settings = SettingsManager.Settings;
+                settings.RootUsers.Remove(username);
+                SettingsManager.Settings = settings;
 
                 return true;
             }
@@ -1444,7 +1450,6 @@ namespace Obdetec.Cubed.Service
 
                 if (cube != null)
                 {
-                    ConsolidationManager.OnConsolidationCompleted += new ConsolidationCompleted(ConsolidationManager_OnConsolidationCompleted);
                     ConsolidationManager.StartConsolidation(cubeid, pointconsolidation);
                 }
                 else
@@ -1487,7 +1492,6 @@ namespace Obdetec.Cubed.Service
                     return;
                 }
 
-                ConsolidationManager.OnConsolidationCompleted += new ConsolidationCompleted(ConsolidationManager_OnConsolidationCompleted);
                 ConsolidationManager.StartConsolidation(pointconsolidation);
             }
             catch (Exception ex)
@@ -1501,7 +1505,7 @@ namespace Obdetec.Cubed.Service
         /// It is important to remember that this event does not occur if the call to StartConsolidation resulted in a synchronous result being issued.
         /// </summary>
         /// <param name="results">The results for the consolidation.</param>
-        private void ConsolidationManager_OnConsolidationCompleted(ConsolidationCompletedEventArgs results)
+        internal void ConsolidationManager_OnConsolidationCompleted(ConsolidationCompletedEventArgs results)
         {
             if (results.CubesProcessed)
             {

@@ -186,6 +186,7 @@ namespace Obdetec.Cubed.Service
 
         private static void ConsolidationScheduler_Elapsed(object sender, ElapsedEventArgs e)
         {
+            ServiceManager.CheckAutomaticConsolidations();
         }
 
         #endregion

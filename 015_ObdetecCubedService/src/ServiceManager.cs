@@ -32,6 +32,8 @@ namespace Obdetec.Cubed.Service
                 if (_hostedservice == null)
                 {
                     _hostedservice = new CubedEngineService();
+                    // Subscribed once for the hosted instance, so every consolidation (requested or scheduled) is recorded on its cube.
+                    ConsolidationManager.OnConsolidationCompleted += _hostedservice.ConsolidationManager_OnConsolidationCompleted;
                 }
 
                 return _hostedservice;
@@ -168,16 +170,16 @@ namespace Obdetec.Cubed.Service
                     dataContractBehaviour.MaxItemsInObjectGraph = Int32.MaxValue;
                 }
 
-                // start hosting
-                Thread openThread = new Thread(host.Open);
-                openThread.Start();
-                
-                // initialise the storage manager
+                // initialise the storage manager before the first request can arrive
                 try
                 {
                     StorageManager.Initialise();
                 }
                 catch { }
+
+                // start hosting
+                Thread openThread = new Thread(host.Open);
+                openThread.Start();
 
             }
             catch (AddressAccessDeniedException ex)

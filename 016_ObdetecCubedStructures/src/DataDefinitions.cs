@@ -603,17 +603,17 @@ namespace Obdetec.Cubed.Structures {
 
 	                DECLARE @currentlevel INT 
 	                SET @currentlevel =
-		                (SELECT level FROM Members
+		                (SELECT level FROM [Members]
 		                WHERE id = @ascendant)
 
 	                WHILE @currentlevel > @level
 		            BEGIN
 		            SET @ascendant =
-			            (SELECT parentid FROM Members
+			            (SELECT parentid FROM [Members]
             			 WHERE id = @ascendant)
 
 		            SET @currentlevel =
-			            (SELECT level FROM Members
+			            (SELECT level FROM [Members]
 			            WHERE id = @ascendant)	
 		            END
 

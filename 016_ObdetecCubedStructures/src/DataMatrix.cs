@@ -92,12 +92,11 @@ namespace Obdetec.Cubed.Structures
         public double GetValue(List<Member> members, Measure measure)
         {
             // find the node with the same members and measure (as per the id) and return the value
-            string nodeID = string.Empty;
+            string nodeID = measure.ID.ToString();
             foreach (Member c in members)
             {
-                nodeID += "{" + c.ID + "}";
+                nodeID += "|" + c.ID;
             }
-            nodeID += "{" + measure.ID + "}";
 
             if (_nodes.Contains(nodeID))
             {

@@ -188,7 +188,7 @@ namespace Obdetec.Cubed.Structures.Query
             // root element. ReadEndElement then consumes the closing wrapper tag, so the next
             // sibling can be read.
             reader.ReadStartElement();
-            member = new XmlSerializer(memberType).Deserialize(reader);
+            member = new XmlSerializer(memberType, Obdetec.Cubed.Engine.QueryModel.QueryBuilder.HelperTypes).Deserialize(reader);
             reader.ReadEndElement();
         }
 
@@ -197,7 +197,8 @@ namespace Obdetec.Cubed.Structures.Query
             // Attributes must be written before any child content, so the type attribute comes
             // ahead of the serialized member. Member must not be null here.
             writer.WriteAttributeString("type", member.GetType().ToString());
-            XmlSerializer s = new XmlSerializer(member.GetType());
+            // The parser's helper classes may sit inside the member, so the serializer is told of them.
+            XmlSerializer s = new XmlSerializer(member.GetType(), Obdetec.Cubed.Engine.QueryModel.QueryBuilder.HelperTypes);
             s.Serialize(writer, member);           
         }
 

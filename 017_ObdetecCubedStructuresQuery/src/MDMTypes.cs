@@ -154,7 +154,7 @@ namespace Obdetec.Cubed.Structures.Query
             Type memberType = ResolveParamType(reader.GetAttribute("type"));
 
             reader.ReadStartElement();
-            param = new System.Xml.Serialization.XmlSerializer(memberType).Deserialize(reader);
+            param = new System.Xml.Serialization.XmlSerializer(memberType, Obdetec.Cubed.Engine.QueryModel.QueryBuilder.HelperTypes).Deserialize(reader);
             // After reading, ParamType always equals the type named in the XML.
             paramtype = memberType;
             reader.ReadEndElement();
@@ -165,7 +165,8 @@ namespace Obdetec.Cubed.Structures.Query
             // The attribute comes from the runtime type of Param, not from ParamType, so the two
             // can differ when writing. Param must not be null.
             writer.WriteAttributeString("type", param.GetType().ToString());
-            System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(param.GetType());
+            // Sets and functions from the parser hold its helper classes, so the serializer is told of them.
+            System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(param.GetType(), Obdetec.Cubed.Engine.QueryModel.QueryBuilder.HelperTypes);
             s.Serialize(writer, param);
         }
 

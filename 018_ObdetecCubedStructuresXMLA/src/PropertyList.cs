@@ -36,7 +36,8 @@ namespace Obdetec.Cubed.Structures.XMLA
             beginrange          = -1;
             endrange            = -1;
             cube                = String.Empty;
-            commandtype         = "MDX";
+            // The alias the server's default settings give the MDX parser (its add-in name).
+            commandtype         = "MDX Query Parser";
             connectionstring    = String.Empty;
             content             = ContentTypes.SchemaData;
             datasourceinfo      = String.Empty;

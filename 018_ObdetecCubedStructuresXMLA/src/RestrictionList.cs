@@ -37,8 +37,9 @@ namespace Obdetec.Cubed.Structures.XMLA
             catalogname             = String.Empty;
             providername            = String.Empty;
             providertype            = new List<ProviderTypes>();
-            // Authenticated is the mode used unless a caller changes it.
-            authenticationmode      = Structures.XMLA.AuthenticationModeTypes.Authenticated;
+            // Integrated, the one mode the server reports, is the mode used unless a caller
+            // changes it.
+            authenticationmode      = Structures.XMLA.AuthenticationModeTypes.Integrated;
             propertyname            = new List<string>();
             schemaname              = new List<string>();
             enumname                = new List<string>();

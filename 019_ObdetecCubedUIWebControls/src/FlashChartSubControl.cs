@@ -280,8 +280,7 @@ namespace Obdetec.Cubed.UI.WebControls
             //First copy charts to root directory...
             string sourcefilename = @"./charts/" + chart.ToString() + ".swf";
             string assemblypath = Assembly.GetExecutingAssembly().CodeBase;
-            string assemblyFilePath = assemblypath.Replace('/', '\\');
-            assemblyFilePath = assemblyFilePath.Substring(8, assemblyFilePath.Length - 8);
+            string assemblyFilePath = new Uri(assemblypath).LocalPath.Replace('/', '\\');
             assemblyFilePath = assemblyFilePath.Substring(0, assemblyFilePath.LastIndexOf('\\') + 1);
             assemblyFilePath = assemblyFilePath.TrimEnd(@"bin\".ToCharArray());
             assemblyFilePath = assemblyFilePath + @"\charts\";

@@ -199,7 +199,7 @@ namespace Obdetec.Cubed.Designer
         #endregion
 
         private Ascend.Windows.Forms.GradientPanel HeaderPanel;
-        private System.Windows.Forms.Label HeaderLabel;
+        protected System.Windows.Forms.Label HeaderLabel;
         private System.Windows.Forms.PictureBox HeaderImage;
         private System.Windows.Forms.Label CubeNameLabel;
         private System.Windows.Forms.TextBox CubeName;

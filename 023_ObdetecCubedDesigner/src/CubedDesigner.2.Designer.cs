@@ -5,12 +5,9 @@ namespace Obdetec.Cubed.Designer
     using System.Windows.Forms;
     using Obdetec.Cubed.AddIns;
     using Obdetec.Cubed.Connect;
-    using Obdetec.Cubed.Designer.Forms;
     using Obdetec.Cubed.Engine.Persistence;
     using Obdetec.Cubed.Structures;
     using Obdetec.Cubed.Utilities;
-    using Common = Obdetec.Cubed.Utilities.Common;
-    using CRDB = Obdetec.Cubed.Utilities.CRDB;
 
     partial class CubedDesigner
     {

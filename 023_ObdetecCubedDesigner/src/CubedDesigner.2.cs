@@ -811,9 +811,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         CurrentAction = CurrentActions.ConfigureServer;
                         // VERIFY THE SETTINGS ARE OK
                         if (_connection.Administration.Settings.EndPoints.Count < 1)
@@ -874,9 +874,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         CurrentAction = CurrentActions.ManageRootUsers;
                         rootusers = new ManageRootUsers(_connection.Administration.Settings.RootUsers);
                         // Subscribed so that selection changes can update the Remove button, which
@@ -913,9 +913,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         CurrentAction = CurrentActions.StorageProviders;
                         storageprovidersettings = new StorageProviderSettings(_connection.Administration.Settings.StorageProvider);
                         storageprovidersettings.Dock = DockStyle.Fill;
@@ -948,9 +948,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         CurrentAction = CurrentActions.Functions;
                         functionsettings = new FunctionSettings(_connection.Administration.Settings.Functions);
                         // Subscribed so that selection changes can update the Remove button, which
@@ -986,9 +986,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         CurrentAction = CurrentActions.QueryParsers;
                         parsersettings = new ParserSettings(_connection.Administration.Settings.Parsers);
                         // Subscribed so that selection changes can update the Remove button, which
@@ -1026,9 +1026,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         CurrentAction = CurrentActions.Consolidations;
                         activeconsolidations = new ActiveConsolidations(_connection.Administration.CubeHeaders, _connection.Administration.Settings, _connection);
                         activeconsolidations.Dock = DockStyle.Fill;

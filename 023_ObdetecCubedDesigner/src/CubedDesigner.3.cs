@@ -34,9 +34,9 @@ namespace Obdetec.Cubed.Designer
                         CustomiseScreen();
                         ShowWaitingAnimation();
                         this.Refresh();
-                        CheckConnection(_connectedserver, false);
                         try
                         {
+                            CheckConnection(_connectedserver, false);
                             Obdetec.Cubed.Structures.Cube cube = null;
                             // Cubes are matched by name, ignoring case. CubeHeaders supplies only
                             // enough to match on, and GetCube fetches the full cube by its
@@ -97,9 +97,9 @@ namespace Obdetec.Cubed.Designer
             CustomiseScreen();
             ShowWaitingAnimation();
             this.Refresh();
-            CheckConnection(_connectedserver, false);
             try
             {
+                CheckConnection(_connectedserver, false);
                 Obdetec.Cubed.Structures.Cube cube = null;
                 foreach (Obdetec.Cubed.Structures.Cube cubeload in _connection.Administration.CubeHeaders)
                 {
@@ -144,9 +144,9 @@ namespace Obdetec.Cubed.Designer
                         CustomiseScreen();
                         ShowWaitingAnimation();
                         this.Refresh();
-                        CheckConnection(_connectedserver, false);
                         try
                         {
+                            CheckConnection(_connectedserver, false);
                             Obdetec.Cubed.Structures.Cube cube = null;
                             foreach (Obdetec.Cubed.Structures.Cube cubeload in _connection.Administration.CubeHeaders)
                             {
@@ -210,9 +210,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Obdetec.Cubed.Structures.Cube cube = null;
                         foreach (Obdetec.Cubed.Structures.Cube cubeload in _connection.Administration.CubeHeaders)
                         {
@@ -377,9 +377,9 @@ namespace Obdetec.Cubed.Designer
             CustomiseScreen();
             ShowWaitingAnimation();
             this.Refresh();
-            CheckConnection(_connectedserver, false);
             try
             {
+                CheckConnection(_connectedserver, false);
                 Obdetec.Cubed.Structures.Cube cube = null;
                 foreach (Obdetec.Cubed.Structures.Cube cubeload in _connection.Administration.CubeHeaders)
                 {
@@ -453,9 +453,9 @@ namespace Obdetec.Cubed.Designer
                         CustomiseScreen();
                         ShowWaitingAnimation();
                         this.Refresh();
-                        CheckConnection(_connectedserver, false);
                         try
                         {
+                            CheckConnection(_connectedserver, false);
                             Obdetec.Cubed.Structures.Cube cube = null;
                             foreach (Obdetec.Cubed.Structures.Cube cubeload in _connection.Administration.CubeHeaders)
                             {
@@ -551,9 +551,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         this.CurrentAction = CurrentActions.CubeSettings;
                         Cube cube = null;
                         foreach (Cube datacube in _connection.Administration.CubeHeaders)
@@ -609,9 +609,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         this.CurrentAction = CurrentActions.DimensionSettings;
                         Cube cube = null;
                         foreach (Cube datacube in _connection.Administration.CubeHeaders)
@@ -675,9 +675,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         this.CurrentAction = CurrentActions.MemberSettings;
                         Cube cube = null;
                         foreach (Cube datacube in _connection.Administration.CubeHeaders)
@@ -752,9 +752,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         this.CurrentAction = CurrentActions.Datasources;
                         Cube cube = null;
                         foreach (Cube datacube in _connection.Administration.CubeHeaders)
@@ -810,9 +810,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         this.CurrentAction = CurrentActions.DimensionMemberGenerators;
                         Cube cube = null;
                         foreach (Cube datacube in _connection.Administration.CubeHeaders)
@@ -876,9 +876,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     this.Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         this.CurrentAction = CurrentActions.Roles;
                         Cube cube = null;
                         foreach (Cube datacube in _connection.Administration.CubeHeaders)

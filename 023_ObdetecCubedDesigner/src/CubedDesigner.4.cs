@@ -7,7 +7,6 @@ using System.Drawing.Text;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using Obdetec.Cubed.AddIns;
-using Obdetec.Cubed.AddIns.PostActions;
 using Obdetec.Cubed.Utilities;
 using Obdetec.Licensing;
 
@@ -40,9 +39,9 @@ namespace Obdetec.Cubed.Designer
 
                 // Runs before the try block, so a CubeConnectionException thrown here is not
                 // caught by the handler below.
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     // The action is set before the lookups. It stays set even when the cube or
                     // dimension is not found, or the connection fails.
                     CurrentAction = CurrentActions.Roles;
@@ -121,9 +120,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.Roles;
 
                     Cube cube = null;
@@ -201,9 +200,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.Measures;
 
                     Cube cube = null;
@@ -258,9 +257,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.MeasureLinks;
 
                     Cube cube = null;
@@ -323,9 +322,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.Levels;
 
                     Cube cube = null;
@@ -390,9 +389,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.MemberFormula;
 
                     Cube cube = null;
@@ -488,9 +487,9 @@ namespace Obdetec.Cubed.Designer
         {
             // No selection is needed, because a new analysis is not tied to a cube.
             // CheckConnection runs outside the try block.
-            CheckConnection(_connectedserver, false);
             try
             {
+                CheckConnection(_connectedserver, false);
                 CurrentAction = CurrentActions.Analysis;
                 // A fresh Guid string serves as the QueryID. It is the only link between the list
                 // entry and its panel, and RemoveCurrentQueryButton_Click matches on it.
@@ -528,9 +527,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.Attributes;
 
                     Cube cube = null;
@@ -592,9 +591,9 @@ namespace Obdetec.Cubed.Designer
             ShowWaitingAnimation();
             Refresh();
 
-            CheckConnection(_connectedserver, false);
             try
             {
+                CheckConnection(_connectedserver, false);
                 // Set before the lookups, so it holds MemberAttributes even if the lookup fails.
                 CurrentAction = CurrentActions.MemberAttributes;
 
@@ -668,9 +667,9 @@ namespace Obdetec.Cubed.Designer
                 ShowWaitingAnimation();
                 Refresh();
 
-                CheckConnection(_connectedserver, false);
                 try
                 {
+                    CheckConnection(_connectedserver, false);
                     CurrentAction = CurrentActions.DoConsolidation;
 
                     Cube cube = null;

@@ -8,7 +8,6 @@ using System.Drawing.Printing;
 using Obdetec.Cubed.Structures;
 using Elegant.Ui;
 using Obdetec.Cubed.Connect;
-using Obdetec.Cubed.General;
 
 namespace Obdetec.Cubed.Designer
 {
@@ -103,9 +102,9 @@ namespace Obdetec.Cubed.Designer
                     //open a connection to the remote server via Cube.Connect to ensure everything is ok.
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // The current settings are fetched from the server and only the fields
                         // below are overwritten. Any other setting keeps the value the server
                         // returned.
@@ -157,9 +156,9 @@ namespace Obdetec.Cubed.Designer
                     //open a connection to the remote server via Cube.Connect to ensure everything is ok.
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // This is a read-modify-write. Only RootUsers is replaced, and every other
                         // setting is saved back with the value just read.
                         ServerSettings serversettings2 = _connection.Administration.Settings;
@@ -183,9 +182,9 @@ namespace Obdetec.Cubed.Designer
                     //open a connection to the remote server via Cube.Connect to ensure everything is ok.
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         ServerSettings serversettings2 = _connection.Administration.Settings;
                         // The connector object is assigned first, and its configuration XML is
                         // then set on that same object. Reversing these two lines would write the
@@ -211,9 +210,9 @@ namespace Obdetec.Cubed.Designer
                     //open a connection to the remote server via Cube.Connect to ensure everything is ok.
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         ServerSettings serversettings2 = _connection.Administration.Settings;
                         // Replaces the whole function list with the panel's current list, so
                         // functions removed in the panel are also removed on the server.
@@ -237,9 +236,9 @@ namespace Obdetec.Cubed.Designer
                     //open a connection to the remote server via Cube.Connect to ensure everything is ok.
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         ServerSettings serversettings2 = _connection.Administration.Settings;
                         // Replaces the whole parser list with the panel's current list, as for
                         // functions.
@@ -261,9 +260,9 @@ namespace Obdetec.Cubed.Designer
                     ShowWaitingAnimation();
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         ServerSettings serversettings2 = _connection.Administration.Settings;
                         // Server settings are saved unchanged, and each modified cube is then
                         // saved on its own. A cube ID that no longer returns a cube is skipped
@@ -302,9 +301,9 @@ namespace Obdetec.Cubed.Designer
                     ShowWaitingAnimation();
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
 
                         // Cube names must be unique case-insensitively across the server's cube
                         // headers. The return exits the handler with the new-cube panel still
@@ -349,9 +348,9 @@ namespace Obdetec.Cubed.Designer
                     ShowWaitingAnimation();
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // A false result means the name is already taken in the cube. The break
                         // leaves the switch without saving and keeps the panel open.
                         // CustomiseScreen and Refresh then redraw the screen without the
@@ -393,9 +392,9 @@ namespace Obdetec.Cubed.Designer
                     ShowWaitingAnimation();
                     CustomiseScreen();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // A false result means the member name already exists in the dimension.
                         // Nothing is saved and the panel stays open for a new name.
                         if (!addnewmember.AddMemberToCubeDimension())
@@ -439,9 +438,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // A false result means required fields are empty. Nothing is sent to the
                         // server, and the user stays on the panel to complete them.
                         if (!managecubesettings.PrepareSave()) //prepare cube for saving
@@ -480,9 +479,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // As for cubes, a false result means required fields are missing and
                         // nothing is saved.
                         if (!managedimensionsettings.PrepareSave()) //prepare cube for saving
@@ -521,9 +520,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // As for cubes, a false result means required fields are missing and
                         // nothing is saved.
                         if (!managemembersettings.PrepareSave()) //prepare cube for saving
@@ -563,9 +562,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = cubedatasourcesettings.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -586,9 +585,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = dimensionmembergenerators.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -609,9 +608,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = manageroles.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -632,9 +631,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = cubemeasures.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -655,9 +654,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = dimensionmeasurelinks.EditingCube;
                         // SaveChanges is called before SetCube, so the panel's pending edits are
                         // in the cube object before it is sent. Moving it after SaveCube would
@@ -682,9 +681,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = managelevelsettings.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -705,9 +704,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         // SaveChanges is called before EditingCube is read, so the cube handed to
                         // SetCube already carries the formula edits.
                         memberformulasettings.SaveChanges();
@@ -736,9 +735,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = dimensionattributes.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -759,9 +758,9 @@ namespace Obdetec.Cubed.Designer
                     CustomiseScreen();
                     ShowWaitingAnimation();
                     Refresh();
-                    CheckConnection(_connectedserver, false);
                     try
                     {
+                        CheckConnection(_connectedserver, false);
                         Cube editingcube = dimensionattributevalues.EditingCube;
                         _connection.Administration.SetCube(editingcube);
                         _connection.Administration.SaveCube(editingcube.ID);
@@ -823,7 +822,8 @@ namespace Obdetec.Cubed.Designer
 
         private void CurrentRootUsers_SelectedIndexChanged(object sender, EventArgs e)
         {
-
+            // The Remove button is shown only while a root user is selected.
+            RemoveButton.Visible = rootusers.UserSelected;
         }
 
         private void CurrentFunctionsGrid_SelectionChanged(object sender, EventArgs e)

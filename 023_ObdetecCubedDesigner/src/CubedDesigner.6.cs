@@ -8,14 +8,10 @@ using System.IO.IsolatedStorage;
 
 using Ascend;
 using Ascend.Windows.Forms;
-using Obdetec.Cubed.Access;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Connect;
 using Obdetec.Cubed.Designer.Properties;
-using Obdetec.Cubed.Exceptions;
 using Obdetec.Cubed.Structures;
-using Obdetec.Cubed.Structures.Collections;
-using Obdetec.Cubed.Structures.Utilities;
 using Obdetec.Cubed.Utilities;
 using Elegant.Ui;
 
@@ -362,7 +358,7 @@ namespace Obdetec.Cubed.Designer
             switch (this.CubedRibbon.CurrentTabPage.Name.ToUpper())
             {
                 case "SERVERTABPAGE":
-                    NavigationPaneEventArgs sargs = new NavigationPaneEventArgs(null, -1, "SERVERS", NavigationPaneAction.Selected);
+                    NavigationPaneEventArgs sargs = new NavigationPaneEventArgs(null, -1, "SERVERSPANEL", NavigationPaneAction.Selected);
                     this.NavigationPanel_Selected(null, sargs);
                     break;
 
@@ -395,7 +391,7 @@ namespace Obdetec.Cubed.Designer
             // the ribbon stay in step.
             switch (e.NavigationPanePageKey.ToUpper())
             {
-                case "SERVERS":
+                case "SERVERSPANEL":
                     this.CubedRibbon.CurrentTabPage = this.ServerTabPage;
                     break;
 
@@ -412,10 +408,9 @@ namespace Obdetec.Cubed.Designer
 
                         // The connection to the selected server is checked or re-established
                         // before _connection is used.
-                        this.CheckConnection(this._connectedserver, false);
-
                         try
                         {
+                            this.CheckConnection(this._connectedserver, false);
                             GenericKeyCollection<Guid, Cube> cubelist = new GenericKeyCollection<Guid, Cube>();
                             cubelist = this._connection.Administration.CubeHeaders;
 
@@ -476,10 +471,9 @@ namespace Obdetec.Cubed.Designer
                         this.CustomiseScreen();
                         this.Refresh();
 
-                        this.CheckConnection(this._connectedserver, false);
-
                         try
                         {
+                            this.CheckConnection(this._connectedserver, false);
                             // The initial empty collection is replaced at once by the server's
                             // headers.
                             GenericKeyCollection<Guid, Cube> cubelist = new GenericKeyCollection<Guid, Cube>();
@@ -542,10 +536,9 @@ namespace Obdetec.Cubed.Designer
                         this.CustomiseScreen();
                         this.Refresh();
 
-                        this.CheckConnection(this._connectedserver, false);
-
                         try
                         {
+                            this.CheckConnection(this._connectedserver, false);
                             GenericKeyCollection<Guid, Cube> cubelist = new GenericKeyCollection<Guid, Cube>();
                             cubelist = this._connection.Administration.CubeHeaders;
                             Cube thiscube = null;

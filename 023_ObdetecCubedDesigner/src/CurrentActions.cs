@@ -8,11 +8,9 @@ using Ascend.Windows.Forms;
 
 
 using Elegant.Ui;
-using Obdetec.Cubed.Actions;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Connect;
 using Obdetec.Cubed.Utilities;
-using Obdetec.Cubed.Licensing;
 using Obdetec.Cubed.Structures;
 
 namespace Obdetec.Cubed.Designer

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using Ascend.Drawing;
 using Obdetec.Cubed.Utilities;
 
 namespace Obdetec.Cubed.Designer
@@ -153,7 +152,7 @@ namespace Obdetec.Cubed.Designer
 			// 
 			// MireRioLogo
 			// 
-			this.MireRioLogo.Image = global::Obdetec.Cubed.Designer.Properties.Resources.MireRioLogoDarkGrey32;
+			this.MireRioLogo.Image = global::Obdetec.Cubed.Designer.Properties.Resources.ObdetecSoftwareLogoDarkGrey32;
 			this.MireRioLogo.Location = new System.Drawing.Point(480, 4);
 			this.MireRioLogo.Name = "MireRioLogo";
 			this.MireRioLogo.Size = new System.Drawing.Size(32, 32);

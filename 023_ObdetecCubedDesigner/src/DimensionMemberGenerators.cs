@@ -102,7 +102,7 @@ namespace Obdetec.Cubed.Designer
     /// <summary>
     /// Resets every range control to its defaults and enables the set that matches the range type.
     /// RangeType only ever holds names from Enum.GetNames, so Enum.Parse receives a valid name. Any
-    /// type other than Date or Number takes the last branch.
+    /// type other than UniqueValues or SeededNumber takes the last branch.
     /// </summary>
     private void UpdateRangePanel()
     {
@@ -111,7 +111,7 @@ namespace Obdetec.Cubed.Designer
           (RangeType.Text != string.Empty))
       {
         RangeTypes selectedrange = (RangeTypes)Enum.Parse(typeof(RangeTypes), RangeType.Text);
-        if (selectedrange == RangeTypes.Date)
+        if (selectedrange == RangeTypes.UniqueValues)
         {
           //Setup for a Date Range Generator
           MemberNameField.Enabled = true;
@@ -147,7 +147,7 @@ namespace Obdetec.Cubed.Designer
           NumberSeed.Value = 1;
           NumberFormatString.Text = new RangeGenerator().NumberFormatString;
         }
-        else if (selectedrange == RangeTypes.Number)
+        else if (selectedrange == RangeTypes.SeededNumber)
         {
           //Setup for a Number Range Generator
           MemberNameField.Enabled = false;
@@ -1266,13 +1266,13 @@ namespace Obdetec.Cubed.Designer
     }
 
     /// <summary>
-    /// Date ranges take their members from a table, so only the table and field combos are enabled.
-    /// Number and other types reset their controls to defaults on every change. The last branch
+    /// UniqueValues ranges take their members from a table, so only the table and field combos are enabled.
+    /// SeededNumber and other types reset their controls to defaults on every change. The last branch
     /// asks a RangeGenerator of the chosen type for that type's default date format.
     /// </summary>
     private void RangeType_SelectedIndexChanged(object sender, EventArgs e)
     {
-      if (RangeType.Text == RangeTypes.Date.ToString())
+      if (RangeType.Text == RangeTypes.UniqueValues.ToString())
       {
         MemberTable.Enabled = true;
         if (MemberTable.Items.Count > 0)
@@ -1296,7 +1296,7 @@ namespace Obdetec.Cubed.Designer
         NumberSeed.Enabled = false;
         NumberFormatString.Enabled = false;
       }
-      else if (RangeType.Text == RangeTypes.Number.ToString())
+      else if (RangeType.Text == RangeTypes.SeededNumber.ToString())
       {
         NumberLowerRange.Enabled = true;
         NumberLowerRange.Value = 1;
@@ -1357,13 +1357,13 @@ namespace Obdetec.Cubed.Designer
 
       MemberGenerator thisselectedmg = _editingcube.Dimensions[_dimensionid].MemberGenerators[_editinggeneratorid];
       thisselectedmg.Ranges.RangeType = (RangeTypes)Enum.Parse(typeof(RangeTypes), RangeType.Text);
-      if (thisselectedmg.Ranges.RangeType == RangeTypes.Date)
+      if (thisselectedmg.Ranges.RangeType == RangeTypes.UniqueValues)
       {                          
         thisselectedmg.Ranges.Table = MemberTable.Text;
         thisselectedmg.Ranges.NameField = MemberNameField.Text;
         thisselectedmg.Ranges.DescriptionField = MemberDescriptionField.Text;
       }
-      else if (thisselectedmg.Ranges.RangeType == RangeTypes.Number)
+      else if (thisselectedmg.Ranges.RangeType == RangeTypes.SeededNumber)
       {
         thisselectedmg.Ranges.NumberLowerRange = Convert.ToInt32(NumberLowerRange.Value);
         thisselectedmg.Ranges.NumberUpperRange = Convert.ToInt32(NumberUpperRange.Value);

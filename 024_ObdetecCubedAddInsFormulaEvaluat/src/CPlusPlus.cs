@@ -113,8 +113,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             // Cube and Member. MyDirectory is concatenated directly, so it must end with a path
             // separator.
             parameters.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().Location);
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.Structures.dll");
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.AddIns.dll");
+            parameters.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.dll");
 
             // Source code - Using statements and wrapper function have to go in this string
             string SourceCode = "using namespace System;";
@@ -131,15 +130,15 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             SourceCode += "ref class calculateclass : Obdetec::Cubed::AddIns::SimpleMemberCalculator";
             SourceCode += "{";
             SourceCode += "public: calculateclass() {};";
-            // The pieces are joined with no line breaks. A line comment on the last line of the
-            // formula would also hide "return _value;" and the closing braces.
+            // The pieces are joined with no line breaks except after the formula, so a line
+            // comment on its last line does not hide "return _value;" and the closing braces.
             SourceCode += "public: double Calculate(Cube cube, Member member, Dictionary<string, double> valuescollection)";
             SourceCode += "{";
             SourceCode += "double _value = 0;";
 
             // The formula must be statements that assign _value. It runs after "_value = 0" and
             // before the return, with cube, member and valuescollection in scope.
-            SourceCode += _properties.Source;
+            SourceCode += _properties.Source + "\n";
 
             SourceCode += "return _value;";
             SourceCode += "};";
@@ -199,8 +198,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             parameters.ReferencedAssemblies.Add("System.Data.dll");
             parameters.ReferencedAssemblies.Add("System.Xml.dll");
             parameters.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().Location);
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.Structures.dll");
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.AddIns.dll");
+            parameters.ReferencedAssemblies.Add(Information.MyDirectory + "Obdetec.Cubed.dll");
 
             // Source code - Using statements and wrapper function have to go in this string
             string SourceCode = "using namespace System;";
@@ -219,7 +217,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             SourceCode += "{";
             SourceCode += "double _value = 0;";
 
-            SourceCode += _properties.Source;
+            SourceCode += _properties.Source + "\n";
 
             SourceCode += "return _value;";
             SourceCode += "};";

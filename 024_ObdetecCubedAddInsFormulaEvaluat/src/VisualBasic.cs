@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization; 
 using Obdetec.Cubed.AddIns;
+using Obdetec.Cubed.AddIns.Functions;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Utilities;
 using Obdetec.Cubed.Utilities.Logging;
@@ -105,8 +106,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             parameters.ReferencedAssemblies.Add("System.Xml.dll");
             // Referenced so that the generated class can inherit from the calculator base types.
             parameters.ReferencedAssemblies.Add(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + @"Obdetec.Cubed.Structures.dll");
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + @"Obdetec.Cubed.AddIns.dll");
+            parameters.ReferencedAssemblies.Add(Information.MyDirectory + @"Obdetec.Cubed.dll");
             string _template = "Imports System\n"; 
             _template += "Imports System.Data\n";
             _template += "Imports System.Xml\n";
@@ -115,16 +115,15 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             _template += "Imports Obdetec.Cubed.Structures\n";
             _template += "Imports Obdetec.Cubed.AddIns\n";
             _template += "Class CalculateClass\n";
-            // No trailing newline here, so this line runs straight into the next template line.
-            _template += "Inherits Obdetec.Cubed.AddIns.SimpleMemberCalculator";
+            _template += "Inherits Obdetec.Cubed.AddIns.SimpleMemberCalculator\n";
             _template += "Public Sub New()\n";
             _template += "End Sub\n";
-            _template += "Overloads Shared Function Calculate(ByVal MyCube As Cube, ByVal MyMember As Member, ByVal MyValuesCollection As Dictionary<String, Double>) As Double\n";
+            _template += "Public Overrides Function Calculate(ByVal MyCube As Cube, ByVal MyMember As Member, ByVal MyValuesCollection As Dictionary(Of String, Double)) As Double\n";
             _template += "Dim _Value As Double = 0\n";
-            // The user source is pasted directly inside the function body; it must end with a
-            // newline and assign MyValue, which Return reads.
-            _template += _properties.Source;
-            _template += "Return MyValue\n";
+            // The user source is pasted directly inside the function body; it assigns _Value,
+            // which Return reads.
+            _template += _properties.Source + "\n";
+            _template += "Return _Value\n";
             _template += "End Function\n";
             _template += "End Class\n";
             System.CodeDom.Compiler.CompilerResults results = codeProvider.CompileAssemblyFromSource(parameters, new string[] { _template });
@@ -137,9 +136,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             #region Evaluation
             if (results.Errors.Count == 0 && results.CompiledAssembly != null)
             {
-                // GetType is case-sensitive, while the generated class is declared as
-                // CalculateClass.
-                Type _calculatetype = results.CompiledAssembly.GetType("calculateclass");
+                Type _calculatetype = results.CompiledAssembly.GetType("CalculateClass");
                 SimpleMemberCalculator _calculator = (SimpleMemberCalculator)Activator.CreateInstance(_calculatetype);
                 // Calculate is called on the instance created from the compiled type.
                 return _calculator.Calculate(cube, member, valuescollection);
@@ -171,8 +168,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             parameters.ReferencedAssemblies.Add("System.Data.dll");
             parameters.ReferencedAssemblies.Add("System.Xml.dll");
             parameters.ReferencedAssemblies.Add(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + @"Obdetec.Cubed.Structures.dll");
-            parameters.ReferencedAssemblies.Add(Information.MyDirectory + @"Obdetec.Cubed.AddIns.dll");
+            parameters.ReferencedAssemblies.Add(Information.MyDirectory + @"Obdetec.Cubed.dll");
             string _template = "Imports System\n";
             _template += "Imports System.Data\n";
             _template += "Imports System.Xml\n";
@@ -181,14 +177,13 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             _template += "Imports Obdetec.Cubed.Structures\n";
             _template += "Imports Obdetec.Cubed.AddIns\n";
             _template += "Class CalculateClass\n";
-            // No trailing newline, as in the member template.
-            _template += "Inherits Obdetec.Cubed.AddIns.SimpleMeasureCalculator";
+            _template += "Inherits Obdetec.Cubed.AddIns.SimpleMeasureCalculator\n";
             _template += "Public Sub New()\n";
             _template += "End Sub\n";
-            _template += "Overloads Shared Function Calculate(ByVal MyCube As Cube, ByVal MyMeasure As Measure, ByVal MyValuesCollection As Dictionary<String, Double>) As Double\n";
+            _template += "Public Overrides Function Calculate(ByVal MyCube As Cube, ByVal MyMeasure As Measure, ByVal MyValuesCollection As Dictionary(Of String, Double)) As Double\n";
             _template += "Dim _Value As Double = 0\n";
-            _template += _properties.Source;
-            _template += "Return MyValue\n";
+            _template += _properties.Source + "\n";
+            _template += "Return _Value\n";
             _template += "End Function\n";
             _template += "End Class\n";
             System.CodeDom.Compiler.CompilerResults results = codeProvider.CompileAssemblyFromSource(parameters, new string[] { _template });
@@ -199,7 +194,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             #region Evaluation
             if (results.Errors.Count == 0 && results.CompiledAssembly != null)
             {
-                Type _calculatetype = results.CompiledAssembly.GetType("calculateclass");
+                Type _calculatetype = results.CompiledAssembly.GetType("CalculateClass");
                 SimpleMeasureCalculator _calculator = (SimpleMeasureCalculator)Activator.CreateInstance(_calculatetype);
                 return _calculator.Calculate(cube, measure, valuescollection);
             }

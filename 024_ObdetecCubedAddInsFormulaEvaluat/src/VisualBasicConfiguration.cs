@@ -5,6 +5,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
     using System.Drawing;
     using System.Windows.Forms;
     using Obdetec.Cubed.AddIns;
+    using Obdetec.Cubed.AddIns.Functions;
     using Obdetec.Cubed.Structures;
     using Obdetec.Cubed.Utilities;
     using Obdetec.Cubed.Engine.Persistence;

@@ -134,7 +134,8 @@ namespace Obdetec.Cubed.AddIns {
         ///<param name="otherdimensionmembers">Collection of other selected dimension members to use in calculations</param>
         ///<param name="source">source string</param>
         ///<param name="username">User that is evaluating the function</param>
-        public virtual void ParseMemberValues(Cube cube,DataMatrix data,  Measure measure, List<Member> otherdimensionmembers, string source,string username) {
+        ///<returns>source with each member reference replaced by its value</returns>
+        public virtual string ParseMemberValues(Cube cube,DataMatrix data,  Measure measure, List<Member> otherdimensionmembers, string source,string username) {
 
             // Quick exit when the text has no Member(" reference. The check is case-sensitive.
             if (source.Contains("Member(\"")) {
@@ -155,15 +156,15 @@ namespace Obdetec.Cubed.AddIns {
                     string actualmembername = string.Empty;
 
                     if (namesplits.Length > 1) {
-                        actualmembername = namesplits[0];
-                        dimensionname = namesplits[1];
+                        dimensionname = namesplits[0];
+                        actualmembername = namesplits[1];
                     }
 
                     // Dimension names are compared ignoring case. If several dimensions match, the
                     // last one wins.
                     Dimension dimension = null;
                     foreach(Dimension d in cube.Dimensions) {
-                        if (d.Name.ToUpper().Equals(actualmembername.ToUpper())) {
+                        if (d.Name.ToUpper().Equals(dimensionname.ToUpper())) {
                             dimension = d;
                         }
                     }
@@ -192,7 +193,7 @@ namespace Obdetec.Cubed.AddIns {
                     // If several members match the name ignoring case, each is checked in turn and
                     // the last one's value is kept.
                     foreach (Member m in dimension.Members) {
-                        if (m.Name.ToUpper() == dimensionname.ToUpper()) {
+                        if (m.Name.ToUpper() == actualmembername.ToUpper()) {
 
                             // check that that user has access to the member
                             foreach (Role r in m.DeniedRoles) {
@@ -212,9 +213,12 @@ namespace Obdetec.Cubed.AddIns {
                             val = data.GetValue(alldimensions, measure);
                         }
                     }
-                    source.Replace("Member(\"" + dimensionname + "\")", val.ToString());
+                    source = source.Replace("Member(\"" + membername + "\")", val.ToString());
+                    // The reference is gone from the text, so the search starts again at the top.
+                    startindex = 0;
                 }
             }
+            return source;
         }
 
         /// <summary>

@@ -218,8 +218,8 @@ namespace Obdetec.Cubed.Engine
                     }
                     _threadedcube = c;
                     // The error is reset per cube so one cube's failure is not reported against
-                    // the next; only ConsolidationManagerException is caught, and any other
-                    // exception ends the whole run.
+                    // the next; any exception is reported as that cube's error, so none leaves
+                    // the worker thread.
                     mde = null;
                     try
                     {
@@ -227,9 +227,9 @@ namespace Obdetec.Cubed.Engine
                         DataGenerator dg = new DataGenerator(c);
                         dg.Process(pointconsolidation);
                     }
-                    catch (ConsolidationManagerException ex)
+                    catch (Exception ex)
                     {
-                        mde = ex;
+                        mde = ex as ConsolidationManagerException ?? new ConsolidationManagerException("Error consolidating cube " + c.Name + ": " + ex.Message, ex, string.Empty);
                     }
                 }
 
@@ -250,9 +250,9 @@ namespace Obdetec.Cubed.Engine
                 DataGenerator dg = new DataGenerator(cube);
                 dg.Process(pointconsolidation);
             }
-            catch (ConsolidationManagerException ex)
+            catch (Exception ex)
             {
-                mde = ex;
+                mde = ex as ConsolidationManagerException ?? new ConsolidationManagerException("Error consolidating cube " + cube.Name + ": " + ex.Message, ex, string.Empty);
             }
             // The null check comes after Generate has already used the cube, so this branch only
             // changes the CubesProcessed flag reported to handlers.

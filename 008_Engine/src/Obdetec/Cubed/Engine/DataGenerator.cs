@@ -193,7 +193,7 @@ namespace Obdetec.Cubed.Engine
                                                 datapointertoaggregate.Value = (pointeragg.Value + measurevalue) / 2;
                                                 break;
                                             case AggregationTypes.Product:
-                                                datapointertoaggregate.Value = pointeragg.Value + measurevalue;
+                                                datapointertoaggregate.Value = pointeragg.Value * measurevalue;
                                                 break;
                                             case AggregationTypes.Maximum:
 
@@ -242,7 +242,7 @@ namespace Obdetec.Cubed.Engine
                                                     newnode.Value = newnode.Value + writtennodes.Nodes[newnode.ID].Value;
                                                     break;
                                                 case AggregationTypes.Product:
-                                                    newnode.Value = newnode.Value + writtennodes.Nodes[newnode.ID].Value;
+                                                    newnode.Value = newnode.Value * writtennodes.Nodes[newnode.ID].Value;
                                                     break;
                                                 case AggregationTypes.Maximum:
                                                     if (writtennodes.Nodes[newnode.ID].Value > newnode.Value)
@@ -325,7 +325,9 @@ namespace Obdetec.Cubed.Engine
 
             SQLQueryGenerator selectstatement = new SQLQueryGenerator();
 
-            selectstatement.Aggregate = true;
+            // SQL has no product aggregate, so a Product measure reads its rows ungrouped and they
+            // are multiplied as they are written.
+            selectstatement.Aggregate = cube.Measures[measureid].Aggregation != AggregationTypes.Product;
             selectstatement.UniqueValues = false;
 
             // The query groups by the dimension member columns and aggregates the measure value
@@ -543,7 +545,7 @@ namespace Obdetec.Cubed.Engine
                 selectstatement.AddField("AncestorsTable_" + cube.Name, currentdimension.Name, currentdimension.Name, SQLFieldFunctionTypes.None);
             }
 
-            selectstatement.AddField("AncestorsTable_" + cube.Name, "measure", "measure", SQLFieldFunctionTypes.None);
+            selectstatement.AddField("AncestorsTable_" + cube.Name, "Measure", "Measure", SQLFieldFunctionTypes.None);
             
             // The aggregate function follows the measure's aggregation type. A type with no case
             // here gets no Aggregated Value column, and WriteAggregatedRow then has nothing to

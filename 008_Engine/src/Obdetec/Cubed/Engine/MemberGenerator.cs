@@ -91,7 +91,8 @@ namespace Obdetec.Cubed.Engine
                                 // result.
                                 rquery.AddPrimaryTable(thisgenerator.Ranges.Table, thisgenerator.Ranges.NameField);
                                 rquery.AddField(thisgenerator.Ranges.Table, thisgenerator.Ranges.NameField, thisgenerator.Ranges.NameField, SQLFieldFunctionTypes.None);
-                                rquery.AddField(thisgenerator.Ranges.Table, thisgenerator.Ranges.DescriptionField, thisgenerator.Ranges.DescriptionField, SQLFieldFunctionTypes.None);
+                                if (thisgenerator.Ranges.DescriptionField != null && thisgenerator.Ranges.DescriptionField != string.Empty)
+                                    rquery.AddField(thisgenerator.Ranges.Table, thisgenerator.Ranges.DescriptionField, thisgenerator.Ranges.DescriptionField, SQLFieldFunctionTypes.None);
 
                                 membersfound = econnector.SelectRecords(rquery);
 

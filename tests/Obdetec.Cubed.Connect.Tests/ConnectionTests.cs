@@ -1,0 +1,94 @@
+using System.Data;
+using Xunit;
+
+namespace Obdetec.Cubed.Connect.Tests
+{
+    /// <summary>
+    /// The library's jobs against the fixture's server: connections here, then administration,
+    /// commands and transactions in the other parts of this class.
+    /// </summary>
+    public partial class ConnectTests : IClassFixture<ServerFixture>
+    {
+        readonly ServerFixture _server;
+
+        public ConnectTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        CubedConnection Open(string extra)
+        {
+            CubedConnection connection = new CubedConnection(_server.ConnectionString(extra));
+            connection.Open();
+            return connection;
+        }
+
+        [Fact]
+        public void AdminConnectionOpensAndCloses()
+        {
+            CubedConnection connection = Open("ADMIN=true");
+            Assert.Equal(ConnectionState.Open, connection.State);
+            Assert.Contains(_server.User, connection.Administration.Settings.RootUsers);
+
+            connection.Close();
+            Assert.Equal(ConnectionState.Closed, connection.State);
+            Assert.Null(connection.Administration);
+        }
+
+        [Fact]
+        public void NetTcpConnectionOpens()
+        {
+            string tcp = _server.ConnectionString("ADMIN=true").Replace("PORT=" + _server.Port + ";PROTOCOL=Soap", "PORT=" + _server.TcpPort + ";PROTOCOL=NetTcp");
+            using (CubedConnection connection = new CubedConnection(tcp))
+            {
+                connection.Open();
+                Assert.NotNull(connection.Administration.Settings);
+            }
+        }
+
+        [Fact]
+        public void AnotherUserIsRefused()
+        {
+            CubedConnection connection = new CubedConnection(_server.ConnectionString("ADMIN=true").Replace(_server.User, "nodomain\\nobody"));
+            Assert.Throws<CubeConnectionException>(() => connection.Open());
+            Assert.Equal(ConnectionState.Closed, connection.State);
+        }
+
+        [Fact]
+        public void CubeConnectionOpensOnItsCubeAndChangesToAnother()
+        {
+            string other = _server.EmptyCube.Name;
+            using (CubedConnection connection = Open("CUBE=" + _server.Cube.Name.ToLower()))
+            {
+                Assert.Equal(_server.Cube.Name, connection.Database);
+                Assert.Equal(_server.Cube.ID, connection.Cube.ID);
+
+                connection.ChangeDatabase(other);
+                Assert.Equal(ConnectionState.Open, connection.State);
+                Assert.Equal(other, connection.Database);
+
+                Assert.Throws<CubeConnectionException>(() => connection.ChangeDatabase("NoSuchCube"));
+                Assert.Equal(ConnectionState.Closed, connection.State);
+            }
+        }
+
+        [Fact]
+        public void AnIdleConnectionElapses()
+        {
+            using (CubedConnection connection = Open("CUBE=" + _server.Cube.Name + ";TIMEOUT=1"))
+            {
+                System.Threading.Thread.Sleep(2100);
+                CubeConnectionException ex = Assert.Throws<CubeConnectionException>(() => connection.BeginTransaction());
+                Assert.Contains("elapsed", ex.Message);
+            }
+        }
+
+        [Fact]
+        public void MissingCubeIsRefused()
+        {
+            CubedConnection connection = new CubedConnection(_server.ConnectionString("CUBE=NoSuchCube"));
+            CubeConnectionException ex = Assert.Throws<CubeConnectionException>(() => connection.Open());
+            Assert.Contains("could not be found", ex.Message);
+        }
+    }
+}

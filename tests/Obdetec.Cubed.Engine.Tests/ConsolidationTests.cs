@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Npgsql;
+using Obdetec.Cubed.Engine.Persistence;
+using Obdetec.Cubed.Structures;
+using Xunit;
+
+namespace Obdetec.Cubed.Engine.Tests
+{
+    [Collection("Engine")]
+    public class ConsolidationTests
+    {
+        private static double Value(Cube cube, string measure, string region, string product)
+        {
+            List<Guid> members = new List<Guid> { EngineFixture.Member(cube, "Region", region).ID, EngineFixture.Member(cube, "Product", product).ID };
+            return MatrixManager.GetNode(cube.ID, EngineFixture.MeasureID(cube, measure), members).Value;
+        }
+
+        [Theory]
+        [InlineData("MembersPostgreSQL", "C89E3436-4F88-48cb-9376-330A632BED2C")]
+        [InlineData("MembersMariaDB", "85ae9ba4-27ff-4782-bcbd-4ba79cc2fad2")]
+        public void MembersComeFromTheSourceTablesUnderATotal(string name, string connector)
+        {
+            Cube cube = EngineFixture.SalesCube(name, new Guid(connector));
+
+            MemberGenerator.Generate(cube);
+
+            Dimension region = cube.Dimensions.First(d => d.Name == "Region");
+            Assert.Equal(new[] { "North", "South", "Total Region" }, region.Members.Select(m => m.Name).OrderBy(n => n));
+            Member total = EngineFixture.Member(cube, "Region", "Total Region");
+            Assert.Equal(total.ID, EngineFixture.Member(cube, "Region", "South").Parent);
+            Assert.Equal(new List<string> { "1" }, EngineFixture.Member(cube, "Region", "North").PrimaryKey);
+        }
+
+        [Fact]
+        public void RangesMakeOneMemberForEachValue()
+        {
+            Cube cube = new Cube("Ranges");
+            Datasource source = cube.AddDataSource("Source", EngineFixture.Connector(EngineFixture.MySQL, "cubed_source"));
+            Dimension product = cube.AddDimension("Product", source);
+            product.MemberType = MemberTypes.Filter;
+            Obdetec.Cubed.Structures.MemberGenerator generator = new Obdetec.Cubed.Structures.MemberGenerator("Names", product);
+            generator.Ranges = new RangeGenerator(RangeTypes.UniqueValues) { Table = "product", NameField = "name" };
+            product.MemberGenerators.Add(generator);
+            CubeManager.SaveCubeNow(cube);
+
+            MemberGenerator.Generate(cube);
+
+            Assert.Equal(new[] { "Gadgets", "Total Product", "Widgets" }, product.Members.Select(m => m.Name).OrderBy(n => n));
+        }
+
+        [Theory]
+        [InlineData("SalesPostgreSQL", "C89E3436-4F88-48cb-9376-330A632BED2C")]
+        [InlineData("SalesMariaDB", "85ae9ba4-27ff-4782-bcbd-4ba79cc2fad2")]
+        public void ConsolidationFillsTheCellsFromTheSourceRows(string name, string connector)
+        {
+            Cube cube = EngineFixture.SalesCube(name, new Guid(connector));
+
+            ConsolidationCompletedEventArgs result = EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, false));
+
+            Assert.Null(result.Exception);
+            cube = CubeManager.ReadCube(cube.ID);
+            Assert.Equal(15, Value(cube, "Amount", "North", "Widgets"));
+            Assert.Equal(7, Value(cube, "Amount", "South", "Gadgets"));
+            Assert.Equal(10, Value(cube, "Largest", "North", "Widgets"));
+            Assert.Equal(50, Value(cube, "Multiplied", "North", "Widgets"));
+            Assert.Equal(35, Value(cube, "Amount", "Total Region", "Widgets"));
+            Assert.Equal(22, Value(cube, "Amount", "North", "Total Product"));
+            Assert.Equal(49, Value(cube, "Amount", "Total Region", "Total Product"));
+            Assert.Equal(20, Value(cube, "Largest", "Total Region", "Widgets"));
+        }
+
+        [Fact]
+        public void CellsAreReadAsMatricesAndWrittenBack()
+        {
+            Cube cube = EngineFixture.SalesCube("Cells", EngineFixture.PostgreSQL);
+            Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, false)).Exception);
+            cube = CubeManager.ReadCube(cube.ID);
+            Guid north = EngineFixture.Member(cube, "Region", "North").ID;
+            Guid widgets = EngineFixture.Member(cube, "Product", "Widgets").ID;
+
+            DataMatrix measures = MatrixManager.GetMeasureMatrix(cube.ID, new List<Guid> { north, widgets });
+            Assert.Equal(new double[] { 15, 10, 50 }, cube.Measures.Select(m => measures.GetValue(new List<Member> { EngineFixture.Member(cube, "Region", "North"), EngineFixture.Member(cube, "Product", "Widgets") }, m)));
+
+            DataMatrix regions = MatrixManager.GetMemberMatrix(cube.ID, EngineFixture.MeasureID(cube, "Amount"), new List<Guid> { widgets });
+            Assert.Equal(new double[] { 15, 20, 35 }, regions.Nodes.Select(n => n.Value).OrderBy(v => v));
+
+            Node node = MatrixManager.GetNode(cube.ID, EngineFixture.MeasureID(cube, "Amount"), new List<Guid> { north, widgets });
+            node.Value = 99;
+            MatrixManager.SetNode(node, cube.ID);
+            MatrixManager.FlushMatrix(cube.ID);
+            Assert.Equal(99, Value(cube, "Amount", "North", "Widgets"));
+            Assert.Equal(99, MatrixManager.GetNodeFromDatabase(cube.ID, EngineFixture.MeasureID(cube, "Amount"), new List<Guid> { north, widgets }).Value);
+        }
+
+        [Fact]
+        public void PointConsolidationAddsTheRowsChangedSinceTheLastOne()
+        {
+            Cube cube = EngineFixture.SalesCube("Point", EngineFixture.PostgreSQL);
+            Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, false)).Exception);
+            cube = CubeManager.ReadCube(cube.ID);
+            // What the server records on completion.
+            cube.ConsolidationInProgress = false;
+            cube.LastConsolidation = DateTime.Now;
+            CubeManager.SaveCubeDetails(cube);
+            using (var connection = new NpgsqlConnection("Host=localhost;Database=cubed_source;Username=cubed;Password=cubed"))
+            {
+                connection.Open();
+                EngineFixture.AddSale(connection, "INSERT INTO sales VALUES (@id, @region, @product, @amount, @changed)", new object[] { 7, 1, 1, 6.0 }, DateTime.Now.AddSeconds(1));
+                System.Threading.Thread.Sleep(1500);
+                try
+                {
+                    Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, true)).Exception);
+                }
+                finally
+                {
+                    using (var command = new NpgsqlCommand("DELETE FROM sales WHERE id = 7", connection)) command.ExecuteNonQuery();
+                }
+            }
+
+            Assert.Equal(21, Value(cube, "Amount", "North", "Widgets"));
+            Assert.Equal(7, Value(cube, "Amount", "North", "Gadgets"));
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Obdetec.Cubed.AddIns;
+using Obdetec.Cubed.Engine.QueryModel;
+using Obdetec.Cubed.Structures.Query;
+using Xunit;
+
+namespace Obdetec.Cubed.Query.Tests
+{
+    /// <summary>
+    /// The MDX parser as the server finds it among the add-ins.
+    /// </summary>
+    public class ParserTests
+    {
+        private readonly CubedQueryParser _parser;
+
+        public ParserTests()
+        {
+            QueryFixture.UseAddIns();
+            _parser = AddInManager.Parsers[new Guid("9da6e135-6e30-4ef0-8ae8-cba0c20fa672")].ParserInstance;
+        }
+
+        private MDMQuery Query(string mdx)
+        {
+            return Assert.IsType<MDMQuery>(_parser.Parse(mdx));
+        }
+
+        private static IEnumerable<string> Names(MDMSet set)
+        {
+            return set.Tuples.Select(tuple => tuple.Members[0].MemberName);
+        }
+
+        [Fact]
+        public void SelectPutsTheSetsOnTheirAxesAndTheWhereClauseOnTheSlicer()
+        {
+            MDMQuery query = Query("SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[North], [Region].[South]} ON ROWS FROM [Shop] WHERE ([Product].[Widgets])");
+
+            Assert.Equal("Shop", query.Cube);
+            Assert.Equal(new[] { MDMQueryAxisType.Columns, MDMQueryAxisType.Rows }, query.Axes.Select(axis => axis.AxisType));
+            Assert.Equal(new[] { "North", "South" }, Names(query.Axes[1].Set));
+            Assert.Equal(MDMQueryAxisType.None, query.SlicerAxis.AxisType);
+            Assert.Equal(new[] { "Widgets" }, Names(query.SlicerAxis.Set));
+            Assert.Equal(new[] { "Amount" }, query.StatementInfo.QueryMeasures);
+            Assert.Equal(new[] { "Region", "Product" }, query.StatementInfo.QueryDimensions);
+        }
+
+        [Fact]
+        public void WithDefinesNamedSetsAndCalculatedMembersAheadOfTheAxes()
+        {
+            MDMQuery query = Query("WITH SET [Pair] AS '{[Product].[Widgets], [Product].[Gadgets]}' MEMBER [Region].[Both] AS '[Region].[North] + [Region].[South]', SOLVE_ORDER = 2 SELECT {[Region].[Both]} ON COLUMNS FROM [Shop]");
+
+            MDMNamedSet pair = Assert.Single(query.NamedSets);
+            Assert.Equal("PAIR", pair.Name);
+            Assert.Equal(new[] { "Widgets", "Gadgets" }, Names(pair.Set));
+            MDMCalculatedMember both = Assert.Single(query.CalculatedMembers);
+            Assert.Equal("BOTH", both.Member.MemberName);
+            Assert.Equal(new[] { "North", "+", "South" }, both.Operations);
+            Assert.Equal(2, both.SolveOrder);
+            Assert.Equal(MDMQueryAxisType.Columns, Assert.Single(query.Axes).AxisType);
+            Assert.Empty(query.StatementInfo.QueryMeasures);
+        }
+
+        [Fact]
+        public void SetFunctionsKeepTheirSets()
+        {
+            MDMQuery query = Query("SELECT CROSSJOIN({[Region].[North], [Region].[South]}, {[Product].[Widgets]}) ON ROWS FROM [Shop]");
+
+            MDMFunction crossjoin = query.Axes[0].SetFunction;
+            Assert.Equal("CROSSJOIN", crossjoin.Name);
+            Assert.Equal(new[] { "North", "South" }, Names((MDMSet)crossjoin.Parameters[0].Param));
+            Assert.Equal(new[] { "Widgets" }, Names((MDMSet)crossjoin.Parameters[1].Param));
+            Assert.Contains("Name=\"Widgets\"", new StatementBuilder().SerializeStatement(query));
+        }
+
+        [Fact]
+        public void RelationshipWordsFollowTheMember()
+        {
+            MDMQuery query = Query("SELECT {[Region].[Total Region].CHILDREN, [Region].[North].PARENT, [Region].[South].Parents} ON ROWS FROM [Shop]");
+
+            Assert.Equal(new[] { "Total Region", "North", "South" }, Names(query.Axes[0].Set));
+            Assert.Equal(new[] { MemberRelationship.Children, MemberRelationship.Parent, MemberRelationship.Parent },
+                query.Axes[0].Set.Tuples.Select(tuple => tuple.Members[0].Relationship));
+        }
+
+        [Fact]
+        public void UpdateSetsOneTupleToTheNewValue()
+        {
+            MDMUpdate update = Assert.IsType<MDMUpdate>(_parser.Parse("UPDATE CUBE [Shop] SET ([Region].[North], [Product].[Widgets], [Measures].[Amount]) = 12.5"));
+
+            Assert.Equal("Shop", update.Cube);
+            Assert.Equal("12.5", update.NewValue);
+            Assert.Equal(new[] { "North", "Widgets", "Amount" }, update.Tuple.Members.Select(member => member.MemberName));
+            Assert.Equal(new[] { "Amount" }, update.StatementInfo.QueryMeasures);
+            Assert.NotEmpty(update.StatementInfo.QueryAxis);
+        }
+
+        [Fact]
+        public void UnparsedTextParsesBackToTheSameStatement()
+        {
+            MDMQuery query = Query("WITH MEMBER [Region].[Both] AS '[Region].[North] + [Region].[South]', SOLVE_ORDER = 2 SELECT {[Region].[North].PARENT} ON COLUMNS FROM [Shop]");
+
+            MDMQuery again = Query(_parser.Unparse(query));
+
+            MDMCalculatedMember both = Assert.Single(again.CalculatedMembers);
+            Assert.Equal(new[] { "North", "+", "South" }, both.Operations);
+            Assert.Equal(2, both.SolveOrder);
+            Assert.Equal(MemberRelationship.Parent, again.Axes[0].Set.Tuples[0].Members[0].Relationship);
+        }
+
+        [Fact]
+        public void TextTheSplittersCannotFollowIsAParsingError()
+        {
+            var error = Assert.Throws<CubedQueryParser.QueryParsingException>(() => _parser.Parse("SELECT {[Measures].[Amount]} FROM [Shop]"));
+
+            Assert.Contains(_parser.ErrorCollection, message => error.Message.EndsWith(message));
+        }
+
+        [Fact]
+        public void TokensKeepTheirKindAndPositionAndHandTheirTextOn()
+        {
+            Assert.Equal(new[] { TokenTypes.STATEMENT, TokenTypes.OPERATOR, TokenTypes.UNARYOPERATOR, TokenTypes.ENCLOSINGSTART, TokenTypes.ENCLOSINGEND },
+                new Token[] { new StatementToken("a", null), new OperatorToken("a", null), new UnaryOperatorToken("a", null), new EnclosingStartToken("a", null), new EnclosingEndToken("a", null) }.Select(token => token.TokenExpressionType));
+            Assert.Equal(new[] { PrecedenceTypes.PREFIX, PrecedenceTypes.INFIX, PrecedenceTypes.PREFIX, PrecedenceTypes.PREFIX, PrecedenceTypes.POSTFIX },
+                new Token[] { new StatementToken("a", null), new OperatorToken("a", null), new UnaryOperatorToken("a", null), new EnclosingStartToken("a", null), new EnclosingEndToken("a", null) }.Select(token => token.Precedence));
+
+            FunctionToken function = new FunctionToken("SUM", (text, name) => name + ":" + text, TokenTypes.MDXSet,
+                delegate (ref List<string> expressions, ref int index, string name, ref StatementSummarizedInfoHelper info) { index++; return new MDMFunctionHelper { Name = name }; },
+                new[] { "MdmSet" }, "MdmSet");
+            List<string> words = new List<string> { "MdmFunction", "SUM" };
+            int at = 0;
+            StatementSummarizedInfoHelper summary = new StatementSummarizedInfoHelper();
+            Assert.Equal("SUM:x", function.ProcessToken("x", "SUM"));
+            Assert.Equal("SUM", function.ParseToken(ref words, ref at, "SUM", ref summary).Name);
+            Assert.Equal(1, at);
+            Assert.Equal(string.Empty, new StatementToken("a", null).ProcessToken("x", "a"));
+        }
+    }
+}

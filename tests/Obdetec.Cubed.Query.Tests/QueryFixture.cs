@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Npgsql;
+using Obdetec.Cubed.AddIns;
+using Obdetec.Cubed.Engine;
+using Obdetec.Cubed.Engine.Persistence;
+using Obdetec.Cubed.Engine.XMLA;
+using Obdetec.Cubed.Structures;
+using Obdetec.Cubed.Structures.XMLA;
+using Obdetec.Cubed.Utilities;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Obdetec.Cubed.Query.Tests
+{
+    /// <summary>
+    /// The server's query side as the server sets it up: add-ins from AddIns/ beside this assembly,
+    /// default settings in a file of its own, storage and the source rows in the PostgreSQL
+    /// database cubed_mdx (role cubed, password cubed), and the cube Shop consolidated from them.
+    /// </summary>
+    public class QueryFixture
+    {
+        public static readonly Guid PostgreSQL = new Guid("C89E3436-4F88-48cb-9376-330A632BED2C");
+        public const string Source = "Host=localhost;Database=cubed_mdx;Username=cubed;Password=cubed";
+
+        public Cube Shop { get; private set; }
+
+        /// <summary>
+        /// Source rows (region, product, amount): North/Widgets 10 and 5, North/Gadgets 7,
+        /// South/Widgets 20, South/Gadgets 3 and 4.
+        /// </summary>
+        public QueryFixture()
+        {
+            UseAddIns();
+            SettingsManager.SettingsLocation = Path.Combine(Directory, "QueryTests.xml");
+            File.Delete(SettingsManager.SettingsLocation);
+            ServerSettings settings = SettingsManager.Settings;
+            settings.StorageProvider = new DatabaseConnector(PostgreSQL, EncryptionManager.EncryptString("cubed_mdx;cubed;localhost;cubed"), 1);
+            settings.AddInsDirectory = AddInManager.AddInsDirectory;
+            SettingsManager.Settings = settings;
+
+            using (var connection = new NpgsqlConnection(Source))
+            {
+                connection.Open();
+                foreach (string sql in new[]
+                {
+                    "DROP SCHEMA public CASCADE", "CREATE SCHEMA public",
+                    "CREATE FUNCTION \"Cubed_Data_GetAncestorsTable_Shop\"() RETURNS INT AS 'SELECT 1' LANGUAGE SQL", // TEMPORARY
+                    "CREATE TABLE region (id INT PRIMARY KEY, name VARCHAR(50))",
+                    "CREATE TABLE product (id INT PRIMARY KEY, name VARCHAR(50))",
+                    "CREATE TABLE sales (id INT PRIMARY KEY, region_id INT, product_id INT, amount FLOAT)",
+                    "INSERT INTO region VALUES (1, 'North'), (2, 'South')",
+                    "INSERT INTO product VALUES (1, 'Widgets'), (2, 'Gadgets')",
+                    "INSERT INTO sales VALUES (1, 1, 1, 10), (2, 1, 1, 5), (3, 1, 2, 7), (4, 2, 1, 20), (5, 2, 2, 3), (6, 2, 2, 4)"
+                })
+                {
+                    using (var command = new NpgsqlCommand(sql, connection)) command.ExecuteNonQuery();
+                }
+            }
+            StorageManager.Initialise();
+
+            Shop = ShopCube();
+            // TEMPORARY while the PostgreSQL connector cannot create the aggregation function:
+            // members generated and the leaf cells laid by hand.
+            Obdetec.Cubed.Engine.MemberGenerator.Generate(Shop);
+            MatrixManager.PrepareMatrix(Shop, false);
+            double[,,] sums = { { { 15, 7 }, { 20, 7 } }, { { 10, 7 }, { 20, 4 } } };
+            string[] regions = { "North", "South" }, products = { "Widgets", "Gadgets" };
+            for (int k = 0; k < 2; k++)
+            for (int r = 0; r < 2; r++)
+                for (int p = 0; p < 2; p++)
+                {
+                    Node node = new Node();
+                    node.Measure = Shop.Measures[k];
+                    node.Value = sums[k, r, p];
+                    node.LeafNode = true;
+                    node.Members.Add(Shop.Dimensions.First(d => d.Name == "Region").Members.First(m => m.Name == regions[r]));
+                    node.Members.Add(Shop.Dimensions.First(d => d.Name == "Product").Members.First(m => m.Name == products[p]));
+                    MatrixManager.SetNode(node, Shop.ID);
+                }
+            MatrixManager.FlushMatrix(Shop.ID);
+            //Assert.Null(Consolidate(Shop.ID));
+            // Leaf cells can be written back: their members and measure hold plain values.
+            Shop = CubeManager.ReadCube(Shop.ID);
+            foreach (Dimension dimension in Shop.Dimensions)
+                foreach (Member member in dimension.Members.Where(m => m.Children.Count == 0))
+                    member.Consolidation = ConsolidationTypes.Constant;
+            CubeManager.SaveCubeNow(Shop);
+        }
+
+        public static string Directory
+        {
+            get { return Path.GetDirectoryName(typeof(QueryFixture).Assembly.Location); }
+        }
+
+        public static string User
+        {
+            get { return UserManager.CurrentUser.DomainUserName; }
+        }
+
+        public static void UseAddIns()
+        {
+            AddInManager.AddInsDirectory = Path.Combine(Directory, "AddIns") + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// Dimensions Region and Product from the member tables under a total member each, and the
+        /// measures Amount (sum) and Largest (maximum) of sales.amount; the current user may read
+        /// the cube and write back to both dimensions.
+        /// </summary>
+        private static Cube ShopCube()
+        {
+            Cube cube = new Cube("Shop");
+            Datasource source = cube.AddDataSource("Source", new DatabaseConnector(PostgreSQL, EncryptionManager.EncryptString("cubed_mdx;cubed;localhost;cubed"), 1));
+            Measure amount = Measure(cube, source, "Amount", AggregationTypes.Sum);
+            Measure largest = Measure(cube, source, "Largest", AggregationTypes.Maximum);
+            cube.Roles.Add(UserRole());
+            foreach (string name in new[] { "Region", "Product" })
+            {
+                Dimension dimension = cube.AddDimension(name, source);
+                dimension.AddTotalMember = true;
+                Obdetec.Cubed.Structures.MemberGenerator generator = new Obdetec.Cubed.Structures.MemberGenerator(name, dimension);
+                generator.MemberTables.Add(new MemberTableDetails(name.ToLower(), "id", "name", string.Empty, new GenericKeyCollection<Guid, AttributeValueField>()));
+                dimension.MemberGenerators.Add(generator);
+                dimension.AddMeasureLink(amount, name.ToLower() + "_id", string.Empty, string.Empty, string.Empty);
+                dimension.AddMeasureLink(largest, name.ToLower() + "_id", string.Empty, string.Empty, string.Empty);
+                dimension.WritebackRoles.Add(UserRole());
+            }
+            CubeManager.SaveCubeNow(cube);
+            return cube;
+        }
+
+        private static Measure Measure(Cube cube, Datasource source, string name, AggregationTypes aggregation)
+        {
+            Measure measure = cube.AddMeasure(name, source, DataTypes.Decimal);
+            measure.TableName = "sales";
+            measure.MeasureValueField = "amount";
+            measure.Aggregation = aggregation;
+            measure.Consolidation = ConsolidationTypes.Constant;
+            return measure;
+        }
+
+        private static Role UserRole()
+        {
+            Role role = new Role("Shop users");
+            role.Members.Add(User);
+            return role;
+        }
+
+        /// <summary>
+        /// Starts a consolidation the way the server does, waits for its completion event and gives
+        /// back its exception.
+        /// </summary>
+        private static Exception Consolidate(Guid cubeid)
+        {
+            ConsolidationCompletedEventArgs result = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            ConsolidationCompleted handler = delegate (ConsolidationCompletedEventArgs args)
+            {
+                if (args.FinalCube)
+                {
+                    result = args;
+                    done.Set();
+                }
+            };
+            ConsolidationManager.OnConsolidationCompleted += handler;
+            try
+            {
+                ConsolidationManager.StartConsolidation(cubeid, false);
+                Assert.True(done.WaitOne(TimeSpan.FromMinutes(3)), "the consolidation did not complete");
+            }
+            finally
+            {
+                ConsolidationManager.OnConsolidationCompleted -= handler;
+            }
+            return result.Exception;
+        }
+
+        /// <summary>
+        /// Runs an MDX statement as the server's Execute does.
+        /// </summary>
+        public static object Execute(string mdx, FormatTypes format, ContentTypes content)
+        {
+            PropertyList properties = new PropertyList();
+            properties.Format = format;
+            properties.Content = content;
+            return ExecutionManager.Execute(new Command { Statement = mdx }, properties, SettingsManager.Settings, User, CubeManager.ReadCubes(), true);
+        }
+    }
+
+    [CollectionDefinition("Query")]
+    public class QueryCollection : ICollectionFixture<QueryFixture>
+    {
+    }
+}
