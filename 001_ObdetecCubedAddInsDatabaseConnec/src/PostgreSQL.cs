@@ -20,8 +20,8 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         // of their own while requests go on reading.
         [ThreadStatic] private static Npgsql.NpgsqlConnection Connection;
         [ThreadStatic] private static Npgsql.NpgsqlTransaction ManagedTransaction;
-        // Connections left behind by Open, kept while a reader still reads from them.
-        [ThreadStatic] private static List<Npgsql.NpgsqlConnection> LeftConnections;
+        // The connections Open made, with the thread each is for.
+        private static List<KeyValuePair<System.Threading.Thread, Npgsql.NpgsqlConnection>> OpenedConnections = new List<KeyValuePair<System.Threading.Thread, Npgsql.NpgsqlConnection>>();
 
         #endregion
 
@@ -131,24 +131,25 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                // Readers open without committing; close what they left (rolling it back) rather
-                // than drop the only reference to a connection that holds a server slot. A reader
-                // still reading (the instance is shared by source and storage) keeps its
-                // connection until a later Open finds it done.
-                if (LeftConnections == null)
-                    LeftConnections = new List<Npgsql.NpgsqlConnection>();
-                if (Connection != null)
-                    LeftConnections.Add(Connection);
-                foreach (Npgsql.NpgsqlConnection leftconnection in LeftConnections.Where(leftconnection => leftconnection.FullState != (ConnectionState.Open | ConnectionState.Fetching)).ToList())
-                {
-                    leftconnection.Close();
-                    LeftConnections.Remove(leftconnection);
-                }
-
                 // Create a connection from the connector properties
                 string connectionstring;
                 connectionstring = "Server=" + _properties.Server + "; Database=" + _properties.Database + "; Username=" + _properties.UserID + "; Password=" + _properties.Password;
-                Connection = new Npgsql.NpgsqlConnection(connectionstring);
+                lock (OpenedConnections)
+                {
+                    // Readers open without committing; close what they left (rolling it back)
+                    // rather than drop the only reference to a connection that holds a server
+                    // slot. A reader still reading (the instance is shared by source and storage)
+                    // keeps its connection until a later Open finds it done. A thread that ended
+                    // (a cancelled consolidation is aborted) leaves its transaction to be closed
+                    // here, so its locks are released.
+                    foreach (KeyValuePair<System.Threading.Thread, Npgsql.NpgsqlConnection> opened in OpenedConnections.Where(opened => !opened.Key.IsAlive || (opened.Key == System.Threading.Thread.CurrentThread && opened.Value.FullState != (ConnectionState.Open | ConnectionState.Fetching))).ToList())
+                    {
+                        opened.Value.Close();
+                        OpenedConnections.Remove(opened);
+                    }
+                    Connection = new Npgsql.NpgsqlConnection(connectionstring);
+                    OpenedConnections.Add(new KeyValuePair<System.Threading.Thread, Npgsql.NpgsqlConnection>(System.Threading.Thread.CurrentThread, Connection));
+                }
                 Connection.Open();
 
                 // Create a transaction (all operations from that point are grouped together for potential rollback)

@@ -1586,8 +1586,8 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
 
             string[] member = mdx.Split(new Char[] { '.' });
             int plusToLength = 1;
-            //find the last item (need to remove any trailing white space as it it usually retained in the regex parsing)
-            string lastItem = member[member.Length - 1].ToUpper().Trim();
+            //find the last item (need to remove any trailing white space, and the close of a tuple or set, as it it usually retained in the regex parsing)
+            string lastItem = member[member.Length - 1].ToUpper().Replace(")", "").Replace("}", "").Trim();
             string memberDimension = " MemberDimension " + member[0].Replace("[", "").Replace("]", "");
             string memberdDepth;
 

@@ -42,7 +42,7 @@ namespace Obdetec.Cubed.Connect.Example
                 using (CubedConnection connection = new CubedConnection(args[0] + ";CUBE=" + cubename))
                 {
                     connection.Open();
-                    string statement = args.Length > 2 ? args[2] : "SELECT {[Measures].Members} ON COLUMNS FROM [" + connection.Database + "]";
+                    string statement = args.Length > 2 ? args[2] : "SELECT {[Measures].[" + connection.Cube.Measures[0].Name + "]} ON COLUMNS FROM [" + connection.Database + "]";
                     CubedCommand command = new CubedCommand(statement, connection);
                     command.Properties.Cube = connection.Database;
                     Console.WriteLine("Cube " + connection.Database + ": " + statement);

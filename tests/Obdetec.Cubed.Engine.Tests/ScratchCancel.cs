@@ -26,11 +26,11 @@ namespace Obdetec.Cubed.Engine.Tests
             Log("full done exc=" + r.Exception + " cancelled=" + r.WasCancelled + " cached " + Show(CubeManager.ReadCube(cube.ID)));
             Thread.Sleep(2000);
             Log("stored " + Show(StorageManager.ReadCubeDetails(cube.ID)));
-            foreach (int delay in new[] { 0, 20, 50, 100, 150, 200, 250 })
+            foreach (int delay in new[] { 50, 100, 150, 200, 250, 270, 290 })
             {
                 r = EngineFixture.Consolidate(() => { ConsolidationManager.StartConsolidation(cube.ID, false); Thread.Sleep(delay); ConsolidationManager.CancelConsolidation(); });
                 Log("cancel " + delay + " exc=" + r.Exception + " cancelled=" + r.WasCancelled + " cached " + Show(CubeManager.ReadCube(cube.ID)));
-                Thread.Sleep(2000);
+                Thread.Sleep(delay % 20 == 0 ? 2000 : 0);
                 using (var c = new Npgsql.NpgsqlConnection("Host=localhost;Database=cubed_engine;Username=cubed;Password=cubed")) { c.Open(); using (var cmd = new Npgsql.NpgsqlCommand("select count(*) from pg_stat_activity where state = 'idle in transaction' and datname='cubed_engine'", c)) Log("idle in tx: " + cmd.ExecuteScalar()); }
                 Log("stored " + Show(StorageManager.ReadCubeDetails(cube.ID)));
                 var started = DateTime.Now;

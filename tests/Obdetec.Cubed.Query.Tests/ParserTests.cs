@@ -37,7 +37,7 @@ namespace Obdetec.Cubed.Query.Tests
             MDMQuery query = Query("SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[North], [Region].[South]} ON ROWS FROM [Shop] WHERE ([Product].[Widgets])");
 
             Assert.Equal("Shop", query.Cube);
-            Assert.Equal(new[] { MDMQueryAxisType.Columns, MDMQueryAxisType.Rows }, query.Axes.Select(axis => axis.AxisType));
+            Assert.Equal(new[] { MDMQueryAxisType.Columns, MDMQueryAxisType.Rows }, query.Axes.Select(axis => axis.AxisType).ToArray());
             Assert.Equal(new[] { "North", "South" }, Names(query.Axes[1].Set));
             Assert.Equal(MDMQueryAxisType.None, query.SlicerAxis.AxisType);
             Assert.Equal(new[] { "Widgets" }, Names(query.SlicerAxis.Set));
@@ -80,7 +80,7 @@ namespace Obdetec.Cubed.Query.Tests
 
             Assert.Equal(new[] { "Total Region", "North", "South" }, Names(query.Axes[0].Set));
             Assert.Equal(new[] { MemberRelationship.Children, MemberRelationship.Parent, MemberRelationship.Parent },
-                query.Axes[0].Set.Tuples.Select(tuple => tuple.Members[0].Relationship));
+                query.Axes[0].Set.Tuples.Select(tuple => tuple.Members[0].Relationship).ToArray());
         }
 
         [Fact]
@@ -120,9 +120,9 @@ namespace Obdetec.Cubed.Query.Tests
         public void TokensKeepTheirKindAndPositionAndHandTheirTextOn()
         {
             Assert.Equal(new[] { TokenTypes.STATEMENT, TokenTypes.OPERATOR, TokenTypes.UNARYOPERATOR, TokenTypes.ENCLOSINGSTART, TokenTypes.ENCLOSINGEND },
-                new Token[] { new StatementToken("a", null), new OperatorToken("a", null), new UnaryOperatorToken("a", null), new EnclosingStartToken("a", null), new EnclosingEndToken("a", null) }.Select(token => token.TokenExpressionType));
+                new Token[] { new StatementToken("a", null), new OperatorToken("a", null), new UnaryOperatorToken("a", null), new EnclosingStartToken("a", null), new EnclosingEndToken("a", null) }.Select(token => token.TokenExpressionType).ToArray());
             Assert.Equal(new[] { PrecedenceTypes.PREFIX, PrecedenceTypes.INFIX, PrecedenceTypes.PREFIX, PrecedenceTypes.PREFIX, PrecedenceTypes.POSTFIX },
-                new Token[] { new StatementToken("a", null), new OperatorToken("a", null), new UnaryOperatorToken("a", null), new EnclosingStartToken("a", null), new EnclosingEndToken("a", null) }.Select(token => token.Precedence));
+                new Token[] { new StatementToken("a", null), new OperatorToken("a", null), new UnaryOperatorToken("a", null), new EnclosingStartToken("a", null), new EnclosingEndToken("a", null) }.Select(token => token.Precedence).ToArray());
 
             FunctionToken function = new FunctionToken("SUM", (text, name) => name + ":" + text, TokenTypes.MDXSet,
                 delegate (ref List<string> expressions, ref int index, string name, ref StatementSummarizedInfoHelper info) { index++; return new MDMFunctionHelper { Name = name }; },

@@ -28,6 +28,8 @@ namespace Obdetec.Cubed.Web.Tests
         private static string Render(Control control)
         {
             StringWriter writer = new StringWriter();
+            // The client ID is the control ID, with no page or web.config to take it from.
+            control.ClientIDMode = ClientIDMode.Static;
             control.RenderControl(new HtmlTextWriter(writer));
             return writer.ToString();
         }
