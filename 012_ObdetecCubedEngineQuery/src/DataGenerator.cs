@@ -391,7 +391,7 @@ namespace Obdetec.Cubed.Engine.Query
                                     // is read with the cell's own coordinates only.
                                     Node sumnode = new Node();
                                     sumnode.Measure = previousnode.Measure;
-                                    sumnode = previousnode;
+                                    foreach (Member coordinate in previousnode.Members) sumnode.Members.Add(coordinate);
                                     foreach (Dimension thisdimension in targetcube.Dimensions)
                                     {
                                         // A dimension that has no roles is open to everyone.

@@ -1517,13 +1517,13 @@ namespace Obdetec.Cubed.Service
                 cube.ConsolidationInProgress = false;
                 cube.ConsolidationNodesProcessed = 0;
 
-                if (results.Exception == null)
-                {
-                    cube.ConsolidationResult = "Success";
-                }
-                else if (results.WasCancelled)
+                if (results.WasCancelled)
                 {
                     cube.ConsolidationResult = "Cancelled";
+                }
+                else if (results.Exception == null)
+                {
+                    cube.ConsolidationResult = "Success";
                 }
                 else
                 {

@@ -1,4 +1,6 @@
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 namespace Obdetec.Cubed.Connect.Tests
@@ -36,13 +38,23 @@ namespace Obdetec.Cubed.Connect.Tests
         }
 
         [Fact]
-        public void NetTcpConnectionOpens()
+        public void ExampleListsTheCubesAndQueriesOneOverNetTcp()
         {
-            string tcp = _server.ConnectionString("ADMIN=true").Replace("PORT=" + _server.Port + ";PROTOCOL=Soap", "PORT=" + _server.TcpPort + ";PROTOCOL=NetTcp");
-            using (CubedConnection connection = new CubedConnection(tcp))
+            // A process of its own: Mono's NetTcp client keeps its session, and an ambient
+            // transaction, in the process that called.
+            string tcp = _server.ConnectionString(string.Empty).Replace("PORT=" + _server.Port + ";PROTOCOL=Soap", "PORT=" + _server.TcpPort + ";PROTOCOL=NetTcp");
+            string example = Path.Combine(Path.GetDirectoryName(typeof(ConnectTests).Assembly.Location), "Obdetec.Cubed.Connect.Example.exe");
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + example + "\" \"" + tcp + "\" " + _server.Cube.Name)
             {
-                connection.Open();
-                Assert.NotNull(connection.Administration.Settings);
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Contains("  " + _server.Cube.Name + " " + _server.Cube.ID, output);
+                Assert.EndsWith("  35", output.TrimEnd());
             }
         }
 

@@ -220,7 +220,6 @@ namespace Obdetec.Cubed.Connect.Tests
 
         public void Dispose()
         {
-            File.WriteAllText("/tmp/connect/lastserver.txt", Output); //DEBUG
             if (!_server.HasExited && (_cube.IsValueCreated || _emptycube.IsValueCreated))
             {
                 using (CubedConnection connection = new CubedConnection(ConnectionString("ADMIN=true")))

@@ -69,6 +69,39 @@ namespace Obdetec.Cubed.Engine.Tests
             Assert.Equal(22, Value(cube, "Amount", "North", "Total Product"));
             Assert.Equal(49, Value(cube, "Amount", "Total Region", "Total Product"));
             Assert.Equal(20, Value(cube, "Largest", "Total Region", "Widgets"));
+            Assert.Equal(1000, Value(cube, "Multiplied", "Total Region", "Widgets"));
+        }
+
+        [Fact]
+        public void ACancelledConsolidationStopsAndLeavesTheCubeToConsolidateAgain()
+        {
+            Cube cube = EngineFixture.SalesCube("Cancelled", EngineFixture.PostgreSQL);
+            Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, false)).Exception);
+            // What the server records on completion.
+            CubeManager.ReadCube(cube.ID).ConsolidationInProgress = false;
+
+            ConsolidationCompletedEventArgs result;
+            using (var connection = new NpgsqlConnection("Host=localhost;Database=cubed_engine;Username=cubed;Password=cubed"))
+            {
+                connection.Open();
+                // The next run waits for the cube's data table, held here, when it is cancelled.
+                using (var transaction = connection.BeginTransaction())
+                {
+                    new NpgsqlCommand("LOCK TABLE \"" + SettingsManager.Settings.DataTablePrefix + "_Cancelled\"", connection, transaction).ExecuteNonQuery();
+                    result = EngineFixture.Consolidate(() =>
+                    {
+                        ConsolidationManager.StartConsolidation(cube.ID, false);
+                        System.Threading.Thread.Sleep(2000);
+                        ConsolidationManager.CancelConsolidation();
+                    });
+                }
+            }
+
+            Assert.True(result.WasCancelled);
+            CubeManager.ReadCube(cube.ID).ConsolidationInProgress = false;
+            // The cancelled run, stopped while it waited on storage, must not hold the next one up.
+            Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, false)).Exception);
+            Assert.Equal(15, Value(CubeManager.ReadCube(cube.ID), "Amount", "North", "Widgets"));
         }
 
         [Fact]

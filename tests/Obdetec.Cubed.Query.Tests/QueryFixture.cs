@@ -1,20 +1,15 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Npgsql;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Engine;
+using Obdetec.Cubed.Engine.Tests;
 using Obdetec.Cubed.Engine.Persistence;
 using Obdetec.Cubed.Engine.XMLA;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Structures.XMLA;
-using Obdetec.Cubed.Utilities;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Obdetec.Cubed.Query.Tests
 {
@@ -25,10 +20,7 @@ namespace Obdetec.Cubed.Query.Tests
     /// </summary>
     public class QueryFixture
     {
-        public static readonly Guid PostgreSQL = new Guid("C89E3436-4F88-48cb-9376-330A632BED2C");
         public const string Source = "Host=localhost;Database=cubed_mdx;Username=cubed;Password=cubed";
-
-        public Cube Shop { get; private set; }
 
         /// <summary>
         /// Source rows (region, product, amount): North/Widgets 10 and 5, North/Gadgets 7,
@@ -40,7 +32,7 @@ namespace Obdetec.Cubed.Query.Tests
             SettingsManager.SettingsLocation = Path.Combine(Directory, "QueryTests.xml");
             File.Delete(SettingsManager.SettingsLocation);
             ServerSettings settings = SettingsManager.Settings;
-            settings.StorageProvider = new DatabaseConnector(PostgreSQL, EncryptionManager.EncryptString("cubed_mdx;cubed;localhost;cubed"), 1);
+            settings.StorageProvider = EngineFixture.Connector(EngineFixture.PostgreSQL, "cubed_mdx");
             settings.AddInsDirectory = AddInManager.AddInsDirectory;
             SettingsManager.Settings = settings;
 
@@ -50,7 +42,6 @@ namespace Obdetec.Cubed.Query.Tests
                 foreach (string sql in new[]
                 {
                     "DROP SCHEMA public CASCADE", "CREATE SCHEMA public",
-                    "CREATE FUNCTION \"Cubed_Data_GetAncestorsTable_Shop\"() RETURNS INT AS 'SELECT 1' LANGUAGE SQL", // TEMPORARY
                     "CREATE TABLE region (id INT PRIMARY KEY, name VARCHAR(50))",
                     "CREATE TABLE product (id INT PRIMARY KEY, name VARCHAR(50))",
                     "CREATE TABLE sales (id INT PRIMARY KEY, region_id INT, product_id INT, amount FLOAT)",
@@ -64,33 +55,14 @@ namespace Obdetec.Cubed.Query.Tests
             }
             StorageManager.Initialise();
 
-            Shop = ShopCube();
-            // TEMPORARY while the PostgreSQL connector cannot create the aggregation function:
-            // members generated and the leaf cells laid by hand.
-            Obdetec.Cubed.Engine.MemberGenerator.Generate(Shop);
-            MatrixManager.PrepareMatrix(Shop, false);
-            double[,,] sums = { { { 15, 7 }, { 20, 7 } }, { { 10, 7 }, { 20, 4 } } };
-            string[] regions = { "North", "South" }, products = { "Widgets", "Gadgets" };
-            for (int k = 0; k < 2; k++)
-            for (int r = 0; r < 2; r++)
-                for (int p = 0; p < 2; p++)
-                {
-                    Node node = new Node();
-                    node.Measure = Shop.Measures[k];
-                    node.Value = sums[k, r, p];
-                    node.LeafNode = true;
-                    node.Members.Add(Shop.Dimensions.First(d => d.Name == "Region").Members.First(m => m.Name == regions[r]));
-                    node.Members.Add(Shop.Dimensions.First(d => d.Name == "Product").Members.First(m => m.Name == products[p]));
-                    MatrixManager.SetNode(node, Shop.ID);
-                }
-            MatrixManager.FlushMatrix(Shop.ID);
-            //Assert.Null(Consolidate(Shop.ID));
-            // Leaf cells can be written back: their members and measure hold plain values.
-            Shop = CubeManager.ReadCube(Shop.ID);
-            foreach (Dimension dimension in Shop.Dimensions)
+            Cube shop = ShopCube();
+            Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(shop.ID, false)).Exception);
+            // Leaf cells can be written back: their members and measures hold plain values.
+            shop = CubeManager.ReadCube(shop.ID);
+            foreach (Dimension dimension in shop.Dimensions)
                 foreach (Member member in dimension.Members.Where(m => m.Children.Count == 0))
                     member.Consolidation = ConsolidationTypes.Constant;
-            CubeManager.SaveCubeNow(Shop);
+            CubeManager.SaveCubeNow(shop);
         }
 
         public static string Directory
@@ -116,7 +88,7 @@ namespace Obdetec.Cubed.Query.Tests
         private static Cube ShopCube()
         {
             Cube cube = new Cube("Shop");
-            Datasource source = cube.AddDataSource("Source", new DatabaseConnector(PostgreSQL, EncryptionManager.EncryptString("cubed_mdx;cubed;localhost;cubed"), 1));
+            Datasource source = cube.AddDataSource("Source", EngineFixture.Connector(EngineFixture.PostgreSQL, "cubed_mdx"));
             Measure amount = Measure(cube, source, "Amount", AggregationTypes.Sum);
             Measure largest = Measure(cube, source, "Largest", AggregationTypes.Maximum);
             cube.Roles.Add(UserRole());
@@ -150,35 +122,6 @@ namespace Obdetec.Cubed.Query.Tests
             Role role = new Role("Shop users");
             role.Members.Add(User);
             return role;
-        }
-
-        /// <summary>
-        /// Starts a consolidation the way the server does, waits for its completion event and gives
-        /// back its exception.
-        /// </summary>
-        private static Exception Consolidate(Guid cubeid)
-        {
-            ConsolidationCompletedEventArgs result = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            ConsolidationCompleted handler = delegate (ConsolidationCompletedEventArgs args)
-            {
-                if (args.FinalCube)
-                {
-                    result = args;
-                    done.Set();
-                }
-            };
-            ConsolidationManager.OnConsolidationCompleted += handler;
-            try
-            {
-                ConsolidationManager.StartConsolidation(cubeid, false);
-                Assert.True(done.WaitOne(TimeSpan.FromMinutes(3)), "the consolidation did not complete");
-            }
-            finally
-            {
-                ConsolidationManager.OnConsolidationCompleted -= handler;
-            }
-            return result.Exception;
         }
 
         /// <summary>

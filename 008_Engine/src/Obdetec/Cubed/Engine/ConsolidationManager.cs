@@ -140,6 +140,9 @@ namespace Obdetec.Cubed.Engine
             if (ConsolidationThread != null && ConsolidationThread.IsAlive && ConsolidationThread.ThreadState != System.Threading.ThreadState.AbortRequested)
             {
                 ConsolidationThread.Abort();
+                // The run has ended before it is reported, so the storage work it left open is
+                // released (by the connector's next Open) before anything saves the cube.
+                ConsolidationThread.Join();
                 ConsolidationThread = null;
                 if (_threadedcube == null)
                 {

@@ -407,7 +407,13 @@ namespace Obdetec.Cubed.Engine
                     thisdimension.RepairTree();
                 }
 
-                CubeManager.SaveCubeNow(cube);
+                // A cancelled consolidation is aborted, but not inside a finally block: the save
+                // (the stored cube is deleted, then written again, from a queue) runs to its end.
+                try { }
+                finally
+                {
+                    CubeManager.SaveCubeNow(cube);
+                }
             }
             catch (Exception err)
             {
