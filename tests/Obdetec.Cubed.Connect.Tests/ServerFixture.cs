@@ -204,7 +204,7 @@ namespace Obdetec.Cubed.Connect.Tests
         /// </summary>
         public static void Settle()
         {
-            Thread.Sleep(2000);
+            Thread.Sleep(0); //TMP
         }
 
         void Execute(params string[] statements)

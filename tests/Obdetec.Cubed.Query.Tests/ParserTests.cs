@@ -71,6 +71,10 @@ namespace Obdetec.Cubed.Query.Tests
             Assert.Equal(new[] { "North", "South" }, Names((MDMSet)crossjoin.Parameters[0].Param));
             Assert.Equal(new[] { "Widgets" }, Names((MDMSet)crossjoin.Parameters[1].Param));
             Assert.Contains("Name=\"Widgets\"", new StatementBuilder().SerializeStatement(query));
+
+            MDMFunction named = Query("WITH SET [Pair] AS 'CROSSJOIN({[Region].[North]}, {[Product].[Widgets]})' SELECT {[Measures].[Amount]} ON COLUMNS FROM [Shop]").NamedSets[0].Function;
+            Assert.Equal("CROSSJOIN", named.Name);
+            Assert.Equal(new[] { "WIDGETS" }, Names((MDMSet)named.Parameters[1].Param));
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 using System.Data;
+using System.IO;
 using System.Linq;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Engine.Persistence;
 using Obdetec.Cubed.Engine.XMLA;
+using Obdetec.Cubed.Service;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Structures.XMLA;
 using Xunit;
@@ -108,15 +110,18 @@ namespace Obdetec.Cubed.Query.Tests
         }
 
         [Fact]
-        public void RelationalSelectRunsOnTheCubesDatasource()
+        public void RelationalSelectRunsOnTheCubesDatasourceAndWritesAreRefused()
         {
             PropertyList properties = new PropertyList();
             properties.Cube = "Shop";
             properties.DataSourceInfo = "Source";
             properties.Format = FormatTypes.Tabular;
+            properties.ConnectionString = "USER=" + QueryFixture.User + ";INTEGRATED SECURITY=true;CUBE=Shop";
+            CubedEngineService service = new CubedEngineService();
 
-            DataSet result = (DataSet)ExecutionManager.Execute(new Command { Statement = "SELECT name FROM region ORDER BY id" }, properties, SettingsManager.Settings, QueryFixture.User, CubeManager.ReadCubes(), false);
-
+            Assert.Null(service.ExecuteRelational(new Command { Statement = "DELETE FROM region" }, properties));
+            DataSet result = new DataSet();
+            result.ReadXml(new StringReader((string)service.ExecuteRelational(new Command { Statement = "SELECT name FROM region ORDER BY id" }, properties)));
             Assert.Equal(new[] { "North", "South" }, result.Tables[0].Rows.Cast<DataRow>().Select(row => row[0]));
         }
 
