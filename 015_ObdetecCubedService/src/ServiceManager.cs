@@ -221,6 +221,9 @@ namespace Obdetec.Cubed.Service
 
         public static void AutomaticConsolidations()
         {
+            // this runs on a thread of its own: an exception is logged rather than ending the server
+            try
+            {
             // spool through all the cubes
             Collection<Cube> cubes = StorageManager.ReadCubeHeadersFromDatabase();
             foreach (Cube cube in cubes)
@@ -236,6 +239,11 @@ namespace Obdetec.Cubed.Service
                     }
                 }
 
+            }
+            }
+            catch (Exception ex)
+            {
+                new LoggingManager(SettingsManager.Settings).Write(ex, LoggingTypes.MinorError);
             }
         }
 
