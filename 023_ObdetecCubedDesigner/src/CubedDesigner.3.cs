@@ -173,7 +173,7 @@ namespace Obdetec.Cubed.Designer
                                     break;
                                 }
                             }
-                            this.ActionStatusText = "Cube deleted.";
+                            this.ActionStatusText = "Dimension deleted.";
                             HideWaitingAnimation();
                             DimensionsList.Items.Clear();
                             // The dimension list is rebuilt from the locally edited cube, not

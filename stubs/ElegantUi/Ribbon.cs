@@ -100,12 +100,19 @@ namespace Elegant.Ui
         }
     }
 
+    /// <summary>A page of ribbon groups; each group is made as tall as the page.</summary>
     public class RibbonTabPage : Control, ISupportInitialize
     {
         public string Id { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            foreach (Control group in Controls)
+                group.Height = Math.Max(0, ClientSize.Height - group.Top - 3);
+        }
     }
 
     /// <summary>A framed group of ribbon buttons, laid out side by side, with its caption along the bottom.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -156,6 +157,7 @@ namespace Obdetec.Cubed.Connect.Tests
             amount.MeasureValueField = "amount";
             amount.PointConsolidationField = "changed";
             amount.Aggregation = AggregationTypes.Sum;
+            amount.Consolidation = ConsolidationTypes.Constant;
             Dimension region = cube.AddDimension("Region", source);
             region.AddTotalMember = true;
             Obdetec.Cubed.Structures.MemberGenerator generator = new Obdetec.Cubed.Structures.MemberGenerator("Region", region);
@@ -169,7 +171,11 @@ namespace Obdetec.Cubed.Connect.Tests
             writers.Enabled = true;
             writers.Members.Add(User);
             region.WritebackRoles.Add(writers);
-            return Save(cube, true);
+            Cube consolidated = Save(cube, true);
+            // Leaf cells can be written back: their members hold plain values.
+            foreach (Member member in consolidated.Dimensions.SelectMany(d => d.Members).Where(m => m.Children.Count == 0))
+                member.Consolidation = ConsolidationTypes.Constant;
+            return Save(consolidated, false);
         }
 
         Cube Save(Cube cube, bool consolidate)
@@ -204,7 +210,7 @@ namespace Obdetec.Cubed.Connect.Tests
         /// </summary>
         public static void Settle()
         {
-            Thread.Sleep(0); //TMP
+            Thread.Sleep(2000);
         }
 
         void Execute(params string[] statements)
@@ -220,25 +226,31 @@ namespace Obdetec.Cubed.Connect.Tests
 
         public void Dispose()
         {
-            if (!_server.HasExited && (_cube.IsValueCreated || _emptycube.IsValueCreated))
+            try
             {
-                using (CubedConnection connection = new CubedConnection(ConnectionString("ADMIN=true")))
+                if (_cube.IsValueCreated || _emptycube.IsValueCreated)
                 {
-                    connection.Open();
-                    foreach (Lazy<Cube> cube in new[] { _cube, _emptycube })
-                        if (cube.IsValueCreated)
-                            connection.Administration.RemoveCube(cube.Value.ID);
+                    using (CubedConnection connection = new CubedConnection(ConnectionString("ADMIN=true")))
+                    {
+                        connection.Open();
+                        foreach (Lazy<Cube> cube in new[] { _cube, _emptycube })
+                            if (cube.IsValueCreated)
+                                connection.Administration.RemoveCube(cube.Value.ID);
+                    }
                 }
             }
-            if (!_server.HasExited)
+            finally
             {
-                _server.StandardInput.Write('\u001b');
-                _server.StandardInput.Flush();
-                if (!_server.WaitForExit(20000))
-                    _server.Kill();
+                if (!_server.HasExited)
+                {
+                    _server.StandardInput.Write('\u001b');
+                    _server.StandardInput.Flush();
+                    if (!_server.WaitForExit(20000))
+                        _server.Kill();
+                }
+                Execute("DROP TABLE IF EXISTS " + RegionTable, "DROP TABLE IF EXISTS connect_" + _suffix + "_sales");
+                Directory.Delete(_directory, true);
             }
-            Execute("DROP TABLE IF EXISTS " + RegionTable, "DROP TABLE IF EXISTS connect_" + _suffix + "_sales");
-            Directory.Delete(_directory, true);
         }
     }
 }
