@@ -349,6 +349,8 @@ namespace Obdetec.Cubed.Connect
                                 }
                             }
                         }
+                        //The value column is named after the measure written
+                        lstColumns.Add("Measures." + value);
 
 
                         Double tryDoubleValue = 0.0;

@@ -81,7 +81,7 @@ namespace Obdetec.Cubed.Connect.Tests
                 Assert.Equal(1, update.ExecuteNonQuery());
 
                 // Without an update command the adapter writes each row's number to the members
-                // named in the row.
+                // named in the row, for the measure its value column is named after.
                 DataTable changes = new DataTable();
                 changes.Columns.Add("Region");
                 changes.Columns.Add("Amount", typeof(double));
