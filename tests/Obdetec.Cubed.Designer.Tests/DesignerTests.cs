@@ -1,0 +1,298 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Obdetec.Cubed.AddIns;
+using Obdetec.Cubed.Connect;
+using Obdetec.Cubed.Designer;
+using Obdetec.Cubed.Structures;
+using Obdetec.Cubed.Tests;
+using Xunit;
+
+namespace Obdetec.Cubed.Designer.Tests
+{
+    /// <summary>Starts one server for the designer tests; the designer loads the server's add-ins.</summary>
+    public class DesignerServer : IDisposable
+    {
+        public ServerHost Host { get; private set; }
+
+        public DesignerServer()
+        {
+            Host = new ServerHost(10230, "cubed_test");
+            AddInManager.AddInsDirectory = System.IO.Path.Combine(ServerHost.ServerDirectory, "AddIns") + System.IO.Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Each job is run from the designer's main window as a user runs it: its ribbon and tool strip
+    /// handlers are called in turn, the screen they open is filled in, and Save is pressed; the
+    /// result is read back from the server. Message boxes are closed and their titles kept.
+    /// </summary>
+    public class DesignerTests : IClassFixture<DesignerServer>
+    {
+        private readonly DesignerServer _server;
+        private readonly string _suffix = Guid.NewGuid().ToString("N").Substring(0, 6);
+        private readonly System.Collections.Generic.List<string> _dialogs = new System.Collections.Generic.List<string>();
+
+        public DesignerTests(DesignerServer server)
+        {
+            _server = server;
+            // A message box would wait for a click: each one is noted (title) and closed.
+            Timer closer = new Timer { Interval = 300 };
+            closer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    _dialogs.Add(form.Text);
+                    form.Close();
+                }
+            };
+            closer.Start();
+        }
+
+        private static object Get(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            return o.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private static void Select(CubedDesigner designer, string list, string text)
+        {
+            foreach (ListViewItem item in ((ListView)Get(designer, list)).Items)
+                item.Selected = item.Text == text;
+        }
+
+        private static CubedConnection Connection(CubedDesigner designer)
+        {
+            return (CubedConnection)Get(designer, "_connection");
+        }
+
+        /// <summary>Opens the main window (its Load reconnects the saved servers) and connects to the test server.</summary>
+        private CubedDesigner Open()
+        {
+            CubedDesigner designer = new CubedDesigner();
+            designer.Show();
+            Application.DoEvents();
+            if (((ListView)Get(designer, "ServerList")).Items.Count == 0)
+            {
+                Click(designer, "AddNewServerButton_Click");
+                AddNewServer server = (AddNewServer)Get(designer, "newservercontrol");
+                server.Server = "127.0.0.1";
+                server.PortNumber = _server.Host.Port;
+                server.ProtocolType = ServiceEndPointType.Soap;
+                Click(designer, "SaveButton_Click");
+            }
+            Select(designer, "ServerList", "127.0.0.1");
+            return designer;
+        }
+
+        /// <summary>A cube with a datasource, a measure and a dimension "Region", saved on the server; selected in the cube list.</summary>
+        private Cube OpenCube(CubedDesigner designer)
+        {
+            Cube cube = new Cube("DesignerCube" + _suffix);
+            cube.Description = "A cube of the designer tests";
+            Datasource source = cube.AddDataSource("Source", new DatabaseConnector(new Guid(ServerHost.PostgreSQLConnectorID), string.Empty, 1.0));
+            cube.AddMeasure("Amount", source, DataTypes.Number);
+            cube.AddDimension("Region", source);
+            CubedAdministration administration = Connection(designer).Administration;
+            administration.SetCube(cube);
+            administration.SaveCube(cube.ID);
+            ((Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel")).SelectNavigationPage(1);
+            Select(designer, "CubesList", cube.Name);
+            return cube;
+        }
+
+        [Fact]
+        public void ServersAreConnectedGivenRootUsersAndReconnectedOnTheNextStart()
+        {
+            DesignerSettingsManager.Settings = new DesignerSettings();
+            string user = "designer\\user" + _suffix;
+            using (CubedDesigner designer = Open())
+            {
+                Assert.Single(DesignerSettingsManager.Settings.ConnectedServers);
+
+                Click(designer, "RootUsersButton_Click");
+                ManageRootUsers rootusers = (ManageRootUsers)Get(designer, "rootusers");
+                ((TextBox)Get(rootusers, "NewUser")).Text = user;
+                Click(designer, "AddButton_Click");
+                Click(designer, "SaveButton_Click");
+                Assert.Contains(user, Connection(designer).Administration.Settings.RootUsers);
+
+                Click(designer, "RootUsersButton_Click");
+                rootusers = (ManageRootUsers)Get(designer, "rootusers");
+                rootusers.CurrentRootUsers.SelectedItem = user;
+                Assert.True(((ToolStripItem)Get(designer, "RemoveButton")).Available);
+                Click(designer, "RemoveButton_Click");
+                Click(designer, "SaveButton_Click");
+                Assert.DoesNotContain(user, Connection(designer).Administration.Settings.RootUsers);
+
+                // The cube page fetches the cubes and moves the ribbon along; the servers page moves it back.
+                Elegant.Ui.Ribbon ribbon = (Elegant.Ui.Ribbon)Get(designer, "CubedRibbon");
+                Ascend.Windows.Forms.NavigationPane navigation = (Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel");
+                navigation.SelectNavigationPage(1);
+                Assert.Same(Get(designer, "CubesTabPage"), ribbon.CurrentTabPage);
+                navigation.SelectNavigationPage(0);
+                Assert.Same(Get(designer, "ServerTabPage"), ribbon.CurrentTabPage);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+            using (CubedDesigner designer = new CubedDesigner())
+            {
+                designer.Show();
+                Application.DoEvents();
+                Assert.Equal(new[] { "127.0.0.1" }, ((ListView)Get(designer, "ServerList")).Items.Cast<ListViewItem>().Select(i => i.Text));
+                designer.Close();
+            }
+        }
+
+        [Fact]
+        public void CubesAreAddedGivenSettingsDatasourcesAndMeasures()
+        {
+            using (CubedDesigner designer = Open())
+            {
+                ((Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel")).SelectNavigationPage(1);
+                Click(designer, "NewCubeButton_Click");
+                AddNewCube newcube = (AddNewCube)Get(designer, "addnewcube");
+                newcube.NewCubeName = "NewCube" + _suffix;
+                Click(designer, "SaveButton_Click");
+                Cube header = Connection(designer).Administration.CubeHeaders.Single(c => c.Name == "NewCube" + _suffix);
+
+                Select(designer, "CubesList", header.Name);
+                Click(designer, "CubeSettings_Click");
+                ((ManageCubeSettings)Get(designer, "managecubesettings")).NewCubeDescription = "Changed in the designer";
+                Click(designer, "SaveButton_Click");
+
+                Select(designer, "CubesList", header.Name);
+                Click(designer, "DatasourcesButton_Click");
+                CubeDatasourceSettings datasources = (CubeDatasourceSettings)Get(designer, "cubedatasourcesettings");
+                ((ComboBox)Get(datasources, "NewDatasourceProvider")).SelectedValue = ServerHost.PostgreSQLConnectorID.ToLower();
+                Click(designer, "AddButton_Click");
+                Click(datasources, "SaveButton_Click");
+                Click(designer, "SaveButton_Click");
+
+                Select(designer, "CubesList", header.Name);
+                Click(designer, "MeasuresButton_Click");
+                Click(designer, "AddButton_Click");
+                Click(designer, "SaveButton_Click");
+
+                Cube cube = Connection(designer).Administration.GetCube(header.ID);
+                Assert.Equal("Changed in the designer", cube.Description);
+                Assert.Equal(new Guid(ServerHost.PostgreSQLConnectorID), cube.Datasources.Cast<Datasource>().Single().Provider.ConnectorID);
+                Assert.Single(cube.Measures);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+        }
+
+        [Fact]
+        public void DimensionsAreAddedGivenAttributes()
+        {
+            using (CubedDesigner designer = Open())
+            {
+                Cube cube = OpenCube(designer);
+                ((Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel")).SelectNavigationPage(2);
+                Click(designer, "AddDimensionButton_Click");
+                AddNewDimension newdimension = (AddNewDimension)Get(designer, "addnewdimension");
+                ((TextBox)Get(newdimension, "DimensionName")).Text = "Product";
+                ((Control)Get(newdimension, "DimensionDescription")).Text = "Products sold";
+                Click(designer, "SaveButton_Click");
+
+                Select(designer, "DimensionsList", "Product");
+                Click(designer, "AttributesButton_Click");
+                Click(designer, "AddButton_Click");
+                Click(designer, "SaveButton_Click");
+
+                Dimension product = Connection(designer).Administration.GetCube(cube.ID).Dimensions.Cast<Dimension>().Single(d => d.Name == "Product");
+                Assert.Single(product.Attributes);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+        }
+
+        [Fact]
+        public void MembersAreAddedGivenAFormula()
+        {
+            using (CubedDesigner designer = Open())
+            {
+                Cube cube = OpenCube(designer);
+                Ascend.Windows.Forms.NavigationPane navigation = (Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel");
+                navigation.SelectNavigationPage(2);
+                Select(designer, "DimensionsList", "Region");
+                navigation.SelectNavigationPage(3);
+                Click(designer, "AddMemberButton_Click");
+                AddNewMember newmember = (AddNewMember)Get(designer, "addnewmember");
+                ((Control)Get(newmember, "MemberName")).Text = "North";
+                ((Control)Get(newmember, "MemberDescription")).Text = "The north";
+                Click(designer, "SaveButton_Click");
+
+                TreeView members = (TreeView)Get(designer, "MembersList");
+                members.SelectedNode = members.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "North");
+                Click(designer, "MemberFormulaButton_Click");
+                Click(designer, "SaveButton_Click");
+
+                Member north = Connection(designer).Administration.GetCube(cube.ID).Dimensions.Cast<Dimension>().Single(d => d.Name == "Region").Members.Cast<Member>().Single();
+                Assert.Equal("North", north.Name);
+                Assert.Equal(AddInManager.Formulas[0].ID, north.Calculation.EvaluatorID);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+        }
+
+        [Fact]
+        public void AnalysisRunsAnMdxQueryWithTheParserAddedToTheServer()
+        {
+            using (CubedDesigner designer = Open())
+            {
+                Cube cube = OpenCube(designer);
+                if (Connection(designer).Administration.Settings.Parsers.Count == 0)
+                {
+                    Click(designer, "ParsersButton_Click");
+                    Click(designer, "AddButton_Click");
+                    Click(Get(designer, "parsersettings"), "AddNewButton_Click");
+                    Click(designer, "SaveButton_Click");
+                }
+                ((Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel")).SelectNavigationPage(4);
+                Click(designer, "AddNewQueryButton_Click");
+                DataSetQueryAnalysis query = (DataSetQueryAnalysis)Get(designer, "datasetqueryanalysis");
+                ((ComboBox)Get(query, "CubeName")).Text = cube.Name;
+                ((Control)Get(query, "QueryText")).Text = "SELECT {[Measures].Members} ON COLUMNS FROM [" + cube.Name + "]";
+                Click(query, "ExecuteQueryButton_Click");
+
+                Assert.Contains("MDX", ((ComboBox)Get(query, "QueryType")).Text);
+                Assert.IsType<DataTable>(((DataGridView)Get(query, "ResultsGrid")).DataSource);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+        }
+
+        [Fact]
+        public void CubeSettingsAreNotAppliedWithoutANameOrDescription()
+        {
+            Cube cube = new Cube("Unchanged");
+            cube.Description = "Kept";
+            ManageCubeSettings settings = new ManageCubeSettings(cube);
+            settings.NewCubeName = string.Empty;
+            settings.NewCubeDescription = "Lost";
+
+            Assert.False(settings.PrepareSave());
+            Assert.Equal("Unchanged", cube.Name);
+            Assert.Equal("Kept", cube.Description);
+        }
+    }
+}
