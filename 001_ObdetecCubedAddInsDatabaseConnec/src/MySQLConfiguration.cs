@@ -12,7 +12,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
     [XmlRoot("MySQLConfiguration")]
     public class MySQLConfiguration : CubedDatabaseConnectorConfiguration
     {
-        private System.Windows.Forms.Label HeaderLabel;
+        protected System.Windows.Forms.Label HeaderLabel;
         private System.Windows.Forms.GroupBox SettingsBox;
         private System.Windows.Forms.TextBox DatabaseServer;
         private System.Windows.Forms.Label ServerLabel;
