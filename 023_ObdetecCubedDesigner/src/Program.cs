@@ -12,6 +12,9 @@ namespace Obdetec.Cubed.Designer
 		[STAThread]
 		static void Main()
 		{
+			// The designer's server calls are synchronous; under Mono the HTTP client resumes its
+			// reads on the caller's context, which a waiting UI thread would never run.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
 			ElegantRibbonLicenseManager.RegisterRibbon(typeof(CubedDesigner));
 			Application.Run(new CubedDesigner());
 		}

@@ -12,7 +12,10 @@ using Xunit;
 
 namespace Obdetec.Cubed.Designer.Tests
 {
-    /// <summary>Starts one server for the designer tests; the designer loads the server's add-ins.</summary>
+    /// <summary>
+    /// Starts one server for the designer tests (the designer loads the server's add-ins) and lays
+    /// the source rows of the test cubes in cubed_test: North sells 10 and 5, South 20.
+    /// </summary>
     public class DesignerServer : IDisposable
     {
         public ServerHost Host { get; private set; }
@@ -21,6 +24,21 @@ namespace Obdetec.Cubed.Designer.Tests
         {
             Host = new ServerHost(10230, "cubed_test");
             AddInManager.AddInsDirectory = System.IO.Path.Combine(ServerHost.ServerDirectory, "AddIns") + System.IO.Path.DirectorySeparatorChar;
+            using (var connection = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Database=cubed_test;Username=cubed;Password=cubed"))
+            {
+                connection.Open();
+                foreach (string sql in new[]
+                {
+                    "DROP TABLE IF EXISTS designer_region, designer_sales",
+                    "CREATE TABLE designer_region (id INT PRIMARY KEY, name VARCHAR(50))",
+                    "CREATE TABLE designer_sales (id INT PRIMARY KEY, region_id INT, amount FLOAT)",
+                    "INSERT INTO designer_region VALUES (1, 'North'), (2, 'South')",
+                    "INSERT INTO designer_sales VALUES (1, 1, 10), (2, 1, 5), (3, 2, 20)"
+                })
+                {
+                    using (var command = new Npgsql.NpgsqlCommand(sql, connection)) command.ExecuteNonQuery();
+                }
+            }
         }
 
         public void Dispose()
@@ -43,6 +61,9 @@ namespace Obdetec.Cubed.Designer.Tests
         public DesignerTests(DesignerServer server)
         {
             _server = server;
+            // As Program.Main: the UI thread gets no synchronization context for the server calls to wait on.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             // A message box would wait for a click: each one is noted (title) and closed.
             Timer closer = new Timer { Interval = 300 };
             closer.Tick += delegate
@@ -70,6 +91,16 @@ namespace Obdetec.Cubed.Designer.Tests
         {
             o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
             Application.DoEvents();
+        }
+
+        /// <summary>Types a value into the first row's cell of a grid, with the grid's begin and end edit handlers around it.</summary>
+        private static void Edit(object owner, string grid, string column, object value)
+        {
+            DataGridView view = (DataGridView)Get(owner, grid);
+            int index = view.Columns[column].Index;
+            owner.GetType().GetMethod(grid + "_CellBeginEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { view, new DataGridViewCellCancelEventArgs(index, 0) });
+            view.Rows[0].Cells[column].Value = value;
+            owner.GetType().GetMethod(grid + "_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { view, new DataGridViewCellEventArgs(index, 0) });
         }
 
         private static void Select(CubedDesigner designer, string list, string text)
@@ -102,14 +133,26 @@ namespace Obdetec.Cubed.Designer.Tests
             return designer;
         }
 
-        /// <summary>A cube with a datasource, a measure and a dimension "Region", saved on the server; selected in the cube list.</summary>
+        /// <summary>
+        /// A cube over the source rows, saved on the server and selected in the cube list: the
+        /// measure Amount (sum of designer_sales.amount) and the dimension Region, whose members
+        /// come from designer_region.
+        /// </summary>
         private Cube OpenCube(CubedDesigner designer)
         {
             Cube cube = new Cube("DesignerCube" + _suffix);
             cube.Description = "A cube of the designer tests";
-            Datasource source = cube.AddDataSource("Source", new DatabaseConnector(new Guid(ServerHost.PostgreSQLConnectorID), string.Empty, 1.0));
-            cube.AddMeasure("Amount", source, DataTypes.Number);
-            cube.AddDimension("Region", source);
+            Datasource source = cube.AddDataSource("Source", new DatabaseConnector(new Guid(ServerHost.PostgreSQLConnectorID),
+                Obdetec.Cubed.Utilities.EncryptionManager.EncryptString("cubed_test;cubed;127.0.0.1;cubed"), 1.0));
+            Measure amount = cube.AddMeasure("Amount", source, DataTypes.Decimal);
+            amount.TableName = "designer_sales";
+            amount.MeasureValueField = "amount";
+            amount.Aggregation = AggregationTypes.Sum;
+            Dimension region = cube.AddDimension("Region", source);
+            Obdetec.Cubed.Structures.MemberGenerator generator = new Obdetec.Cubed.Structures.MemberGenerator("Region", region);
+            generator.MemberTables.Add(new MemberTableDetails("designer_region", "id", "name", string.Empty, new GenericKeyCollection<Guid, AttributeValueField>()));
+            region.MemberGenerators.Add(generator);
+            region.AddMeasureLink(amount, "region_id", string.Empty, string.Empty, string.Empty);
             CubedAdministration administration = Connection(designer).Administration;
             administration.SetCube(cube);
             administration.SaveCube(cube.ID);
@@ -255,7 +298,7 @@ namespace Obdetec.Cubed.Designer.Tests
         }
 
         [Fact]
-        public void AnalysisRunsAnMdxQueryWithTheParserAddedToTheServer()
+        public void AnalysisRunsAnMdxQueryOnACubeConsolidatedFromTheDesignerForItsRole()
         {
             using (CubedDesigner designer = Open())
             {
@@ -267,15 +310,36 @@ namespace Obdetec.Cubed.Designer.Tests
                     Click(Get(designer, "parsersettings"), "AddNewButton_Click");
                     Click(designer, "SaveButton_Click");
                 }
+                // The query is refused unless a role of the cube names the user.
+                Click(designer, "RolesButton_Click");
+                ManageRoles roles = (ManageRoles)Get(designer, "manageroles");
+                Click(roles, "ReadAddRoleButton_Click");
+                Click(roles, "ReadAddUserButton_Click");
+                Edit(roles, "ReadRoleUsersGrid", "ReadRoleUserName", _server.Host.UserName);
+                Click(designer, "SaveButton_Click");
+
+                Select(designer, "CubesList", cube.Name);
+                Click(designer, "BeginConsolidationButton_Click");
+                DoConsolidation consolidation = (DoConsolidation)Get(designer, "doconsolidation");
+                Click(consolidation, "BeginConsolidationButton_Click");
+                Control status = (Control)Get(consolidation, "ConsolidationStatus");
+                for (DateTime end = DateTime.Now.AddMinutes(2); !status.Text.Contains("Result:") && DateTime.Now < end; )
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.Contains("Result: Success.", status.Text);
+
                 ((Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel")).SelectNavigationPage(4);
                 Click(designer, "AddNewQueryButton_Click");
                 DataSetQueryAnalysis query = (DataSetQueryAnalysis)Get(designer, "datasetqueryanalysis");
                 ((ComboBox)Get(query, "CubeName")).Text = cube.Name;
-                ((Control)Get(query, "QueryText")).Text = "SELECT {[Measures].Members} ON COLUMNS FROM [" + cube.Name + "]";
+                ((Control)Get(query, "QueryText")).Text = "SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[North]} ON ROWS FROM [" + cube.Name + "]";
                 Click(query, "ExecuteQueryButton_Click");
 
                 Assert.Contains("MDX", ((ComboBox)Get(query, "QueryType")).Text);
-                Assert.IsType<DataTable>(((DataGridView)Get(query, "ResultsGrid")).DataSource);
+                DataTable result = (DataTable)((DataGridView)Get(query, "ResultsGrid")).DataSource;
+                Assert.Equal(new object[] { "North", 15.0 }, result.Rows.Cast<DataRow>().Single().ItemArray);
                 Assert.Empty(_dialogs);
                 designer.Close();
             }
