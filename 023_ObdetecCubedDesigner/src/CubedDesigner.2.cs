@@ -171,6 +171,10 @@ namespace Obdetec.Cubed.Designer
         /// </summary>
         private void CustomiseScreen()
         {
+            // The action screens are a stack whose last control is the one shown; the others
+            // would otherwise cover it, as the first control added is drawn on top.
+            foreach (Control screen in ActionPanel.Controls)
+                screen.Visible = screen == ActionPanel.Controls[ActionPanel.Controls.Count - 1];
             switch (_currentaction)
             {
                 //NONE

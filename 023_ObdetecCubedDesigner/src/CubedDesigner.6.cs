@@ -345,7 +345,9 @@ namespace Obdetec.Cubed.Designer
 
         private void RibbonExitButton_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            // Closing the main window ends the program; under Mono Application.Exit skips
+            // FormClosed, where the settings are saved.
+            Close();
         }
 
         /// <summary>

@@ -193,8 +193,10 @@ namespace Obdetec.Cubed.Designer.Tests
                 navigation.SelectNavigationPage(0);
                 Assert.Same(Get(designer, "ServerTabPage"), ribbon.CurrentTabPage);
                 Assert.Empty(_dialogs);
-                designer.Close();
+                Click(designer, "RibbonExitButton_Click");
             }
+            // The next start reads Designer.xml again.
+            DesignerSettingsManager.ReadSettings(Obdetec.Cubed.Utilities.Information.MyDirectory + "Designer.xml");
             using (CubedDesigner designer = new CubedDesigner())
             {
                 designer.Show();
@@ -333,6 +335,8 @@ namespace Obdetec.Cubed.Designer.Tests
                 ((Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel")).SelectNavigationPage(4);
                 Click(designer, "AddNewQueryButton_Click");
                 DataSetQueryAnalysis query = (DataSetQueryAnalysis)Get(designer, "datasetqueryanalysis");
+                // The consolidation screen stays open under the new query window.
+                Assert.True(query.Visible && !consolidation.Visible);
                 ((ComboBox)Get(query, "CubeName")).Text = cube.Name;
                 ((Control)Get(query, "QueryText")).Text = "SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[North]} ON ROWS FROM [" + cube.Name + "]";
                 Click(query, "ExecuteQueryButton_Click");
