@@ -737,9 +737,9 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         /// <returns>A List of strings containing the names of tables.</returns>
         public override List<string> DatabaseTables()
         {
-            List<string> tables = new List<string>();
-
-            return tables;
+            MySqlCommand command = new MySqlCommand("SELECT table_name FROM information_schema.tables WHERE table_schema = @database ORDER BY table_name", Connection, ManagedTransaction);
+            command.Parameters.Add(GetParameter("database", _properties.Database));
+            return Names(command);
         }
 
         /// <summary>
@@ -749,9 +749,22 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         /// <returns>A List of strings containing the names of fields.</returns>
         public override List<string> DatabaseTableFields(string table)
         {
-            List<string> fields = new List<string>();
+            MySqlCommand command = new MySqlCommand("SELECT column_name FROM information_schema.columns WHERE table_schema = @database AND table_name = @table ORDER BY column_name", Connection, ManagedTransaction);
+            command.Parameters.Add(GetParameter("database", _properties.Database));
+            command.Parameters.Add(GetParameter("table", table ?? string.Empty));
+            return Names(command);
+        }
 
-            return fields;
+        /// <summary>
+        /// The first column of each row a command returns; the PostgreSQL connector uses it too.
+        /// </summary>
+        internal static List<string> Names(IDbCommand command)
+        {
+            List<string> names = new List<string>();
+            using (IDataReader reader = command.ExecuteReader())
+                while (reader.Read())
+                    names.Add(reader.GetString(0));
+            return names;
         }
         #endregion
 

@@ -485,16 +485,15 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
         public override List<string> DatabaseTables()
         {
-            List<string> results = new List<string>();
-
-            return results;
+            // The tables and views of the database's current schema.
+            return MySQL.Names(new Npgsql.NpgsqlCommand("SELECT table_name FROM information_schema.tables WHERE table_schema = current_schema() ORDER BY table_name", Connection, ManagedTransaction));
         }
 
         public override List<string> DatabaseTableFields(string table)
         {
-            List<string> results = new List<string>();
-
-            return results;
+            Npgsql.NpgsqlCommand command = new Npgsql.NpgsqlCommand("SELECT column_name FROM information_schema.columns WHERE table_schema = current_schema() AND table_name = @table ORDER BY column_name", Connection, ManagedTransaction);
+            command.Parameters.Add(GetParameter("table", table ?? string.Empty));
+            return MySQL.Names(command);
         }
 
         #endregion

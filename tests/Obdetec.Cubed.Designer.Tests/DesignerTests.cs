@@ -265,6 +265,13 @@ namespace Obdetec.Cubed.Designer.Tests
 
                 Dimension product = Connection(designer).Administration.GetCube(cube.ID).Dimensions.Cast<Dimension>().Single(d => d.Name == "Product");
                 Assert.Single(product.Attributes);
+
+                // The measure link lists the measure table's columns, read through the source's connector.
+                Select(designer, "DimensionsList", "Region");
+                Click(designer, "MeasureLinksButton_Click");
+                ComboBox column = (ComboBox)Get(Get(designer, "dimensionmeasurelinks"), "MeasureTableMeasureIDColumn");
+                Assert.Equal(new[] { "amount", "id", "region_id" }, column.Items.Cast<string>());
+                Assert.Equal("region_id", column.Text);
                 Assert.Empty(_dialogs);
                 designer.Close();
             }
