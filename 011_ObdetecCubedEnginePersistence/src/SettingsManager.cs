@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Utilities;
@@ -52,6 +53,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
         /// </summary>
         /// <param name="settings">The settings to save.</param>
         /// <param name="filename">File to save settings to.</param>
+        [MethodImpl(MethodImplOptions.Synchronized)] // a read never meets the file deleted or half written
         public static bool SaveSettings(ServerSettings settings,string filename) {
             //Create Logging Object
             LoggingManager Logger = new LoggingManager(settings);
@@ -109,6 +111,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
         /// </summary>
         /// <param name="filename">File to read settings from.</param>
         /// <param name="user">User attempting to read settings.</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static ServerSettings ReadSettings(string filename,User user) {
             ServerSettings settings;
             try {

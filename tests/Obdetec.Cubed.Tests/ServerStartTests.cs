@@ -70,5 +70,49 @@ namespace Obdetec.Cubed.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void ReadsDuringSavesSeeTheSavedSettingsNeverTheDefaults()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            var settings = new ServerSettings();
+            settings.RootUsers.Add(@"TESTDOMAIN\alice");
+            settings.SMTPPort = 3000;
+            settings.EndPoints.Add(new ServiceEndPoint());
+            SettingsManager.SaveSettings(settings, file);
+            bool saving = true;
+            var seen = new System.Collections.Concurrent.ConcurrentBag<string>();
+            var readers = new System.Threading.Thread[3];
+            for (int r = 0; r < readers.Length; r++)
+            {
+                readers[r] = new System.Threading.Thread(() =>
+                {
+                    while (saving)
+                    {
+                        try { ServerSettings read = SettingsManager.ReadSettings(file, new User()); seen.Add(read.SMTPPort + " " + read.RootUsers[0]); }
+                        catch (Exception e) { seen.Add(e.GetType().Name); }
+                    }
+                });
+                readers[r].Start();
+            }
+            try
+            {
+                for (int i = 1; i <= 100; i++)
+                {
+                    settings.SMTPPort = 3000 + i;
+                    SettingsManager.SaveSettings(settings, file);
+                }
+                saving = false;
+                foreach (var reader in readers)
+                    reader.Join();
+                Assert.All(seen, s => Assert.Matches(@"^3\d{3} TESTDOMAIN\\alice$", s));
+                Assert.Equal(3100, SettingsManager.ReadSettings(file, new User()).SMTPPort);
+            }
+            finally
+            {
+                saving = false;
+                File.Delete(file);
+            }
+        }
     }
 }
