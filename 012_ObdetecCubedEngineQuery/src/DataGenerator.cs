@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Utilities;
 using Obdetec.Cubed.Structures.XMLA;
+using Obdetec.Cubed.Structures.Query;
 using Obdetec.Cubed.Engine.Functions;
 using Obdetec.Cubed.Engine.Persistence;
 using Obdetec.Cubed.AddIns;
@@ -137,6 +138,24 @@ namespace Obdetec.Cubed.Engine.Query
             return true;
         }
 
+        /// <summary>
+        /// A set parameter reaches the function as its members, one "Dimension.Member" string
+        /// each, the form the function add-ins read.
+        /// </summary>
+        private static void AddSetMembers(CubedFunction function, MDMSet set, int index)
+        {
+            foreach (MDMTuple tuple in set.Tuples)
+            {
+                foreach (MDMMember member in tuple.Members)
+                {
+                    CubedFunctionParameter thisparam = new CubedFunctionParameter();
+                    thisparam.Name = "Parameter " + index.ToString() + "." + function.Parameters.Count.ToString();
+                    thisparam.SetParameterValue(member.MemberDimension + "." + member.MemberName);
+                    function.Parameters.Add(thisparam);
+                }
+            }
+        }
+
         private static bool AxisCellCreator(ref MDDataSet mddataset, int axisdepth, NodeType basenode, ref Cube targetcube, AxisCellHelper axiscollection, List<string> errors, List<Dimension> filterdimensions, ServerSettings settings, string username)
         {
             // Leaf case: this depth is the last axis, or the only axis after it is the measures
@@ -181,8 +200,8 @@ namespace Obdetec.Cubed.Engine.Query
                                     // Members whose UName is not in the dimension are dropped
                                     // silently at the leaf level. At inner axis depths the same
                                     // case is reported as an error instead. A calculated member is
-                                    // not in the dimension; it is kept with its operations.
-                                    if (testmember != null || mddataset.Axes[axisdepth].Tuples[i].Members[j].Operations.Count > 0)
+                                    // not in the dimension; it is kept with its operations or function.
+                                    if (testmember != null || mddataset.Axes[axisdepth].Tuples[i].Members[j].Operations.Count > 0 || mddataset.Axes[axisdepth].Tuples[i].Members[j].Function != null)
                                     {
                                         currentnode.Members.Add(mddataset.Axes[axisdepth].Tuples[i].Members[j]);
                                     }
@@ -218,7 +237,7 @@ namespace Obdetec.Cubed.Engine.Query
                         {
                             functionaxisindexes.Add(j);
                         }
-                        else if (currentnode.Members[j].Operations != null && currentnode.Members[j].Operations.Count > 0)
+                        else if ((currentnode.Members[j].Operations != null && currentnode.Members[j].Operations.Count > 0) || currentnode.Members[j].Function != null)
                         {
                             operatorsaxisindexes.Add(j);
                         }
@@ -263,9 +282,14 @@ namespace Obdetec.Cubed.Engine.Query
                         }
 
                         // Parameters are passed by position only, and the names are synthesised as
-                        // "Parameter 0", "Parameter 1" and so on.
+                        // "Parameter 0", "Parameter 1" and so on; a set's members as "Parameter 0.0" ...
                         for (int k = 0; k < currentnode.Members[functionaxisindexes[0]].Function.Parameters.Count; k++)
                         {
+                            if (currentnode.Members[functionaxisindexes[0]].Function.Parameters[k].Value is MDMSet)
+                            {
+                                AddSetMembers(functionmanager.Calculator.FunctionInstance, (MDMSet)currentnode.Members[functionaxisindexes[0]].Function.Parameters[k].Value, k);
+                                continue;
+                            }
                             CubedFunctionParameter thisparam = new CubedFunctionParameter();
                             thisparam.Name = "Parameter " + k.ToString();
                             thisparam.ParameterValueType = currentnode.Members[functionaxisindexes[0]].Function.Parameters[k].ValueType;
@@ -332,6 +356,11 @@ namespace Obdetec.Cubed.Engine.Query
 
                             for (int k = 0; k < currentnode.Members[operatorsaxisindexes[0]].Function.Parameters.Count; k++)
                             {
+                                if (currentnode.Members[operatorsaxisindexes[0]].Function.Parameters[k].Value is MDMSet)
+                                {
+                                    AddSetMembers(functionmanager.Calculator.FunctionInstance, (MDMSet)currentnode.Members[operatorsaxisindexes[0]].Function.Parameters[k].Value, k);
+                                    continue;
+                                }
                                 CubedFunctionParameter thisparam = new CubedFunctionParameter();
                                 thisparam.Name = "Parameter " + k.ToString();
                                 thisparam.ParameterValueType = currentnode.Members[operatorsaxisindexes[0]].Function.Parameters[k].ValueType;
@@ -664,7 +693,7 @@ namespace Obdetec.Cubed.Engine.Query
                                 else
                                 {
                                     Member testmember = thisdim.Members.Contains(mddataset.Axes[axisdepth].Tuples[i].Members[j].UName) ? thisdim.Members[mddataset.Axes[axisdepth].Tuples[i].Members[j].UName] : null;
-                                    if (testmember != null || mddataset.Axes[axisdepth].Tuples[i].Members[j].Operations.Count > 0)
+                                    if (testmember != null || mddataset.Axes[axisdepth].Tuples[i].Members[j].Operations.Count > 0 || mddataset.Axes[axisdepth].Tuples[i].Members[j].Function != null)
                                     {
                                         currentnode.Members.Add(mddataset.Axes[axisdepth].Tuples[i].Members[j]);
                                     }

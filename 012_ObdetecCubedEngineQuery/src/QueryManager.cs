@@ -934,11 +934,11 @@ namespace Obdetec.Cubed.Engine.Query
                 //filter axis
                 foreach (Dimension dimension in _targetcube.Dimensions)
                 {
-                    // Every cube dimension not referenced on any query axis gets a coordinate on
-                    // the filter axis. Without one, cell lookups would have no member for that
-                    // dimension.
+                    // Every cube dimension not referenced on any query axis, in its set or in the
+                    // sets of its function, gets a coordinate on the filter axis. Without one, cell
+                    // lookups would have no member for that dimension.
                     if (!_selectquery.Axes.Exists(delegate(MDMQueryAxis testaxis)
-                    { return testaxis.Set.Tuples.FirstOrDefault(delegate(MDMTuple testtuple)
+                    { return (testaxis.Set != null ? testaxis.Set.Tuples : testaxis.SetFunction.Parameters.Select(parameter => parameter.Param).OfType<MDMSet>().SelectMany(set => set.Tuples)).FirstOrDefault(delegate(MDMTuple testtuple)
                     { return testtuple.Members.FirstOrDefault(delegate(MDMMember testmember)
                     { return testmember.MemberDimension.ToUpper() == dimension.Name.ToUpper();
                     }) != null;

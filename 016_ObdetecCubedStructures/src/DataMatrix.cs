@@ -86,21 +86,20 @@ namespace Obdetec.Cubed.Structures
         }
 
         /// <summary>
-        /// Uses the same brace key as SetValue. A missing node reads as 0, so it cannot be told
-        /// apart from a stored zero.
+        /// Matches the node key "measure|member|member...", whose members stand in the cube's
+        /// dimension order, whatever the order of the list. A missing node reads as 0, so it cannot
+        /// be told apart from a stored zero.
         /// </summary>
         public double GetValue(List<Member> members, Measure measure)
         {
             // find the node with the same members and measure (as per the id) and return the value
-            string nodeID = measure.ID.ToString();
-            foreach (Member c in members)
+            foreach (Node node in _nodes)
             {
-                nodeID += "|" + c.ID;
-            }
-
-            if (_nodes.Contains(nodeID))
-            {
-                return _nodes[nodeID].Value;
+                string[] ids = node.ID.Split('|');
+                if (ids[0] == measure.ID.ToString() && members.TrueForAll(c => Array.IndexOf(ids, c.ID.ToString()) > 0))
+                {
+                    return node.Value;
+                }
             }
             return 0;
         }

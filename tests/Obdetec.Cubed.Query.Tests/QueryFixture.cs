@@ -9,6 +9,7 @@ using Obdetec.Cubed.Engine.Persistence;
 using Obdetec.Cubed.Engine.XMLA;
 using Obdetec.Cubed.Structures;
 using Obdetec.Cubed.Structures.XMLA;
+using Obdetec.Cubed.Utilities;
 using Xunit;
 
 namespace Obdetec.Cubed.Query.Tests
@@ -34,6 +35,10 @@ namespace Obdetec.Cubed.Query.Tests
             ServerSettings settings = SettingsManager.Settings;
             settings.StorageProvider = EngineFixture.Connector(EngineFixture.PostgreSQL, "cubed_mdx");
             settings.AddInsDirectory = AddInManager.AddInsDirectory;
+            // The C# and Maximum function add-ins under the parser's function names SUM and DISTINCT,
+            // as the designer's Function Evaluators screen sets them.
+            settings.Functions.Add(new Function("SUM", new Guid("c6a8f028-c5d1-4d5a-8381-932c0786a9c2"), EncryptionManager.EncryptString("_value = Member(\"Region.North\") + Member(\"Region.South\") * 2;"), 1));
+            settings.Functions.Add(new Function("DISTINCT", new Guid("eb4a4ac7-6b2c-42e0-bc6f-2a6ad50b4615"), string.Empty, 1));
             SettingsManager.Settings = settings;
 
             using (var connection = new NpgsqlConnection(Source))
@@ -102,6 +107,7 @@ namespace Obdetec.Cubed.Query.Tests
                 dimension.AddMeasureLink(amount, name.ToLower() + "_id", string.Empty, string.Empty, string.Empty);
                 dimension.AddMeasureLink(largest, name.ToLower() + "_id", string.Empty, string.Empty, string.Empty);
                 dimension.WritebackRoles.Add(UserRole());
+                dimension.Roles.Add(UserRole());
             }
             CubeManager.SaveCubeNow(cube);
             return cube;

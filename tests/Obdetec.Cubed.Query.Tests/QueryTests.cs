@@ -57,6 +57,22 @@ namespace Obdetec.Cubed.Query.Tests
         }
 
         [Fact]
+        public void FunctionAxisGivesTheFunctionsValueFromTheCubesCells()
+        {
+            DataTable table = Table("SELECT {[Measures].[Amount]} ON COLUMNS, SUM({[Region].[North]}) ON ROWS FROM [Shop] WHERE ([Product].[Widgets])");
+
+            Assert.Equal(new[] { new object[] { "SUM", 15.0 + 20 * 2 } }, Rows(table));
+        }
+
+        [Fact]
+        public void CalculatedMemberCarryingAFunctionGivesTheFunctionsValue()
+        {
+            DataTable table = Table("WITH MEMBER [Region].[Calc] AS 'DISTINCT({[Region].[North], [Region].[South]})' SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[Calc]} ON ROWS FROM [Shop] WHERE ([Product].[Widgets])");
+
+            Assert.Equal(new[] { new object[] { "CALC", 20.0 } }, Rows(table));
+        }
+
+        [Fact]
         public void NamedSetIsAnotherAxis()
         {
             DataTable table = Table("WITH SET [Pair] AS '{[Product].[Widgets], [Product].[Gadgets]}' SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[North]} ON ROWS FROM [Shop]");
