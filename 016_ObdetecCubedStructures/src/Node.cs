@@ -70,13 +70,13 @@ namespace Obdetec.Cubed.Structures
         }
 
         /// <summary>
-        /// The same as SameMembers, but the pivot member is ignored, so nodes that differ only on
-        /// it count as the same.
+        /// The same as SameMembers, but the pivot member's dimension is ignored, so nodes that
+        /// differ only on that dimension's member count as the same.
         /// </summary>
         public bool SameMembers(Node previousnode, Member pivotmember)
         {
             // run a query checking the number of members that are not present in the previousnode
-            if (_members.Where(membertest => membertest.ID != pivotmember.ID && previousnode.Members.Contains(membertest.ID)==false).Count() > 0)
+            if (_members.Where(membertest => membertest.Dimension != pivotmember.Dimension && previousnode.Members.Contains(membertest.ID)==false).Count() > 0)
                 return false;
             return true;
         }
