@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using Npgsql;
 using Obdetec.Cubed.Engine.Persistence;
+using Obdetec.Cubed.Engine.XMLA;
 using Obdetec.Cubed.Structures;
+using Obdetec.Cubed.Structures.XMLA;
+using Obdetec.Cubed.Utilities;
 using Xunit;
 
 namespace Obdetec.Cubed.Engine.Tests
@@ -154,6 +158,35 @@ namespace Obdetec.Cubed.Engine.Tests
 
             Assert.Equal(21, Value(cube, "Amount", "North", "Widgets"));
             Assert.Equal(7, Value(cube, "Amount", "North", "Gadgets"));
+        }
+
+        [Fact]
+        public void MemberAndMeasureFormulasAreConsolidatedAndReadByAQuery()
+        {
+            Cube cube = EngineFixture.SalesCube("Formulas", EngineFixture.PostgreSQL);
+            Role role = new Role("Readers");
+            role.Members.Add(UserManager.CurrentUser.DomainUserName);
+            cube.Roles.Add(role);
+            // The VB.NET formula evaluator.
+            Guid visualbasic = new Guid("a676ea46-692e-4892-acf1-ae2acc812e07");
+            Member twice = cube.Dimensions.First(d => d.Name == "Product").AddMember("Twice Widgets");
+            twice.Consolidation = ConsolidationTypes.CalculateOnly;
+            twice.Calculation = new FormulaEvaluator(visualbasic, EncryptionManager.EncryptString("_Value = Member(\"Widgets\") * 2 + Member(\"Gadgets\")"), 1);
+            Measure doubled = cube.AddMeasure("Doubled", cube.Datasources[0], DataTypes.Decimal);
+            doubled.Consolidation = ConsolidationTypes.Never;
+            doubled.Calculation = new FormulaEvaluator(visualbasic, EncryptionManager.EncryptString("_Value = Measure(\"Amount\") * 2"), 1);
+            CubeManager.SaveCubeNow(cube);
+
+            Assert.Null(EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(cube.ID, false)).Exception);
+
+            PropertyList properties = new PropertyList();
+            properties.Format = FormatTypes.Tabular;
+            properties.Content = ContentTypes.Data;
+            DataSet result = (DataSet)ExecutionManager.Execute(new Command { Statement = "SELECT {[Measures].[Amount], [Measures].[Doubled]} ON COLUMNS, {[Product].[Widgets], [Product].[Gadgets], [Product].[Twice Widgets]} ON ROWS FROM [Formulas] WHERE ([Region].[North])" },
+                properties, SettingsManager.Settings, UserManager.CurrentUser.DomainUserName, new List<Cube> { CubeManager.ReadCube(cube.ID) }, true);
+            // North: Widgets 15, Gadgets 7, so Twice Widgets 15 * 2 + 7 = 37; Doubled is twice Amount.
+            Assert.Equal(new[] { new object[] { "Widgets", 15.0, 30.0 }, new object[] { "Gadgets", 7.0, 14.0 }, new object[] { "Twice Widgets", 37.0, 74.0 } },
+                result.Tables[0].Rows.Cast<DataRow>().Select(row => row.ItemArray).ToArray());
         }
     }
 }
