@@ -160,10 +160,21 @@ namespace Obdetec.Cubed.Engine.Tests
             Assert.Equal(7, Value(cube, "Amount", "North", "Gadgets"));
         }
 
-        [Fact]
-        public void MemberAndMeasureFormulasAreConsolidatedAndReadByAQuery()
+        /// <summary>
+        /// North: Widgets 15 (largest 10), Gadgets 7. Without Region, Widgets 35 (largest 20) and
+        /// Gadgets 14 (largest 7), and the nodes of one measure run into the next one's, with no
+        /// other member to tell them apart.
+        /// </summary>
+        [Theory]
+        [InlineData("Formulas", true, "Widgets|15|10|30", "Gadgets|7|7|14", "Twice Widgets|37|27|74")]
+        [InlineData("FormulasByProduct", false, "Widgets|35|20|70", "Gadgets|14|7|28", "Twice Widgets|84|47|168")]
+        public void MemberAndMeasureFormulasAreConsolidatedAndReadByAQuery(string name, bool byregion, params string[] rows)
         {
-            Cube cube = EngineFixture.SalesCube("Formulas", EngineFixture.PostgreSQL);
+            Cube cube = EngineFixture.SalesCube(name, EngineFixture.PostgreSQL);
+            if (!byregion)
+            {
+                cube.Dimensions.Remove(cube.Dimensions.First(d => d.Name == "Region"));
+            }
             Role role = new Role("Readers");
             role.Members.Add(UserManager.CurrentUser.DomainUserName);
             cube.Roles.Add(role);
@@ -182,11 +193,10 @@ namespace Obdetec.Cubed.Engine.Tests
             PropertyList properties = new PropertyList();
             properties.Format = FormatTypes.Tabular;
             properties.Content = ContentTypes.Data;
-            DataSet result = (DataSet)ExecutionManager.Execute(new Command { Statement = "SELECT {[Measures].[Amount], [Measures].[Doubled]} ON COLUMNS, {[Product].[Widgets], [Product].[Gadgets], [Product].[Twice Widgets]} ON ROWS FROM [Formulas] WHERE ([Region].[North])" },
+            DataSet result = (DataSet)ExecutionManager.Execute(new Command { Statement = "SELECT {[Measures].[Amount], [Measures].[Largest], [Measures].[Doubled]} ON COLUMNS, {[Product].[Widgets], [Product].[Gadgets], [Product].[Twice Widgets]} ON ROWS FROM [" + name + "]" + (byregion ? " WHERE ([Region].[North])" : string.Empty) },
                 properties, SettingsManager.Settings, UserManager.CurrentUser.DomainUserName, new List<Cube> { CubeManager.ReadCube(cube.ID) }, true);
-            // North: Widgets 15, Gadgets 7, so Twice Widgets 15 * 2 + 7 = 37; Doubled is twice Amount.
-            Assert.Equal(new[] { new object[] { "Widgets", 15.0, 30.0 }, new object[] { "Gadgets", 7.0, 14.0 }, new object[] { "Twice Widgets", 37.0, 74.0 } },
-                result.Tables[0].Rows.Cast<DataRow>().Select(row => row.ItemArray).ToArray());
+            // Twice Widgets is Widgets * 2 + Gadgets in each measure; Doubled is twice Amount.
+            Assert.Equal(rows, result.Tables[0].Rows.Cast<DataRow>().Select(row => string.Join("|", row.ItemArray)));
         }
     }
 }

@@ -680,9 +680,9 @@ namespace Obdetec.Cubed.Engine
                     while (allreader.Read())
                     {
 
-                        // The reader yields nodes ordered so that rows sharing every member except
-                        // the calculated dimension's member come together. A change in those
-                        // members closes the current group and starts a new one.
+                        // The reader yields nodes ordered by measure and then so that rows sharing
+                        // every member except the calculated dimension's member come together. A
+                        // change of measure or of those members closes the current group.
                         if (lastnode == null)
                         {
                             nodegroup = new DataMatrix(cube);
@@ -691,7 +691,7 @@ namespace Obdetec.Cubed.Engine
                         }
                         else
                         {
-                            if (lastnode.SameMembers(allreader, member))
+                            if (lastnode.Measure.ID == allreader.Measure.ID && lastnode.SameMembers(allreader, member))
                             {
                                 nodegroup.AddNode(allreader.GetNode());
                             }
