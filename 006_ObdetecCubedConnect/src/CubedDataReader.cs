@@ -639,14 +639,16 @@ namespace Obdetec.Cubed.Connect
         }
 
         /// <summary>
-        /// The count returned is the number of columns in the current row.
+        /// The current row's values are copied into values, as many as it holds; the count
+        /// returned is the number copied.
         /// </summary>
         public int GetValues(object[] values)
         {
             if (_records != null && _records.Tables.Count > 0 && _currentrecord != null)
             {
-                values = _currentrecord.ItemArray;
-                return values.Length;
+                int count = Math.Min(values.Length, _currentrecord.ItemArray.Length);
+                Array.Copy(_currentrecord.ItemArray, values, count);
+                return count;
             }
             else
             {

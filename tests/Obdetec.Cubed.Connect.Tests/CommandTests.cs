@@ -48,7 +48,11 @@ namespace Obdetec.Cubed.Connect.Tests
                 IDataReader reader = Command(connection, Select).ExecuteReader();
                 int rows = 0;
                 while (reader.Read())
-                    rows++;
+                {
+                    object[] values = new object[reader.FieldCount];
+                    Assert.Equal(values.Length, reader.GetValues(values));
+                    Assert.Equal(result.Tables[0].Rows[rows++].ItemArray, values);
+                }
                 Assert.Equal(result.Tables[0].Rows.Count, rows);
                 Assert.Equal(result.Tables[0].Rows[0][0], Command(connection, Select).ExecuteScalar());
 
