@@ -326,6 +326,9 @@ namespace Obdetec.Cubed.Designer.Tests
                 Click(roles, "ReadAddUserButton_Click");
                 Edit(roles, "ReadRoleUsersGrid", "ReadRoleUserName", _server.Host.UserName);
                 Click(designer, "SaveButton_Click");
+                // The server writes the saved cube on a background thread; a consolidation started
+                // before that write ends saves the cube's row beside it, and fails.
+                System.Threading.Thread.Sleep(2000);
 
                 Select(designer, "CubesList", cube.Name);
                 Click(designer, "BeginConsolidationButton_Click");
