@@ -646,8 +646,9 @@ namespace Obdetec.Cubed.Connect
         {
             if (_records != null && _records.Tables.Count > 0 && _currentrecord != null)
             {
-                int count = Math.Min(values.Length, _currentrecord.ItemArray.Length);
-                Array.Copy(_currentrecord.ItemArray, values, count);
+                object[] record = _currentrecord.ItemArray;
+                int count = Math.Min(values.Length, record.Length);
+                Array.Copy(record, values, count);
                 return count;
             }
             else
