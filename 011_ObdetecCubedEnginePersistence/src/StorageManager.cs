@@ -1111,8 +1111,8 @@ namespace Obdetec.Cubed.Engine.Persistence
 
         /// <summary>
         /// Queues the cube. If nothing was queued, it drains the queue on the calling thread before
-        /// returning. If a save was already queued, it only adds the cube and leaves it for the
-        /// running drain loop.
+        /// returning. If a save was already queued, it adds the cube and waits until the running
+        /// drain loop has stored it, so either way the cube is stored when this returns.
         /// </summary>
         public static bool SaveCubeToDatabaseNow(Cube cube)
         {
@@ -1127,7 +1127,12 @@ namespace Obdetec.Cubed.Engine.Persistence
                 // New key is one above the current highest, e.g. keys {1, 2, 5} give 6, so FIFO
                 // order by key is preserved.
                 int showkey = (keys.Max() + 1);
-                _cubestopersist.Add(showkey, cube);
+                Dictionary<int, Cube> queue = _cubestopersist;
+                queue.Add(showkey, cube);
+                while (queue.ContainsKey(showkey))
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
             }
             else
             {

@@ -246,11 +246,12 @@ public static class AddInManager {
     }
 
     /// <summary>
-    /// Same scan as GetFunctions, keeping only CubedFormula instances.
+    /// Same scan as GetFunctions, keeping only CubedFormula instances. The list is filled aside and
+    /// set when whole, as the cubes of a full consolidation read it each on a thread of its own.
     /// </summary>
     private static void GetFormulas()
     {
-        formulas = new GenericKeyCollection<Guid, CubedFormulaDescription>();
+        GenericKeyCollection<Guid, CubedFormulaDescription> found = new GenericKeyCollection<Guid, CubedFormulaDescription>();
         List<string> _assemblyfilelist = new List<string>();
         GetAssemblyFiles(addinsdirectory, ref _assemblyfilelist);
         List<Assembly> _assemblylist = LoadAssemblies(_assemblyfilelist);
@@ -271,12 +272,13 @@ public static class AddInManager {
                             desc.Name = cubedaddin.Name;
                             desc.Description = cubedaddin.Description;
                             desc.CurrentVersion = cubedaddin.CurrentVersion;
-                            formulas.Add(desc);
+                            found.Add(desc);
                         }
                     }
                 }
             }
         }
+        formulas = found;
     }
 
     /// <summary>

@@ -76,6 +76,27 @@ namespace Obdetec.Cubed.Engine.Tests
             Assert.Equal(1000, Value(cube, "Multiplied", "Total Region", "Widgets"));
         }
 
+        /// <summary>
+        /// A full consolidation runs each cube on a thread of its own, so the cubes' saves of their
+        /// generated members meet in storage; each new cube still gets its totals.
+        /// </summary>
+        [Fact]
+        public void AFullConsolidationGivesEachNewCubeItsTotals()
+        {
+            Cube[] cubes = { EngineFixture.SalesCube("TogetherPostgreSQL", EngineFixture.PostgreSQL), EngineFixture.SalesCube("TogetherMariaDB", EngineFixture.MySQL) };
+            // Every stored cube not already in progress is consolidated, these two among them.
+            int started = CubeManager.ReadCubeHeaders().Count(c => !CubeManager.ReadCube(c.ID).ConsolidationInProgress);
+
+            List<ConsolidationCompletedEventArgs> results = EngineFixture.Consolidate(() => ConsolidationManager.StartConsolidation(false), started);
+
+            foreach (Cube cube in cubes)
+            {
+                Assert.Null(results.First(r => r.Cube.ID == cube.ID).Exception);
+                Assert.Equal(35, Value(CubeManager.ReadCube(cube.ID), "Amount", "Total Region", "Widgets"));
+                Assert.Equal(49, Value(CubeManager.ReadCube(cube.ID), "Amount", "Total Region", "Total Product"));
+            }
+        }
+
         [Fact]
         public void ACancelledConsolidationStopsAndLeavesTheCubeToConsolidateAgain()
         {

@@ -165,14 +165,29 @@ namespace Obdetec.Cubed.Engine.Tests
         /// </summary>
         public static ConsolidationCompletedEventArgs Consolidate(Action start)
         {
-            ConsolidationCompletedEventArgs result = null;
+            return Consolidate(start, 1)[0];
+        }
+
+        /// <summary>
+        /// Waits for the completion events of as many cubes as the start consolidates, each on a
+        /// thread of its own.
+        /// </summary>
+        public static List<ConsolidationCompletedEventArgs> Consolidate(Action start, int cubes)
+        {
+            List<ConsolidationCompletedEventArgs> results = new List<ConsolidationCompletedEventArgs>();
             ManualResetEvent done = new ManualResetEvent(false);
             ConsolidationCompleted handler = delegate (ConsolidationCompletedEventArgs args)
             {
-                if (args.FinalCube)
+                lock (results)
                 {
-                    result = args;
-                    done.Set();
+                    if (args.FinalCube && results.Count < cubes)
+                    {
+                        results.Add(args);
+                        if (results.Count == cubes)
+                        {
+                            done.Set();
+                        }
+                    }
                 }
             };
             ConsolidationManager.OnConsolidationCompleted += handler;
@@ -185,7 +200,7 @@ namespace Obdetec.Cubed.Engine.Tests
             {
                 ConsolidationManager.OnConsolidationCompleted -= handler;
             }
-            return result;
+            return results;
         }
     }
 

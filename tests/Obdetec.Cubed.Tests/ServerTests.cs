@@ -65,6 +65,7 @@ namespace Obdetec.Cubed.Tests
             string admin = _server.AdminConnectionString;
             Cube cube = NewCube();
             Assert.Equal(cube.ID, _server.Client.SaveCube(admin, cube));
+            System.Threading.Thread.Sleep(2000); // saved cubes are written on a thread of their own
 
             Cube read = _server.Client.ReadCube(admin, cube.ID);
             Assert.Equal(cube.Name, read.Name);
