@@ -21,8 +21,10 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         #region Member Variables        
         private MySQLProperties _properties;
 
-        private MySqlConnection Connection;
-        private MySqlTransaction ManagedTransaction;
+        // One connection a thread, as in the PostgreSQL connector: the add-in instance is shared,
+        // and a full consolidation reads each cube's sources on a thread of its own.
+        [ThreadStatic] private static MySqlConnection Connection;
+        [ThreadStatic] private static MySqlTransaction ManagedTransaction;
         #endregion
 
         #region Constructors
