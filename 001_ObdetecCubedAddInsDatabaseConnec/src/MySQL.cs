@@ -273,7 +273,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 else
                 {
                     //Delete the database
-                    query = "DROP DATABASE \"" + _properties.Database + "\"";
+                    query = "DROP DATABASE IF EXISTS \"" + _properties.Database + "\"";
                     MySqlCommand deletecommand = new MySqlCommand(query, Connection, ManagedTransaction);
                     deletecommand.ExecuteNonQuery();
 
@@ -374,7 +374,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 else
                 {
                     //Delete table if it already exists
-                    query = "DROP TABLE " + QuoteIdentifier(table);
+                    query = "DROP TABLE IF EXISTS " + QuoteIdentifier(table);
                     MySqlCommand deletecommand = new MySqlCommand(query, Connection, ManagedTransaction);
                     deletecommand.ExecuteNonQuery();
 
@@ -411,6 +411,9 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 break;
                             case DataCreationTypes.DateTimeField:
                                 query += "datetime NOT NULL";
+                                break;
+                            case DataCreationTypes.LargeStringField:
+                                query += "varchar(8000) NOT NULL";
                                 break;
                         }
                     }
@@ -591,7 +594,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 else
                 {
                     //Delete function if it already exists
-                    query = "DROP FUNCTION " + QuoteIdentifier(function);
+                    query = "DROP FUNCTION IF EXISTS " + QuoteIdentifier(function);
                     MySqlCommand deletecommand = new MySqlCommand(query, Connection, ManagedTransaction);
                     deletecommand.ExecuteNonQuery();
 
@@ -1410,7 +1413,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                             if (table.IsFunction)
                             {
-                                command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + WrapName(table.Tablename);
+                                command.CommandText += LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + WrapName(table.Tablename);
 
                                 command.CommandText += "(";
                                 for (int index = 0; index < table.TableFunctionParameters.Count; index++)
@@ -1479,7 +1482,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         else
                         {
-                            command.CommandText += "(" + WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " > @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_lowervalue AND " + WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " < @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_uppervalue)";
+                            command.CommandText += "(" + WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " > @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_lowervalue AND " + WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " < @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_uppervalue)";
 
                             MySqlParameter lowerparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
                             MySqlParameter upperparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
@@ -1604,7 +1607,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     }
 
                                     command.CommandText += "@" + ParameterName(table.Tablename) + "_functionparameter_" + index.ToString();
-                                    command.Parameters.Add(GetParameter(table + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
+                                    command.Parameters.Add(GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
                                 command.CommandText += ")";
                             }
@@ -1651,7 +1654,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                             if (table.IsFunction)
                             {
-                                command.CommandText += " FROM " + LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + WrapName(table.Tablename);
+                                command.CommandText += LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + WrapName(table.Tablename);
 
                                 command.CommandText += "(";
                                 for (int index = 0; index < table.TableFunctionParameters.Count; index++)
@@ -1662,7 +1665,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     }
 
                                     command.CommandText += "@" + ParameterName(table.Tablename) + "_functionparameter_" + index.ToString();
-                                    command.Parameters.Add(GetParameter(table + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
+                                    command.Parameters.Add(GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
                                 command.CommandText += ")";
                             }
@@ -1720,7 +1723,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         else
                         {
-                            command.CommandText += "(" + WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " > @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_lowervalue AND " + WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " < @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_uppervalue)";
+                            command.CommandText += "(" + WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " > @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_lowervalue AND " + WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " < @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_uppervalue)";
 
                             MySqlParameter lowerparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
                             MySqlParameter upperparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
@@ -1798,7 +1801,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             }
             else if (fieldvalue is double)
             {
-                param = new MySqlParameter(parametername, MySqlDbType.Float);
+                param = new MySqlParameter(parametername, MySqlDbType.Double);
             }
             else if (fieldvalue is short)
             {
