@@ -75,7 +75,8 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                 this._defaultxaxis = lItems[0];
                 this._defaultyaxis = lItems[1];
                 int lDecimalPlaces = 2;
-                int.TryParse(lItems[2], out lDecimalPlaces);
+                if (!int.TryParse(lItems[2], out lDecimalPlaces))
+                    lDecimalPlaces = 2;
                 this._decimalplaces = lDecimalPlaces;
             }
             else if (lItems.Length == 2)
