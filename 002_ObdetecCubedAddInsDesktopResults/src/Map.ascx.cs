@@ -270,6 +270,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                 Int32.TryParse(AxisLevels.SelectedValue, out selectedlevel);
                 if (selectedlevel > -1)
                 {
+                    CurrentAxisLevel = selectedlevel;
                     if (ControlSettings.DisplaySettings.AxisZoomLevel.ContainsKey(selectedlevel))
                     {
                         ZoomLevels.Text = ControlSettings.DisplaySettings.AxisZoomLevel[selectedlevel].ToString();
