@@ -243,10 +243,10 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                 TrafficLightsControl.HiMinValue = DisplaySettings.HiMinValue;
 
                 double val;
-                // Only the first cell of the first row is shown. AllowDecimalPoint does not allow
-                // a sign or thousands separators, so "-3" or "1,000" fail to parse and the gauge
-                // keeps its default value.
-                if (double.TryParse(tblDisplay.Rows[0][0].ToString(), System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out val)) { TrafficLightsControl.Value = val; }
+                // Only the first cell of the first row is shown. A sign, thousands separators and
+                // an exponent are accepted; text that still fails to parse leaves the gauge at its
+                // default value.
+                if (double.TryParse(Convert.ToString(tblDisplay.Rows[0][0], System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val)) { TrafficLightsControl.Value = val; }
 
 
                 // Drop-down index and enum value are cast into each other here and in
