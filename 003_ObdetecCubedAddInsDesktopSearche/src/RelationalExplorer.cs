@@ -54,13 +54,13 @@ namespace Obdetec.Cubed.AddIns.DesktopSearches
             string decodesettings = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(settings));
             string[] values = decodesettings.Split(new char[] { ';' });
 
-            if (values.Length == 4)
+            if (values.Length >= 4)
             {
                 _selectedcube = new Guid(values[0]);
                 _selecteddatasource = new Guid(values[1]);
-                _currentsql = values[2];
+                _currentsql = string.Join(";", values, 2, values.Length - 3);
                 bool zerostatus = true;
-                bool.TryParse(values[3], out zerostatus);
+                bool.TryParse(values[values.Length - 1], out zerostatus);
                 _includezeros = zerostatus;
             }
         }
