@@ -127,7 +127,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             CalculateFunction += "ref class calculateclass : Obdetec::Cubed::Structures::SimpleFunctionCalculator";
             CalculateFunction += "{";
             CalculateFunction += "public: calculateclass() {};";
-            CalculateFunction += "public: double Calculate(Cube cube, DataMatrix data, GenericKeyCollection<string, CubedFunctionParameter> Parameters, Measure measure, List<Member> selectedmembers)";
+            CalculateFunction += "public: virtual double Calculate(Cube^ cube, DataMatrix^ data, GenericKeyCollection<String^, CubedFunctionParameter^>^ Parameters, Measure^ measure, List<Member^>^ selectedmembers) = SimpleFunctionCalculator::Calculate";
             CalculateFunction += "{";
             CalculateFunction += "double _value = 0;";
             CalculateFunction += _properties.Source + "\n";
