@@ -4,7 +4,7 @@ namespace Obdetec.Cubed.Connect
 {
     /// <summary>
     /// Exception that carries its own message, detail text and inner exception in fields. The base
-    /// Exception is not given them by this constructor.
+    /// Exception is also given the message and inner exception by this constructor.
     /// </summary>
     public class CubeConnectionException:Exception
     {
@@ -19,6 +19,7 @@ namespace Obdetec.Cubed.Connect
 
 
         public CubeConnectionException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             innerexception = OriginalException;
             message = ErrorMessage;
@@ -34,14 +35,14 @@ namespace Obdetec.Cubed.Connect
         }
 
         /// <summary>
-        /// Returns the Details argument instead of the runtime trace. All throws shown pass
-        /// string.Empty.
+        /// Returns the Details argument when one was given, otherwise the runtime trace. All throws
+        /// shown pass string.Empty.
         /// </summary>
         public override string StackTrace
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
 
