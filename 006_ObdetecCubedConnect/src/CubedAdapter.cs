@@ -376,12 +376,22 @@ namespace Obdetec.Cubed.Connect
                             }
 
                             updatestring = updatestring.Trim(',');
-                            updatestring += ").VALUE = " + tryDoubleValue.ToString();
+                            updatestring += ").VALUE = " + tryDoubleValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
+                            CubedCommand previousupdatecommand = this._updatecommand;
+                            string selecttext = this._selectcommand.CommandText;
                             this._updatecommand = this._selectcommand;
                             this._updatecommand.CommandText = updatestring;
 
-                            rows += this._updatecommand.ExecuteNonQuery();
+                            try
+                            {
+                                rows += this._updatecommand.ExecuteNonQuery();
+                            }
+                            finally
+                            {
+                                this._selectcommand.CommandText = selecttext;
+                                this._updatecommand = previousupdatecommand;
+                            }
                         }
                         else
                         {
