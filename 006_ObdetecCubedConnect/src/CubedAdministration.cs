@@ -103,7 +103,8 @@ namespace Obdetec.Cubed.Connect
                 this.CubeHeaders.Remove(cube.ID);
             }
             this._cubes.Add(cube);
-            this._cubeheaders.Add(cube);
+            if (this._cubeheaders != null)
+                this._cubeheaders.Add(cube);
         }
 
         /// <summary>
