@@ -64,7 +64,14 @@ namespace Obdetec.Cubed.Connect
 			set
 			{
 				// Throws InvalidCastException unless value is a CubedParameter.
-				_parameters[parametername] = (CubedParameter)value;
+				CubedParameter param = (CubedParameter)value;
+				CubedParameter old;
+				int oldindex = _parameters.TryGetValue(parametername, out old) ? _parameterslist.IndexOf(old) : -1;
+				if (oldindex > -1)
+					_parameterslist[oldindex] = param;
+				else
+					_parameterslist.Add(param);
+				_parameters[parametername] = param;
 			}
 		}
 
@@ -99,9 +106,8 @@ namespace Obdetec.Cubed.Connect
 		{
 			foreach (CubedParameter item in _parameterslist)
 			{
-				// Compares the parameter's Value with the argument by reference, not the parameter
-				// object itself.
-				if(item.Value == value)
+				// Compares the parameter object itself with the argument by reference.
+				if(item == value)
 				{
 					return true;
 				}
@@ -113,7 +119,7 @@ namespace Obdetec.Cubed.Connect
 		{
 			for (int ix = 0; ix < _parameterslist.Count; ix++)
 			{
-				if (_parameterslist[ix].Value == value)
+				if (_parameterslist[ix] == value)
 				{
 					return ix;
 				}
@@ -149,10 +155,10 @@ namespace Obdetec.Cubed.Connect
 
 		public void Remove(object value)
 		{
-			// Removes every parameter whose Value is this reference, from both stores.
+			// Removes every occurrence of this parameter reference, from both stores.
 			for (int ix = _parameterslist.Count - 1; ix > -1; ix--)
 			{
-				if (_parameterslist[ix].Value == value)
+				if (_parameterslist[ix] == value)
 				{
 					_parameters.Remove(_parameterslist[ix].ParameterName);
 					_parameterslist.RemoveAt(ix);
@@ -178,7 +184,10 @@ namespace Obdetec.Cubed.Connect
 			}
 			set
 			{
-				_parameterslist[index] = (CubedParameter)value;
+				CubedParameter param = (CubedParameter)value;
+				_parameters.Remove(_parameterslist[index].ParameterName);
+				_parameterslist[index] = param;
+				_parameters[param.ParameterName] = param;
 			}
 		}
 
