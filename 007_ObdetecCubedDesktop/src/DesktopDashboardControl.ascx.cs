@@ -196,6 +196,10 @@ namespace Obdetec.Cubed.Desktop
                             // move, because the table was built from those positions.
                             this.SwapItemsOnDashboard(itemrow, itemcol, swapitemrow, swapitemcol);
                         }
+                        else
+                        {
+                            this.MoveItemOnDashboard(itemrow, itemcol, args.Item.Row, args.Item.Column);
+                        }
                         // The item is added back with its new row and column so that the saved
                         // dashboard holds the updated position.
                         dash.Items.Add(args.Item);
@@ -233,6 +237,10 @@ namespace Obdetec.Cubed.Desktop
                             swapitem2.Row = itemrow;
                             swapitem2.Column = itemcol;
                             this.SwapItemsOnDashboard(itemrow, itemcol, swapitemrow, swapitemcol);
+                        }
+                        else
+                        {
+                            this.MoveItemOnDashboard(itemrow, itemcol, args.Item.Row, args.Item.Column);
                         }
                         dash.Items.Add(args.Item);
                         break;
@@ -278,6 +286,33 @@ namespace Obdetec.Cubed.Desktop
             if (dashtable.Rows.Count >= item.Row && dashtable.Rows[item.Row - 1].Cells.Count >= item.Column && dashtable.Rows[item.Row - 1].Cells[item.Column - 1].Controls.Count > 0)
             {
                 dashtable.Rows[item.Row - 1].Cells[item.Column - 1].Controls.Clear();
+            }
+        }
+        private void MoveItemOnDashboard(short fromrow, short fromcolumn, short torow, short tocolumn)
+        {
+            // The source cell must hold a control; missing target rows and cells are added.
+            if (dashtable.Rows.Count >= fromrow && dashtable.Rows[fromrow - 1].Cells.Count >= fromcolumn && dashtable.Rows[fromrow - 1].Cells[fromcolumn - 1].Controls.Count > 0)
+            {
+                HtmlTableCell fromcell = dashtable.Rows[fromrow - 1].Cells[fromcolumn - 1];
+                Control item = fromcell.Controls[0];
+                fromcell.Controls.Clear();
+                while (dashtable.Rows.Count < torow)
+                {
+                    HtmlTableRow newrow = new HtmlTableRow();
+                    newrow.Height = dashtable.Rows[fromrow - 1].Height;
+                    dashtable.Rows.Add(newrow);
+                }
+                HtmlTableRow targetrow = dashtable.Rows[torow - 1];
+                while (targetrow.Cells.Count < tocolumn)
+                {
+                    HtmlTableCell newcol = new HtmlTableCell();
+                    newcol.VAlign = "top";
+                    newcol.Align = "center";
+                    newcol.Width = fromcell.Width;
+                    newcol.Height = fromcell.Height;
+                    targetrow.Cells.Add(newcol);
+                }
+                targetrow.Cells[tocolumn - 1].Controls.Add(item);
             }
         }
         private void SwapItemsOnDashboard(short item1row, short item1column, short item2row, short item2column)
