@@ -142,18 +142,17 @@ namespace Obdetec.Cubed.Desktop
             Table.Columns.Add("Result10ImageUrl");
             Table.Columns.Add("Result10Visible", typeof(bool));
 
-            // Searches with no viewers are left out, since slot 1 needs a default viewer.
+            // Searches whose default result is not among their viewers are left out, since slot 1 needs a default viewer.
             foreach (DesktopSearch ThisSearch in Results)
             {
-                if (ThisSearch.AvailableViewers.Count > 0)
+                if (ThisSearch.AvailableViewers.Count > 0 && (from DesktopSearchResult testsearch in ThisSearch.AvailableViewers where testsearch.ResultID == ThisSearch.DefaultResult select testsearch).Any())
                 {
                     DataRow Row = Table.NewRow();
                     Row["ID"] = ThisSearch.ID;
                     Row["SearchName"] = ThisSearch.Name;
                     Row["SearchAddInName"] = AddInManager.SearchControls[ThisSearch.SearchID].Name;
                     Row["SearchDescription"] = ThisSearch.Description;
-                    // FirstOrDefault returns null when DefaultResult matches no viewer, and
-                    // reading ResultID then throws, which aborts the whole table.
+                    // The default viewer is known to be among the available viewers here.
                     Row["Result1ID"] = ThisSearch.ID + "|" + (from DesktopSearchResult testsearch in ThisSearch.AvailableViewers where testsearch.ResultID == ThisSearch.DefaultResult select testsearch).FirstOrDefault().ResultID;
                     Row["Result1ImageUrl"] = "./images/" + AddInManager.ResultControls[(from DesktopSearchResult testsearch in ThisSearch.AvailableViewers where testsearch.ResultID == ThisSearch.DefaultResult select testsearch).FirstOrDefault().ResultID].ResultInstance.SearchLogo;
                     Row["Result1Visible"] = true;
