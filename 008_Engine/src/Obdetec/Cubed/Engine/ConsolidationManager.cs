@@ -101,15 +101,15 @@ namespace Obdetec.Cubed.Engine
                     c.StartConsolidation = false;
                     CubeManager.SaveCubeDetails(c);//save the details
 
-                    // The worker reads these static fields rather than parameters, so both must be
-                    // set before Start; another call before the thread reads them would change
+                    // These static fields record the latest cube for CancelConsolidation; the
+                    // worker receives its own cube and mode, so a later call does not change
                     // which cube it processes.
                     _threadedcube = c;
                     _pointconsolidation = pointconsolidation;
                     // Only one consolidation thread is tracked; a second call overwrites this
                     // field and the earlier thread can no longer be cancelled through
                     // CancelConsolidation.
-                    ConsolidationThread = new System.Threading.Thread(DoThreadedConsolidation);
+                    ConsolidationThread = new System.Threading.Thread(() => DoConsolidation(c, pointconsolidation));
                     ConsolidationThread.IsBackground = true;
                     ConsolidationThread.Start();
                 }
