@@ -231,7 +231,7 @@ namespace Obdetec.Cubed.Engine
                             {
                                 // Each row can produce one member per member table, so a single
                                 // joined row can create members at several levels at once.
-                                if ((thismemberrow[thisgenerator.MemberTables[i].Table + "#" + thisgenerator.MemberTables[i].PrimaryKey] != null) && (thismemberrow[thisgenerator.MemberTables[i].Table + "#" + thisgenerator.MemberTables[i].Name] != null))
+                                if ((thismemberrow[thisgenerator.MemberTables[i].Table + "#" + thisgenerator.MemberTables[i].PrimaryKey] != DBNull.Value) && (thismemberrow[thisgenerator.MemberTables[i].Table + "#" + thisgenerator.MemberTables[i].Name] != DBNull.Value))
                                 {
                                     // A member counts as existing only if both its name and one of
                                     // its keys match the row, ignoring case. A member whose name
@@ -372,10 +372,11 @@ namespace Obdetec.Cubed.Engine
                                     // ContainsKey stops a member from being mapped twice. When
                                     // both members of a pair are visited, the second visit does
                                     // not add the reverse mapping.
-                                    if (othermember.Discovered > thismember.Discovered && !childreassignments.ContainsKey(thismember.ID))
+                                    bool otherlater = othermember.Discovered > thismember.Discovered || (othermember.Discovered == thismember.Discovered && othermember.ID.CompareTo(thismember.ID) > 0);
+                                    if (otherlater && !childreassignments.ContainsKey(thismember.ID))
                                         childreassignments.Add(thismember.ID, othermember.ID);
                                     else
-                                        if (!childreassignments.ContainsKey(othermember.ID)) childreassignments.Add(othermember.ID, thismember.ID);
+                                        if (!otherlater && !childreassignments.ContainsKey(othermember.ID)) childreassignments.Add(othermember.ID, thismember.ID);
                                 }
                             } 
                         }
@@ -384,11 +385,13 @@ namespace Obdetec.Cubed.Engine
                         // loops.
                         foreach (Guid membertoremove in childreassignments.Keys)
                         {
+                            Guid keeper = childreassignments[membertoremove];
+                            while (childreassignments.ContainsKey(keeper)) keeper = childreassignments[keeper];
                             foreach (Guid movechild in dimension.Members[membertoremove].Children)
                             {
                                 // This sets only the child's Parent. The surviving member's
                                 // Children list is rebuilt later by RepairTree.
-                                dimension.Members[movechild].Parent = childreassignments[membertoremove]; // move children down to nested parent
+                                dimension.Members[movechild].Parent = keeper; // move children down to nested parent
                             }
                             dimension.Members.Remove(membertoremove);
                         }
