@@ -13,29 +13,39 @@ namespace Obdetec.Cubed.Engine.Desktop
 		static DesktopSearch _lastsearch;
 		static List<UserSearchResult> _usersearches;
 		static string _connectionstring;
+		static readonly object _usersearcheslock = new object();
 
 		public static List<UserSearchResult> UserSearches(string username)
 		{
-			if (_usersearches == null) _usersearches = new List<UserSearchResult>();
-			// User names match without regard to case, so "Alice" and "ALICE" share one list of
-			// open results.
-			return _usersearches.Where(testsearch => testsearch.Username.ToUpper() == username.ToUpper()).ToList();
+			lock (_usersearcheslock)
+			{
+				if (_usersearches == null) _usersearches = new List<UserSearchResult>();
+				// User names match without regard to case, so "Alice" and "ALICE" share one list of
+				// open results.
+				return _usersearches.Where(testsearch => testsearch.Username.ToUpper() == username.ToUpper()).ToList();
+			}
 		}
 		public static void OpenSearch(string username, Guid search, Guid result)
 		{
-			if (_usersearches == null) _usersearches = new List<UserSearchResult>();
-			// Each (user, search, result) triple is kept at most once, so opening the same result
-			// twice adds nothing.
-			if (!_usersearches.Exists(testsearch => (testsearch.Username.ToUpper() == username.ToUpper() && testsearch.Search == search && testsearch.Result == result)))
-				_usersearches.Add(new UserSearchResult(username, search, result));
+			lock (_usersearcheslock)
+			{
+				if (_usersearches == null) _usersearches = new List<UserSearchResult>();
+				// Each (user, search, result) triple is kept at most once, so opening the same result
+				// twice adds nothing.
+				if (!_usersearches.Exists(testsearch => (testsearch.Username.ToUpper() == username.ToUpper() && testsearch.Search == search && testsearch.Result == result)))
+					_usersearches.Add(new UserSearchResult(username, search, result));
+			}
 		}
 
 		public static void CloseSearch(string username, Guid search, Guid result)
 		{
-			if (_usersearches == null) _usersearches = new List<UserSearchResult>();
-			// Closing a triple that is not open does nothing.
-			if (_usersearches.Exists(testsearch => (testsearch.Username.ToUpper() == username.ToUpper() && testsearch.Search == search && testsearch.Result == result)))
-				_usersearches.Remove(_usersearches.Find(testsearch => (testsearch.Username.ToUpper() == username.ToUpper() && testsearch.Search == search && testsearch.Result == result)));
+			lock (_usersearcheslock)
+			{
+				if (_usersearches == null) _usersearches = new List<UserSearchResult>();
+				// Closing a triple that is not open does nothing.
+				if (_usersearches.Exists(testsearch => (testsearch.Username.ToUpper() == username.ToUpper() && testsearch.Search == search && testsearch.Result == result)))
+					_usersearches.Remove(_usersearches.Find(testsearch => (testsearch.Username.ToUpper() == username.ToUpper() && testsearch.Search == search && testsearch.Result == result)));
+			}
 		}
 
 		private static string ConnectionString
