@@ -47,8 +47,9 @@ namespace Obdetec.Cubed.Engine.Persistence
 
         /// <summary>
         /// Caches nodes read from storage, one matrix per cube, keyed by the same
-        /// "measure|member|member..." string that SetNode and GetNodeFromDatabase build. A node,
-        /// once cached, is served from memory until it is evicted or its measure is cleared.
+        /// "measure|member|member..." string that SetNode and GetNodeFromDatabase build. Nodes still
+        /// pending in the write cache are served first. A node, once cached, is served from memory
+        /// until it is evicted, rewritten or its measure is cleared.
         /// </summary>
         private static Node ReadNodeFromMatrixHeap(Guid cubeid, Guid measureid, List<Guid> memberids)
         {
@@ -392,7 +393,11 @@ namespace Obdetec.Cubed.Engine.Persistence
                 }
                 // Clears the stored rows as well, so cached and persisted values for the measure
                 // stay consistent.
-                ClearMeasureValuesFromDatabase(thiscube.ID, measureid, connector, thiscube.Name);
+                if (!ClearMeasureValuesFromDatabase(thiscube.ID, measureid, connector, thiscube.Name))
+                {
+                    connector.Rollback();
+                    return false;
+                }
                 connector.Commit();
                 return true;
             }
@@ -493,15 +498,18 @@ namespace Obdetec.Cubed.Engine.Persistence
         {
             // All cached writes for the cube go into one transaction. A false result rolls back
             // and throws.
+            CubedDatabaseConnector connector = null;
+            bool connectoropen = false;
             try
             {
                 DatabaseManager datamanager = new DatabaseManager(SettingsManager.Settings.StorageProvider);
-                CubedDatabaseConnector connector = datamanager.Provider.ConnectorInstance;
+                connector = datamanager.Provider.ConnectorInstance;
                 Cube thiscube = CubeManager.ReadCube(cubeid);
                 string[] fieldnames;
                 DataCreationTypes[] fieldtypes;
                 GetTableStructure(out fieldnames, out fieldtypes, thiscube);
                 connector.Open();
+                connectoropen = true;
 
                 // Throws if no node was ever written for this cube, because the matrix entry is
                 // created only by WriteNodeToMatrixHeap or ClearMeasureValues. That exception is
@@ -511,6 +519,7 @@ namespace Obdetec.Cubed.Engine.Persistence
                     if (!SetNodeInDatabase(thisnode, cubeid, connector, fieldnames, fieldtypes, thiscube.Name))
                     {
                         connector.Rollback();
+                        connectoropen = false;
                         throw new MatrixManagerException("Error setting node value for Cube " + thiscube.Name, null, string.Empty);
                     }
                 }
@@ -521,6 +530,10 @@ namespace Obdetec.Cubed.Engine.Persistence
             }
             catch (Exception ex)
             {
+                if (connectoropen)
+                {
+                    try { connector.Rollback(); } catch { }
+                }
                 throw new MatrixManagerException("Error flushing matrix heap for cube " + cubeid.ToString(), ex, string.Empty);
             }
         }
