@@ -8,6 +8,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         private string stacktrace;
         private Exception innerexception;
         public PersistenceSecurityException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
