@@ -167,6 +167,7 @@ namespace Obdetec.Cubed.Engine.Persistence
     {
         private static GenericKeyCollection<Guid, Cube> _cubeheaders;
         private static GenericKeyCollection<Guid, Cube> _cubes;
+        private static string _cubesuser;
         public static bool SaveCubes(List<Cube> cubes)
         {
             foreach (Cube cb in cubes)
@@ -292,13 +293,16 @@ namespace Obdetec.Cubed.Engine.Persistence
         }
         public static List<Cube> ReadCubes()
         {
-            if (_cubes != null && _cubes.Count > 0)
+            if (_cubes != null && _cubes.Count > 0 && _cubesuser == UserManager.CurrentUser.DomainUserName)
             {
                 return _cubes.List;
             }
+            _cubesuser = UserManager.CurrentUser.DomainUserName;
             _cubes = StorageManager.ReadCubesFromDatabase();
             if (!SettingsManager.Settings.RootUsers.Contains(UserManager.CurrentUser.DomainUserName))
             {
+                // Filter a copy: the storage manager's cache is shared by every user.
+                _cubes = new GenericKeyCollection<Guid, Cube>() { List = _cubes.List };
                 for (int i = _cubes.Count - 1; i > -1; i--)
                 {
                     bool access = false;
@@ -334,6 +338,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             _cubeheaders = StorageManager.ReadCubeHeadersFromDatabase();
             if (!SettingsManager.Settings.RootUsers.Contains(UserManager.CurrentUser.DomainUserName))
             {
+                _cubeheaders = new GenericKeyCollection<Guid, Cube>() { List = _cubeheaders.List };
                 for (int i = _cubeheaders.Count - 1; i > -1; i--)
                 {
                     bool access = false;
