@@ -20,7 +20,7 @@ namespace Obdetec.Cubed.Engine.Query
         Subtraction = 2,
 
         [XmlElement("Division")]
-        Division = 3,
+        Division = 8,
 
         [XmlElement("Multiplication")]
         Multiplication = 4,
