@@ -724,10 +724,10 @@ namespace Obdetec.Cubed.Engine.Query
                 //which has an axis name but an axis type of none.  As in PAGES ON 1 with no axes setting
                 foreach (MDMQueryAxis queryaxis in _selectquery.Axes)
                 {
-                    // After the typed passes, any remaining axis whose type is not None is added
+                    // After the typed passes, any remaining axis whose type is None is added
                     // if no axis of the same name exists yet. Axes are always built in the order
                     // columns, rows, pages, chapters, sections, then these extras.
-                    if (queryaxis.AxisType != MDMQueryAxisType.None)
+                    if (queryaxis.AxisType == MDMQueryAxisType.None)
                     {
                         //Search for the axis we want to add
                         bool axisexists = false;
