@@ -41,12 +41,13 @@ namespace Obdetec.Cubed.Engine.Query
                     {
                         if (coordmember.Dimension.Equals(datadimension.ID))
                         {
-                            // The nodes built for earlier dimensions are extended in place with
-                            // this dimension's member, not copied.
+                            // The nodes built for earlier dimensions are copied and each copy is
+                            // extended with this dimension's member.
                             foreach(var existingnode in existingnodes)
                             {
-                                existingnode.Members.Add(coordmember);
-                                newnodes.Add(existingnode);
+                                var extendednode = CopyNode(existingnode);
+                                extendednode.Members.Add(coordmember);
+                                newnodes.Add(extendednode);
                             }
                         }
                     }
@@ -76,7 +77,7 @@ namespace Obdetec.Cubed.Engine.Query
                     var parentnodes = members;
                     members = new List<Node>();
                     
-                    GetUpdateChildrenSplit(thismember, parentnodes, inputnode.Value, inputnode.Measure, ref members, targetcube.Dimensions[thismember.Dimension]);
+                    GetUpdateChildrenSplit(thismember, parentnodes, inputnode.Value, inputnode.Value, inputnode.Measure, ref members, targetcube.Dimensions[thismember.Dimension]);
                 }
 
                 foreach (var member in members)
@@ -87,7 +88,7 @@ namespace Obdetec.Cubed.Engine.Query
             return returnnodes;
         }
 
-        public static void GetUpdateChildrenSplit(Member thismember, List<Node> priornodes, double membervalue, Measure thismeasure, ref List<Node> newnodes, Dimension memberdimension)
+        public static void GetUpdateChildrenSplit(Member thismember, List<Node> priornodes, double membervalue, double inputvalue, Measure thismeasure, ref List<Node> newnodes, Dimension memberdimension)
         {
             if (priornodes.Count < 1)
             {
@@ -103,23 +104,24 @@ namespace Obdetec.Cubed.Engine.Query
                     // Each child receives the parent's value divided by the number of child IDs
                     // listed on the parent, so 120 over 3 children gives 40 each, and a grandchild
                     // among 4 gets 10.
-                    GetUpdateChildrenSplit(member, priornodes, membervalue / thismember.Children.Count, thismeasure, ref newnodes, memberdimension);
+                    GetUpdateChildrenSplit(member, priornodes, membervalue / thismember.Children.Count, inputvalue, thismeasure, ref newnodes, memberdimension);
                 }
             }
             else
             {
                 foreach (var thisnode in priornodes)
                 {
-                    // This appends to the existing node instances rather than copies, so the same
-                    // node objects are updated in place.
-                    thisnode.Members.Add(thismember);
-                    thisnode.Value = membervalue;
-                    newnodes.Add(thisnode);
+                    // Each prior node is copied and the copy receives this member and its share
+                    // of the value the prior node already holds.
+                    var extendednode = CopyNode(thisnode);
+                    extendednode.Members.Add(thismember);
+                    extendednode.Value = inputvalue == 0 ? 0 : thisnode.Value * membervalue / inputvalue;
+                    newnodes.Add(extendednode);
                 }
 
                 foreach (var member in memberdimension.Members.Where(testmember => thismember.Children.Contains(testmember.ID)))
                 {
-                    GetUpdateChildrenSplit(member, priornodes, membervalue / thismember.Children.Count, thismeasure, ref newnodes, memberdimension);
+                    GetUpdateChildrenSplit(member, priornodes, membervalue / thismember.Children.Count, inputvalue, thismeasure, ref newnodes, memberdimension);
                 }
             }
         }
@@ -145,6 +147,18 @@ namespace Obdetec.Cubed.Engine.Query
             }
 
             return returnbool;
+        }
+
+        private static Node CopyNode(Node source)
+        {
+            var copy = new Node();
+            copy.Measure = source.Measure;
+            copy.Value = source.Value;
+            foreach (var member in source.Members)
+            {
+                copy.Members.Add(member);
+            }
+            return copy;
         }
     }
 }
