@@ -82,7 +82,14 @@ namespace Obdetec.Cubed.Engine.XMLA
                             {
                                 DatabaseManager dm = new DatabaseManager(myDs.Provider);
                                 dm.Provider.ConnectorInstance.Open();
-                                ds = dm.Provider.ConnectorInstance.SelectRecords(command.Statement);
+                                try
+                                {
+                                    ds = dm.Provider.ConnectorInstance.SelectRecords(command.Statement);
+                                }
+                                finally
+                                {
+                                    dm.Provider.ConnectorInstance.Rollback();
+                                }
                             }
                         }
                     }
