@@ -41,11 +41,12 @@ namespace Obdetec.Cubed.Engine.XMLA
         /// <param name="Details">The details.</param>
         /// <param name="ErrorMessage">The error message.</param>
         public XMLAException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             // Details is stored as the stack trace, so StackTrace later reports this
             // caller-supplied text rather than where the exception was thrown.
             innerexception = OriginalException;
-            // The base Exception message is never set; only the Message override below returns
+            // The base Exception message is set as well; the Message override below returns
             // this value.
             message = ErrorMessage;
             stacktrace = Details;
@@ -90,8 +91,8 @@ namespace Obdetec.Cubed.Engine.XMLA
         public new Exception InnerException
         {
             get {
-                // This hides the base InnerException rather than overriding it, so code holding
-                // the object as a plain Exception sees the base value, not the wrapped original.
+                // This hides the base InnerException rather than overriding it; the base value
+                // holds the same wrapped original.
                 return innerexception;
             }
         }
