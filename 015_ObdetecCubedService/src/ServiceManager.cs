@@ -146,16 +146,17 @@ namespace Obdetec.Cubed.Service
             if (SettingsManager.Settings.ExposeMetaData)
             {
 
+                bool httpBaseAddress = BaseAddresses.Exists(a => a.Scheme == Uri.UriSchemeHttp);
                 ServiceMetadataBehavior metadataBehaviour = host.Description.Behaviors.Find<ServiceMetadataBehavior>();
                 if (metadataBehaviour == null)
                 {
                     metadataBehaviour = new ServiceMetadataBehavior();
-                    metadataBehaviour.HttpGetEnabled = true;
+                    metadataBehaviour.HttpGetEnabled = httpBaseAddress;
                     host.Description.Behaviors.Add(metadataBehaviour);
 
                 }
 
-                host.AddServiceEndpoint(typeof(IMetadataExchange), MetadataExchangeBindings.CreateMexHttpBinding(), "/MetadataService");
+                host.AddServiceEndpoint(typeof(IMetadataExchange), httpBaseAddress ? MetadataExchangeBindings.CreateMexHttpBinding() : MetadataExchangeBindings.CreateMexTcpBinding(), "/MetadataService");
 
             }
 
@@ -175,11 +176,13 @@ namespace Obdetec.Cubed.Service
                 {
                     StorageManager.Initialise();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    errorList.Add("An error occurred when trying to initialise the storage manager. The error was: " + ex.ToString());
+                }
 
                 // start hosting
-                Thread openThread = new Thread(host.Open);
-                openThread.Start();
+                host.Open();
 
             }
             catch (AddressAccessDeniedException ex)

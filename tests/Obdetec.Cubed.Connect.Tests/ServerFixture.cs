@@ -74,7 +74,7 @@ namespace Obdetec.Cubed.Connect.Tests
             _server.OutputDataReceived += (sender, e) => { lock (_output) _output.AppendLine(e.Data); };
             _server.BeginOutputReadLine();
 
-            // The host opens on its own thread after the start message; wait until it answers.
+            // The host opens after the add-ins and storage are loaded; wait until it answers.
             for (int attempt = 0; ; attempt++)
             {
                 try
