@@ -49,12 +49,12 @@ namespace Obdetec.Cubed.Structures
         private void ParseString(string connectionstring)
         {
             // Entries without '=' are skipped. Keys are upper-cased and trimmed, so key matching
-            // ignores case, but values keep their case. Only the text between the first and second
-            // '=' is used, so "PASSWORD=a=b" yields "a".
+            // ignores case, but values keep their case. Everything after the first '=' is the
+            // value, so "PASSWORD=a=b" yields "a=b".
             string[] parameters = connectionstring.Split(new char[] { ';' });
             foreach (string parameter in parameters)
             {
-                string[] keyvaluepair = parameter.Split('=');
+                string[] keyvaluepair = parameter.Split(new char[] { '=' }, 2);
                 if (keyvaluepair.Length > 1)
                 {
                     string key = keyvaluepair[0].ToUpper().Trim();
