@@ -44,7 +44,7 @@ namespace Obdetec.Cubed.Structures
             {
                 if (pi.PropertyType == typeof(TKey) && pi.Name.ToUpper() == "ID")
                     return (TKey)pi.GetValue(item, null);
-                else if (pi.PropertyType == typeof(TKey) && found == false && pi.GetValue(item, null).ToString() != string.Empty)
+                else if (pi.PropertyType == typeof(TKey) && found == false && Convert.ToString(pi.GetValue(item, null)) != string.Empty)
                 {
                     res = (TKey)pi.GetValue(item, null);
                     found = true;
@@ -97,11 +97,11 @@ namespace Obdetec.Cubed.Structures
             }
             set
             {
-                // The setter writes to Items directly, which bypasses InsertItem and the key
-                // dictionary, so key lookups may not see the new items.
-                Items.Clear();
+                // The setter goes through Clear and Add, so the key dictionary stays in step
+                // with the new items.
+                Clear();
                 foreach (TValue m in value)
-                    Items.Add(m);
+                    Add(m);
             }
         }
 
