@@ -111,6 +111,7 @@ namespace Obdetec.Cubed.Structures
 			set
 			{
 				_pointconsolidationfield = value;
+				_isdirty = true;
 			}
 		}
 
