@@ -253,6 +253,25 @@ namespace Obdetec.Cubed.Structures
         }
 
         /// <summary>
+        /// Gets the first day of the given quarter that holds the date.
+        /// </summary>
+        private DateTime QuarterLowerBound(DateTime date, int quarter)
+        {
+            int month = ExtendedFormatter.QuarterStartMonth(quarter, this._yearstartmonth);
+            return new DateTime(month > date.Month ? date.Year - 1 : date.Year, month, 1);
+        }
+
+        /// <summary>
+        /// Gets the last second of the given quarter that holds the date.
+        /// </summary>
+        private DateTime QuarterUpperBound(DateTime date, int quarter)
+        {
+            int month = ExtendedFormatter.QuarterEndMonth(quarter, this._yearstartmonth);
+            int year = month < date.Month ? date.Year + 1 : date.Year;
+            return new DateTime(year, month, DateTime.DaysInMonth(year, month), 23, 59, 59);
+        }
+
+        /// <summary>
         /// Generates the members of this range.
         /// </summary>
         /// <param name="dimension">Member is to belong to this dimension</param>
@@ -419,11 +438,10 @@ namespace Obdetec.Cubed.Structures
                             string formatstringyrmqtot = this._dateformatstring.Replace("M", string.Empty);
                             Member yrmqtotmember = new Member(ExtendedFormatter.FormatDate(dateyrmqtot, formatstringyrmqtot, YearStartMonth), assignedtop, dimension);
                             yrmqtotmember.Filter.FilterType = FilterTypes.Range;
-                            // Quarter bounds use the calendar year of the current month. When
-                            // YearStartMonth is not 1, a quarter that crosses a year boundary may
-                            // get bounds whose start month is later than its end month.
-                            yrmqtotmember.Filter.LowerValue = new DateTime(dateyrmqtot.Year, ExtendedFormatter.QuarterStartMonth(quarterindex, this._yearstartmonth), 1).ToString();
-                            yrmqtotmember.Filter.UpperValue = new DateTime(dateyrmqtot.Year, ExtendedFormatter.QuarterEndMonth(quarterindex, this._yearstartmonth), DateTime.DaysInMonth(dateyrmqtot.Year, ExtendedFormatter.QuarterEndMonth(quarterindex, this._yearstartmonth)), 23, 59, 59).ToString();
+                            // Quarter bounds take their years relative to the current month, so a
+                            // quarter that crosses a year boundary spans both years.
+                            yrmqtotmember.Filter.LowerValue = QuarterLowerBound(dateyrmqtot, quarterindex).ToString();
+                            yrmqtotmember.Filter.UpperValue = QuarterUpperBound(dateyrmqtot, quarterindex).ToString();
                             assignedmid = yrmqtotmember;
                             result.Add(yrmqtotmember);
                         }
@@ -551,8 +569,8 @@ namespace Obdetec.Cubed.Structures
                             formatstringwmqytot = formatstringwmqytot.Replace("M", string.Empty);
                             Member wmqytotmember = new Member(ExtendedFormatter.FormatDate(weekindex, formatstringwmqytot, YearStartMonth).Trim(), assignedtop, dimension);
                             wmqytotmember.Filter.FilterType = FilterTypes.Range;
-                            wmqytotmember.Filter.LowerValue = new DateTime(weekindex.Year, ExtendedFormatter.QuarterStartMonth(ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth), this._yearstartmonth), 1).ToString();
-                            wmqytotmember.Filter.UpperValue = new DateTime(weekindex.Year, ExtendedFormatter.QuarterEndMonth(ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth), this._yearstartmonth), DateTime.DaysInMonth(weekindex.Year, ExtendedFormatter.QuarterEndMonth(ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth), this._yearstartmonth)), 23, 59, 59).ToString();
+                            wmqytotmember.Filter.LowerValue = QuarterLowerBound(weekindex, ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth)).ToString();
+                            wmqytotmember.Filter.UpperValue = QuarterUpperBound(weekindex, ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth)).ToString();
                             assignedmid = wmqytotmember;
                             result.Add(wmqytotmember);
                         }
@@ -712,8 +730,8 @@ namespace Obdetec.Cubed.Structures
                             formatstringdwmqytot = formatstringdwmqytot.Replace("d", string.Empty);
                             Member dwmqytotmember = new Member(ExtendedFormatter.FormatDate(weekindex, formatstringdwmqytot, YearStartMonth).Trim(), assignedtop, dimension);
                             dwmqytotmember.Filter.FilterType = FilterTypes.Range;
-                            dwmqytotmember.Filter.LowerValue = new DateTime(weekindex.Year, ExtendedFormatter.QuarterStartMonth(ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth), this._yearstartmonth), 1).ToString();
-                            dwmqytotmember.Filter.UpperValue = new DateTime(weekindex.Year, ExtendedFormatter.QuarterEndMonth(ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth), this._yearstartmonth), DateTime.DaysInMonth(weekindex.Year, ExtendedFormatter.QuarterEndMonth(ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth), this._yearstartmonth)), 23, 59, 59).ToString();
+                            dwmqytotmember.Filter.LowerValue = QuarterLowerBound(weekindex, ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth)).ToString();
+                            dwmqytotmember.Filter.UpperValue = QuarterUpperBound(weekindex, ExtendedFormatter.QuarterOfYear(weekindex, this._yearstartmonth)).ToString();
                             assignedmid = dwmqytotmember;
                             result.Add(dwmqytotmember);
                         }
