@@ -62,12 +62,13 @@ namespace Obdetec.Cubed.Structures
 
         /// <summary>
         /// Derived only; for example table "Sales" with field "Qty" gives "Sales.Qty". It has no
-        /// setter.
+        /// public setter; a value set during deserialization is ignored.
         /// </summary>
         [DataMember()]
         public string ID
         {
-            get { return _tablename + "." + _fieldname; } }
+            get { return _tablename + "." + _fieldname; }
+            private set { } }
         [DataMember()]
         public string Tablename
         {
