@@ -53,13 +53,14 @@ namespace Obdetec.Cubed.Structures
         }
 
         /// <summary>
-        /// ID is computed and has no setter. For example, table "Sales" and field "Amount" give
+        /// ID is computed; its private setter ignores the value. For example, table "Sales" and field "Amount" give
         /// "Sales.Amount". Changing TableName or FieldName changes the ID.
         /// </summary>
         [DataMember()]
         public string ID
         {
             get { return _tablename + "." + _fieldname; }
+            private set { }
         }
 
         [DataMember()]
