@@ -25,7 +25,7 @@ namespace Obdetec.Cubed.Structures.Query
         /// The expression text is held as a plain string. The commandtext constructor stores its
         /// argument as given, so a null there stays null.
         /// </summary>
-        [XmlAnyElement("Expression")]
+        [XmlElement("Expression")]
         public string Expression
         {
             get { return _expression; }
