@@ -190,6 +190,7 @@ namespace Obdetec.Cubed.Structures.XMLA
             {
                 CellIndices.Remove(CellIndices.GetKey(index));
                 CellCollection.RemoveAt(index);
+                ShiftIndicesAfter(index);
             }
         }
 
@@ -221,7 +222,22 @@ namespace Obdetec.Cubed.Structures.XMLA
             CellIndices.Remove(id);
             // Removes the first occurrence of this cell by reference, regardless of which key was
             // removed above.
+            int removed = CellCollection.IndexOf(cell);
             CellCollection.Remove(cell);
+            if (removed > -1)
+            {
+                ShiftIndicesAfter(removed);
+            }
+        }
+
+        /// <summary>Moves every stored position above removed down by one.</summary>
+        private void ShiftIndicesAfter(int removed)
+        {
+            foreach (CellIndex cellindex in CellIndices)
+            {
+                if (cellindex.Index > removed)
+                    cellindex.Index--;
+            }
         }
 
         #region All elements of the collections
