@@ -18,6 +18,8 @@ namespace Obdetec.Cubed.Structures.XMLA
         /// UName is a Guid, so an unset member reads as Guid.Empty.
         /// </summary>
         private string _dimension;
+		[OptionalField()]
+		private string _hierarchy;
 		private Guid	_uname;
 		private string _caption;
 		private string _lname;
@@ -49,10 +51,10 @@ namespace Obdetec.Cubed.Structures.XMLA
 		[DataMember()]
         public string Hierarchy {
 			get {
-				return this._dimension;
+				return this._hierarchy ?? this._dimension;
 			}
 			set {
-				this._dimension = value;
+				this._hierarchy = value;
 			}
 		}
 
