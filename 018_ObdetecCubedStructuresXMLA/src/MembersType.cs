@@ -39,9 +39,8 @@ namespace Obdetec.Cubed.Structures.XMLA
         /// <returns>Returns an enumerator to iterate through the collection.</returns>
 		public System.Collections.IEnumerator GetEnumerator()
 		{
-			// Reads the field directly, so it assumes the list has been created.
-			// MemberCollection's getter is what recreates a null list.
-			return membercollection.GetEnumerator();
+			// Goes through MemberCollection, whose getter is what recreates a null list.
+			return this.MemberCollection.GetEnumerator();
 		}
 
         /// <remarks/>
@@ -51,7 +50,7 @@ namespace Obdetec.Cubed.Structures.XMLA
         /// <param name="member">member to add</param>
 		public void Add(MemberType member)
 		{
-			membercollection.Add(member);
+			this.MemberCollection.Add(member);
 		}
 
         /// <remarks/>
@@ -63,7 +62,7 @@ namespace Obdetec.Cubed.Structures.XMLA
 		{
 			get
 			{
-				return membercollection[index];
+				return this.MemberCollection[index];
 			}
 		}
 
@@ -76,7 +75,7 @@ namespace Obdetec.Cubed.Structures.XMLA
 		{
 			get
 			{
-				return membercollection.Count;
+				return this.MemberCollection.Count;
 			}
 		}
 
@@ -100,7 +99,7 @@ namespace Obdetec.Cubed.Structures.XMLA
 		{
 			// Removes by reference after looking up by position. If the same instance appears
 			// earlier, that earlier occurrence is removed.
-			MemberType temp = membercollection[index];
+			MemberType temp = this.MemberCollection[index];
 			this.MemberCollection.Remove(temp);
 			return temp;
 		}
