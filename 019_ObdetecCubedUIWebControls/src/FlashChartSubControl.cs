@@ -160,7 +160,7 @@ namespace Obdetec.Cubed.UI.WebControls
                 string ViewStateKey = ID + "_ChartType"; ;
                 if (HttpContext.Current.Session[ViewStateKey] == null)
                 {
-                    HttpContext.Current.Session[ViewStateKey] = ChartType.Bar2D;
+                    HttpContext.Current.Session[ViewStateKey] = ChartType.Column3D;
                 }
 
                 return (ChartType)HttpContext.Current.Session[ViewStateKey];
@@ -282,7 +282,11 @@ namespace Obdetec.Cubed.UI.WebControls
             string assemblypath = Assembly.GetExecutingAssembly().CodeBase;
             string assemblyFilePath = new Uri(assemblypath).LocalPath.Replace('/', '\\');
             assemblyFilePath = assemblyFilePath.Substring(0, assemblyFilePath.LastIndexOf('\\') + 1);
-            assemblyFilePath = assemblyFilePath.TrimEnd(@"bin\".ToCharArray());
+            if (assemblyFilePath.EndsWith(@"\bin\", StringComparison.OrdinalIgnoreCase))
+            {
+                assemblyFilePath = assemblyFilePath.Substring(0, assemblyFilePath.Length - 4);
+            }
+            assemblyFilePath = assemblyFilePath.TrimEnd('\\');
             assemblyFilePath = assemblyFilePath + @"\charts\";
 
             if (!Directory.Exists(assemblyFilePath))
