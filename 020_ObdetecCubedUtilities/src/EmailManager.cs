@@ -58,13 +58,24 @@ namespace Obdetec.Cubed.Utilities
         public static Boolean BroadcastEmail(List<String> destinationemails, String subject, String body, String smtpserver, Int32 smtpport, Boolean useauthentication, Boolean usessl, String smtpuser, String smtppassword)
         {
             Boolean success = true;
+            EmailSendException firsterror = null;
 
             foreach (String destinationemail in destinationemails)
             {
-                if (!SendEmail(destinationemail, subject, body, smtpserver, smtpport, useauthentication, usessl, smtpuser, smtppassword))
+                try
+                {
+                    if (!SendEmail(destinationemail, subject, body, smtpserver, smtpport, useauthentication, usessl, smtpuser, smtppassword))
+                        success = false;
+                }
+                catch (EmailSendException ex)
+                {
                     success = false;
+                    if (firsterror == null) firsterror = ex;
+                }
             }
 
+            // Every recipient has been tried; the first failure still reaches the caller's log.
+            if (firsterror != null) throw firsterror;
             return success;
         }
 
