@@ -21,7 +21,7 @@ namespace Obdetec.Cubed.Utilities
         public static String FormatDate(DateTime datetimevalue, String formatstring, Int32 yearstartmonth)
         {
             formatstring = formatstring.Replace("WWW", ("Week " + ExtendedFormatter.WeekOfYear(datetimevalue).ToString()));
-            formatstring = formatstring.Replace("QQQ", ("Quarter " + ExtendedFormatter.QuarterOfYear(datetimevalue, yearstartmonth).ToString()));
+            formatstring = formatstring.Replace("QQQ", ("'Quarter " + ExtendedFormatter.QuarterOfYear(datetimevalue, yearstartmonth).ToString() + "'"));
             formatstring = formatstring.Replace("WW", "W" + ExtendedFormatter.WeekOfYear(datetimevalue).ToString());
             formatstring = formatstring.Replace("QQ", "Q" + ExtendedFormatter.QuarterOfYear(datetimevalue, yearstartmonth).ToString());
 
@@ -57,6 +57,7 @@ namespace Obdetec.Cubed.Utilities
         public static DateTime StartOfWeek(DateTime datetimevalue)
         {
             DateTime sow = new DateTime(datetimevalue.Year, datetimevalue.Month, datetimevalue.Day);
+            datetimevalue = sow;
 
             if (datetimevalue.DayOfWeek == DayOfWeek.Monday)
                 sow = datetimevalue.AddDays(-1);
@@ -85,6 +86,7 @@ namespace Obdetec.Cubed.Utilities
         public static DateTime EndOfWeek(DateTime datetimevalue)
         {
             DateTime eow = new DateTime(datetimevalue.Year, datetimevalue.Month, datetimevalue.Day, 23, 59, 59);
+            datetimevalue = eow;
 
             if (datetimevalue.DayOfWeek == DayOfWeek.Sunday)
                 eow = datetimevalue.AddDays(6);
