@@ -67,6 +67,7 @@ namespace Obdetec.Cubed.Utilities
         /// <param name="OriginalException">The original exception.</param>
         /// <param name="Details">The details.</param>
         public FileAccessException(String ErrorMessage, Exception OriginalException, String Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
