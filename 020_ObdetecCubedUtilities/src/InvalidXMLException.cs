@@ -67,6 +67,7 @@ namespace Obdetec.Cubed.Utilities
         /// <param name="OriginalException">The original exception.</param>
         /// <param name="InvalidXML">The invalid XML.</param>
         public InvalidXMLException(String ErrorMessage, Exception OriginalException, String InvalidXML)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
