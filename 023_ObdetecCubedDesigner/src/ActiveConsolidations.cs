@@ -306,7 +306,7 @@ namespace Obdetec.Cubed.Designer
         {
             this.Cursor = Cursors.WaitCursor;
             // Clicks on the row header report ColumnIndex -1 and are skipped.
-            if (e.ColumnIndex > -1)
+            if (e.ColumnIndex > -1 && e.RowIndex > -1)
                 if (CubeConsolidationsGrid.Columns[e.ColumnIndex].Name == "Start")
                 {
                     Guid cubeid = new Guid(CubeConsolidationsGrid.Rows[e.RowIndex].Cells["CubeID"].Value.ToString());
