@@ -189,6 +189,7 @@ namespace Obdetec.Cubed.Designer {
                 // A new datasource joins the cube only here, so cancelling an add leaves the cube
                 // untouched.
                 _editingcube.Datasources.Add(_currentnewdatasource);
+                _currentnewdatasource = new Datasource(string.Empty, new DatabaseConnector(_currentnewdatasource.Provider.ConnectorID, string.Empty, AddInManager.Connectors[_currentnewdatasource.Provider.ConnectorID].CurrentVersion));
                 CurrentDatasourcesGrid.DataSource = null;
                 CurrentDatasourcesGrid.DataSource = CurrentDatasources();
                 CurrentDatasourcesGrid.Sort(CurrentDatasourcesGrid.Columns[0], ListSortDirection.Ascending);
