@@ -23,6 +23,7 @@ namespace Obdetec.Cubed.Designer {
         Guid _editingmeasureid;
         CubedFormulaConfiguration _configurationcontrol;
         bool _isloading;
+        string _savedtablename;
 
         /// <summary>
         /// Create the control
@@ -128,15 +129,20 @@ namespace Obdetec.Cubed.Designer {
             // Rebinding UsedDatasource and DatasourceTable raises their SelectedIndexChanged
             // events. The flag stops those handlers from calling back into this method or opening
             // a second connection while the panel is being filled.
+            // A choice the user has just made in the list is kept across the rebind below.
+            object chosen = _isloading ? null : UsedDatasource.SelectedValue;
             _isloading = true;
             UsedDatasource.DataSource = null;
             UsedDatasource.DataSource = AvailableDatasources();
             UsedDatasource.DisplayMember = "Name";
             UsedDatasource.ValueMember = "ID";
-            // The measure's stored datasource is reselected only while the cube still has it.
+            // A datasource the user has just picked stays selected. Otherwise the measure's stored
+            // datasource is reselected only while the cube still has it.
             // Otherwise the first datasource is selected, or, with none configured, the user is
             // warned and the panel stays hidden.
-            if ( _editingcube.Datasources.Contains( _editingcube.Measures[_editingmeasureid].Datasource ) ) {
+            if ( chosen != null ) {
+                UsedDatasource.SelectedValue = chosen;
+            } else if ( _editingcube.Datasources.Contains( _editingcube.Measures[_editingmeasureid].Datasource ) ) {
                 // existing
                 UsedDatasource.SelectedValue = _editingcube.Measures[_editingmeasureid].Datasource;
             } else {
@@ -422,17 +428,23 @@ namespace Obdetec.Cubed.Designer {
         private void CurrentMeasuresGrid_CellContentClick( object sender, DataGridViewCellEventArgs e ) {
             // A column index above -1 excludes clicks on the row header. The measure's id comes
             // from the hidden MeasureID column.
-            if ( e.ColumnIndex > -1 && CurrentMeasuresGrid.Columns[e.ColumnIndex].Name == "MeasureDatasources" ) {
+            if ( e.ColumnIndex > -1 && e.RowIndex > -1 && CurrentMeasuresGrid.Columns[e.ColumnIndex].Name == "MeasureDatasources" ) {
                 _isloading = true;
                 // The flag is set again by UpdateDataSourcePanel and cleared at its end; it is
                 // cleared once more here after the list panel is hidden.
                 _editingmeasureid =  new Guid( CurrentMeasuresGrid.Rows[e.RowIndex].Cells["MeasureID"].Value.ToString());
+                _savedtablename = _editingcube.Measures[_editingmeasureid].TableName;
                 MeasureDatasourcePanel.Visible = true;
                 AddInConfigurationPanel.Visible = true;
                 UpdateDataSourcePanel();
-                CurrentMeasureListPanel.Visible = false;
+                if ( _editingcube.Datasources.Count > 0 ) {
+                    CurrentMeasureListPanel.Visible = false;
+                } else {
+                    AddInConfigurationPanel.Visible = false;
+                    _editingmeasureid = new Guid();
+                }
                 _isloading = false;
-            } else if ( e.ColumnIndex > -1 && CurrentMeasuresGrid.Columns[e.ColumnIndex].Name == "MeasureFormula" ) {
+            } else if ( e.ColumnIndex > -1 && e.RowIndex > -1 && CurrentMeasuresGrid.Columns[e.ColumnIndex].Name == "MeasureFormula" ) {
                 _editingmeasureid = new Guid( CurrentMeasuresGrid.Rows[e.RowIndex].Cells["MeasureID"].Value.ToString() );
                 MeasureFormulaPanel.Visible = true;
                 AddInConfigurationPanel.Visible = true;
@@ -540,6 +552,7 @@ namespace Obdetec.Cubed.Designer {
         }
 
         private void DatasourceCancelButton_Click( object sender, EventArgs e ) {
+            _editingcube.Measures[_editingmeasureid].TableName = _savedtablename;
             MeasureDatasourcePanel.Visible = false;
             AddInConfigurationPanel.Visible = false;
             CurrentMeasureListPanel.Visible = true;
@@ -578,9 +591,18 @@ namespace Obdetec.Cubed.Designer {
                 CubedDatabaseConnectorDescription connectdesc = AddInManager.Connectors[_editingcube.Datasources[new Guid( UsedDatasource.SelectedValue.ToString() )].Provider.ConnectorID];
                 CubedDatabaseConnector dbprovider = connectdesc.ConnectorInstance;
                 dbprovider.SetConfiguration( _editingcube.Datasources[new Guid( UsedDatasource.SelectedValue.ToString() )].Provider.ConnectorConfiguration );
-                dbprovider.Open();
-                UpdateTableFields( dbprovider );
-                dbprovider.Rollback();
+                try {
+                    dbprovider.Open();
+                    try {
+                        UpdateTableFields( dbprovider );
+                    } finally {
+                        dbprovider.Rollback();
+                    }
+                } catch {
+                    FilterField.DataSource = null;
+                    DatasourceMeasureValueField.DataSource = null;
+                    PointConsolidationField.DataSource = null;
+                }
             }
         }
 
