@@ -311,9 +311,9 @@ namespace Obdetec.Cubed.Designer
                             gzipstream.Close();
 
 
-                            // The imported cube keeps the identifier stored in the file, so
-                            // SaveCube later saves it under that identifier and not under the
-                            // identifier of any same-named cube already on the server.
+                            // The imported cube keeps the identifier stored in the file, unless
+                            // it overwrites a same-named cube already on the server, in which
+                            // case it takes that cube's identifier before SaveCube runs.
                             Obdetec.Cubed.Structures.Cube cube = Obdetec.Cubed.Utilities.XMLManager<Obdetec.Cubed.Structures.Cube>.DeserialiseByteArray(bytearray);
 
                             //Check if a cube exists with this name, if it does prompt before overwriting
@@ -331,6 +331,7 @@ namespace Obdetec.Cubed.Designer
                                         HideWaitingAnimation();
                                         return;
                                     }
+                                    cube.ID = cubeitem.ID;
                                 }
                             }
 
