@@ -582,9 +582,12 @@ namespace Obdetec.Cubed.Designer
         /// <param name="e">Event arguments.</param>
         private void MemberAttributeValuesButton_Click(object sender, EventArgs e)
         {
-            // There is no selection guard on this path. The code reads SelectedItems[0] on the
-            // cube and dimension lists and MembersList.SelectedNode.Text without the count and
-            // null checks the other member handlers make.
+            // Returns at once unless a cube, a dimension and a member node are selected, because
+            // the code reads SelectedItems[0] on the cube and dimension lists and
+            // MembersList.SelectedNode.Text.
+            if (CubesList.SelectedItems.Count == 0 || DimensionsList.SelectedItems.Count == 0 || MembersList.SelectedNode == null)
+            { return; }
+
             ActionStatusText = "Retrieving member attribute values from server...";
             ShowStatusText();
             CustomiseScreen();
