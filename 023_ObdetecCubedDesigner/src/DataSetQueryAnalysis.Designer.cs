@@ -242,7 +242,7 @@ namespace Obdetec.Cubed.Designer
       // 
       // SaveQueryFile
       // 
-      this.SaveQueryFile.DefaultExt = "*.Query";
+      this.SaveQueryFile.DefaultExt = "Query";
       this.SaveQueryFile.FileName = "New.Query";
       this.SaveQueryFile.Filter = "Cubed Query Files | *.Query";
       this.SaveQueryFile.Title = "Please choose a location to save your query";
