@@ -127,7 +127,7 @@ namespace Obdetec.Cubed.Designer
     {
       //Open Dialog box for the save function
       if (SaveQueryFile.ShowDialog() == DialogResult.OK)
-        if (OpenQueryFile.FileName != string.Empty)
+        if (SaveQueryFile.FileName != string.Empty)
         {
           System.IO.TextWriter thisfile;
           thisfile = new System.IO.StreamWriter(SaveQueryFile.FileName);
