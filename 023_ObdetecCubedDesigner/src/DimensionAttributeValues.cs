@@ -652,7 +652,7 @@ namespace Obdetec.Cubed.Designer {
 						DateTimeAttributeValuePanel.Visible = true;
 
 						DateTime datevalue = DateTime.Now;
-						if (values.Length > 0) { DateTime.TryParse(values[0], out datevalue); }
+						if (values.Length > 0 && !DateTime.TryParse(values[0], out datevalue)) { datevalue = DateTime.Now; }
 
 						DateTimeAttributeValue.Value = datevalue;
 
