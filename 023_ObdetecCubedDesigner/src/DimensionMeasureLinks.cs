@@ -61,6 +61,10 @@ namespace Obdetec.Cubed.Designer
         {
             // Only the active link is written. The combo Text is saved, so a typed value that is
             // not in the list is stored as it is.
+            if (_activemeasureid == Guid.Empty)
+            {
+                return;
+            }
             _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].FilterFieldColumn = FilterField.Text;
             _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].MeasureTableMemberIDColumn = MeasureTableMeasureIDColumn.Text;
             _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].LinkingTable = LinkingTable.Text;
@@ -183,6 +187,18 @@ namespace Obdetec.Cubed.Designer
                 MeasureTableMeasureIDColumn.DataSource = null;
                 LinkingTableMeasureIDColumn.DataSource = null;
                 LinkingTableMemberIDColumn.DataSource = null;
+                // The combos show the active link's own stored values.
+                if (_activemeasureid != Guid.Empty)
+                {
+                    bool wasloading = _isloading;
+                    _isloading = true;
+                    LinkingTable.Text = _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].LinkingTable;
+                    FilterField.Text = _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].FilterFieldColumn;
+                    MeasureTableMeasureIDColumn.Text = _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].MeasureTableMemberIDColumn;
+                    LinkingTableMeasureIDColumn.Text = _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].LinkingTableMeasureLinkIDColumn;
+                    LinkingTableMemberIDColumn.Text = _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].LinkingTableMemberIDColumn;
+                    _isloading = wasloading;
+                }
             }
         }
 
