@@ -52,6 +52,9 @@ namespace Obdetec.Cubed.Designer
                 this.ConsolidationStatus.Text = "A previously started consolidation is still in progress..." + Environment.NewLine;
                 this.ConsolidationStatus.Enabled = true;
                 this._consolidationinprogress = true;
+
+                // Start progress updates
+                this.ProgressUpdateTimer.Start();
             }
         }
 
