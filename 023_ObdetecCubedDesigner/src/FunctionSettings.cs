@@ -569,6 +569,8 @@ namespace Obdetec.Cubed.Designer
             {
                 _currentnewfunction.FunctionConfiguration = _configurationcontrol.GetConfiguration();
                 _currentfunctions.Add(_currentnewfunction);
+                _currentnewfunction = new Function(string.Empty, _currentnewfunction.FunctionID, string.Empty,
+                    AddInManager.Functions[_currentnewfunction.FunctionID].CurrentVersion);
                 CurrentFunctionsGrid.DataSource = null;
                 CurrentFunctionsGrid.DataSource = CurrentFunctionAddIns();
                 CurrentFunctionsGrid.Sort(CurrentFunctionsGrid.Columns[0], ListSortDirection.Ascending);
@@ -613,9 +615,21 @@ namespace Obdetec.Cubed.Designer
                     // again under the new key. The old alias comes from CellBeginEdit, because by
                     // the time of this event the cell already holds the new text.
                     Function itemmodified = _currentfunctions[currentalias];
-                    _currentfunctions.Remove(currentalias);
-                    itemmodified.Alias = this.CurrentFunctionsGrid.Rows[e.RowIndex].Cells[0].Value.ToString();
-                    _currentfunctions.Add(itemmodified);
+                    string newalias = this.CurrentFunctionsGrid.Rows[e.RowIndex].Cells[0].Value.ToString();
+                    bool taken = false;
+                    foreach (Function function in _currentfunctions)
+                    {
+                        if (function != itemmodified && function.Alias.ToUpper().Equals(newalias.ToUpper()))
+                            taken = true;
+                    }
+                    if (taken)
+                        this.CurrentFunctionsGrid.Rows[e.RowIndex].Cells[0].Value = currentalias;
+                    else
+                    {
+                        _currentfunctions.Remove(currentalias);
+                        itemmodified.Alias = newalias;
+                        _currentfunctions.Add(itemmodified);
+                    }
                     // Reset so the alias from this edit is not used by a later end-edit.
                     currentalias = string.Empty;
                 }
