@@ -377,7 +377,7 @@ namespace Obdetec.Cubed.Designer
             this.WriteRoleEnabled.FillWeight = 30F;
             this.WriteRoleEnabled.HeaderText = "Enabled";
             this.WriteRoleEnabled.Name = "WriteRoleEnabled";
-            this.WriteRoleEnabled.ReadOnly = true;
+            this.WriteRoleEnabled.ReadOnly = false;
             this.WriteRoleEnabled.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.WriteRoleEnabled.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.WriteRoleEnabled.TrueValue = "true";
