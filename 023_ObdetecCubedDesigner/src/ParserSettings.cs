@@ -42,7 +42,9 @@ namespace Obdetec.Cubed.Designer {
             }
 
             // Initialize the new parser structure in memory
-            _currentnewparser = new QueryParser(String.Empty, new Guid(NewQueryParser.SelectedValue.ToString()), String.Empty, AddInManager.Parsers[new Guid(NewQueryParser.SelectedValue.ToString())].CurrentVersion);
+            if (NewQueryParser.SelectedValue != null) {
+                _currentnewparser = new QueryParser(String.Empty, new Guid(NewQueryParser.SelectedValue.ToString()), String.Empty, AddInManager.Parsers[new Guid(NewQueryParser.SelectedValue.ToString())].CurrentVersion);
+            }
 
             // Setup the datasource for the list of current parsers
             CurrentParsersGrid.AutoGenerateColumns = false;
@@ -227,6 +229,7 @@ namespace Obdetec.Cubed.Designer {
                 // then rebuilt from the collection and sorted by alias.
                 _currentnewparser.ParserConfiguration = _configurationcontrol.GetConfiguration();
                 _currentparsers.Add(_currentnewparser);
+                _currentnewparser = new QueryParser(String.Empty, _currentnewparser.ParserID, String.Empty, AddInManager.Parsers[_currentnewparser.ParserID].CurrentVersion);
                 CurrentParsersGrid.DataSource = null;
                 CurrentParsersGrid.DataSource = CurrentParserAddIns();
                 CurrentParsersGrid.Sort(CurrentParsersGrid.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
@@ -270,12 +273,21 @@ namespace Obdetec.Cubed.Designer {
                 if (currentalias != String.Empty) {
                     // Editing the value
                     QueryParser parser = _currentparsers[currentalias];
+                    string newalias = CurrentParsersGrid.Rows[e.RowIndex].Cells[0].Value.ToString();
+                    foreach (QueryParser other in _currentparsers) {
+                        if (other != parser && other.TypeAlias.ToUpper().Equals(newalias.ToUpper())) {
+                            // Alias already in use, so keep the old one
+                            newalias = currentalias;
+                            CurrentParsersGrid.Rows[e.RowIndex].Cells[0].Value = currentalias;
+                            break;
+                        }
+                    }
 
                     // Remove it
                     _currentparsers.Remove(currentalias);
 
                     // Reinitialize alias
-                    parser.TypeAlias = CurrentParsersGrid.Rows[e.RowIndex].Cells[0].Value.ToString();
+                    parser.TypeAlias = newalias;
 
                     // Add it
                     _currentparsers.Add(parser);
