@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Obdetec.Cubed.AddIns;
@@ -32,9 +33,9 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                 {
                     _previousvalue = valuescollection[cube.Dimensions[member.Dimension].Members[_currentindex - 1].Name];
                 }
-                // ToString() uses the current culture, so a comma decimal separator would change
-                // the literal handed to the compiler.
-                source = source.Replace("PreviousMember()", _previousvalue.ToString());
+                // The invariant culture keeps a period as the decimal separator in the literal
+                // handed to the compiler.
+                source = source.Replace("PreviousMember()", _previousvalue.ToString(CultureInfo.InvariantCulture));
             }
             #endregion
             #region NextMember
@@ -78,8 +79,8 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             {
                 string _membername = string.Empty;
                 // Each loop pass removes one Member("...") name, so the loop ends when none is
-                // left; a name missing its closing quote makes GetNextMemberName return false and
-                // leaves the text as is.
+                // left or a found name cannot be replaced; a name missing its closing quote makes
+                // GetNextMemberName return false and leaves the text as is.
                 while (GetNextMemberName(source, out _membername))
                 {
                     double _value = 0;
@@ -87,7 +88,9 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                     {
                         _value = valuescollection[_membername];
                     }
-                    source = source.Replace("Member(\"" + _membername + "\")", _value.ToString());
+                    string _replaced = source.Replace("Member(\"" + _membername + "\")", _value.ToString());
+                    if (_replaced == source) { break; }
+                    source = _replaced;
                 }
             }
             #endregion
