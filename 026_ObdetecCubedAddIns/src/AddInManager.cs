@@ -170,7 +170,7 @@ public static class AddInManager {
     }
 
     /// <summary>
-    /// Every type in every scanned assembly that has a public parameterless constructor is
+    /// Every concrete, non-generic-definition type in every scanned assembly that has a public parameterless constructor is
     /// instantiated, whatever its kind. Add-in constructors therefore run once for each kind that
     /// is scanned. The field is replaced before filling, so an exception from GetTypes or from a
     /// constructor leaves a partly filled collection. If that collection is not empty, it is not
@@ -190,7 +190,7 @@ public static class AddInManager {
                     // Interfaces, and types with no public parameterless constructor, return null
                     // here and are skipped.
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedFunction)) {
                             CubedFunction cubedaddin = ((CubedFunction)o);
@@ -226,7 +226,7 @@ public static class AddInManager {
                 Type[] _types = _module.GetTypes();
                 foreach (Type _type in _types) {
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedKPICalculator)) {
                             CubedKPICalculator cubedaddin = ((CubedKPICalculator)o);
@@ -261,7 +261,7 @@ public static class AddInManager {
                 Type[] _types = _module.GetTypes();
                 foreach (Type _type in _types) {
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedFormula)) {
                             CubedFormula cubedaddin = ((CubedFormula)o);
@@ -296,7 +296,7 @@ public static class AddInManager {
                 Type[] _types = _module.GetTypes();
                 foreach (Type _type in _types) {
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedQueryParser)) {
                             CubedQueryParser cubedaddin = ((CubedQueryParser)o);
@@ -330,7 +330,7 @@ public static class AddInManager {
                 Type[] _types = _module.GetTypes();
                 foreach (Type _type in _types) {
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedDatabaseConnector)) {
                             CubedDatabaseConnector cubedaddin = ((CubedDatabaseConnector)o);
@@ -364,7 +364,7 @@ public static class AddInManager {
                 Type[] _types = _module.GetTypes();
                 foreach (Type _type in _types) {
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedSearch)) {
                             CubedSearch cubedaddin = ((CubedSearch)o);
@@ -400,7 +400,7 @@ public static class AddInManager {
                 Type[] _types = _module.GetTypes();
                 foreach (Type _type in _types) {
                     System.Reflection.ConstructorInfo constructorinfo = _type.GetConstructor(Type.EmptyTypes);
-                    if ((constructorinfo != null)) {
+                    if ((constructorinfo != null && !_type.IsAbstract && !_type.ContainsGenericParameters)) {
                         object o = Activator.CreateInstance(_type);
                         if ((o is CubedResult)) {
                             CubedResult cubedaddin = ((CubedResult)o);
