@@ -232,6 +232,7 @@ namespace Obdetec.Cubed.Engine.Desktop
 		/// base Exception property.
 		/// </summary>
 		public WebDesktopManagerException(string ErrorMessage, Exception OriginalException, string Details)
+			: base(ErrorMessage, OriginalException)
 		{
 			innerexception = OriginalException;
 			message = ErrorMessage;

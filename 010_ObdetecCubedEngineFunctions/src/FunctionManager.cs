@@ -104,6 +104,7 @@ namespace Obdetec.Cubed.Engine.Functions
 		/// <param name="OriginalException">The original exception (optional)</param>
         /// <param name="Details">Any other information you think is pertinent in diagnosing the error</param>
 		public FunctionManagerException(string ErrorMessage, Exception OriginalException, string Details)
+			: base(ErrorMessage, OriginalException)
 		{
             innerexception = OriginalException;
 			message = ErrorMessage;

@@ -28,7 +28,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
         /// <param name="ErrorMessage">Error message.</param>
         /// <param name="OriginalException">Original Exception.</param>
         /// <param name="Details">Additional Details.</param>
-        public StorageAccessException(string ErrorMessage,Exception OriginalException,string Details) {
+        public StorageAccessException(string ErrorMessage,Exception OriginalException,string Details) : base(ErrorMessage, OriginalException) {
             // Details are stored as the stack trace, so StackTrace returns whatever text the
             // caller passes. Callers here pass an empty string.
             innerexception = OriginalException;

@@ -30,6 +30,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         string stacktrace;
         Exception innerexception;
         public MatrixManagerException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
@@ -63,6 +64,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         string stacktrace;
         Exception innerexception;
         public SettingsAccessException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
@@ -96,6 +98,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         string stacktrace;
         Exception innerexception;
         public DesktopManagerException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
@@ -133,6 +136,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         public CubeManagerException(string ErrorMessage, Exception OriginalException) : this(ErrorMessage, OriginalException, string.Empty) { }
 
         public CubeManagerException(string ErrorMessage, Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;

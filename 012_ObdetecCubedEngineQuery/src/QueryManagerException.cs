@@ -9,6 +9,7 @@ namespace Obdetec.Cubed.Engine.Query
         private Exception innerexception;
 
         public QueryManagerException(string ErrorMessage, Exception OriginalException, string  Details)
+            : base(ErrorMessage, OriginalException)
         {
             this.innerexception = OriginalException;
             this.message = ErrorMessage;
@@ -33,8 +34,7 @@ namespace Obdetec.Cubed.Engine.Query
         }
         /// <summary>
         /// Hides rather than overrides the base property: code holding this as System.Exception
-        /// reads the base InnerException, which stays null because the base constructor never
-        /// receives OriginalException.
+        /// reads the base InnerException, which the base constructor also receives.
         /// </summary>
         public new Exception InnerException
         {

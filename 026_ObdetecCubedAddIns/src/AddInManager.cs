@@ -846,6 +846,7 @@ public abstract class CubedDatabaseConnector : IAddIn {
 #region AddInSecurityException
 public class AddInSecurityException : Exception {
     public AddInSecurityException(string ErrorMessage, Exception OriginalException, string Details)
+        : base(ErrorMessage, OriginalException)
     {
         innerexception = OriginalException;
         message = ErrorMessage;
@@ -873,8 +874,7 @@ public class AddInSecurityException : Exception {
 
     /// <summary>
     /// This hides InnerException rather than overriding it. Code holding the object as Exception
-    /// reads the base property instead, which stays null because the base constructor is never
-    /// given the inner exception.
+    /// reads the base property instead, which the constructor gives the same inner exception.
     /// </summary>
     public new Exception InnerException
     {

@@ -23,6 +23,7 @@ namespace Obdetec.Cubed.Engine.Formulas
     /// <param name="OriginalException">The original exception that caused this exception - this parameter may be null</param>
     /// <param name="Details">The details to be returned to the StackTrace property</param>
     public FormulaManagerException(string ErrorMessage, Exception OriginalException, string Details)
+        : base(ErrorMessage, OriginalException)
     {
         innerexception = OriginalException;
         message = ErrorMessage;

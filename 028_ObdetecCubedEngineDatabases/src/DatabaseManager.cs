@@ -11,6 +11,7 @@ namespace Obdetec.Cubed.Engine.Databases
         private Exception innerexception;
 
         public DatabaseManagerException(string ErrorMessage, System.Exception OriginalException, string Details)
+            : base(ErrorMessage, OriginalException)
         {
             innerexception = OriginalException;
             message = ErrorMessage;

@@ -37,7 +37,7 @@ namespace Obdetec.Cubed.Engine
         /// string, so the original trace is reachable only through InnerException.
         /// </summary>
         public ConsolidationManagerException(string ErrorMessage, Exception OriginalException, string Details)
-            : base()
+            : base(ErrorMessage, OriginalException)
         {
             innerexception = OriginalException;
             message = ErrorMessage;
