@@ -377,7 +377,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 }
                 else
                 {
-                    var dropString = "DROP TABLE \"" + table + "\"";
+                    var dropString = "BEGIN EXECUTE IMMEDIATE 'DROP TABLE \"" + table + "\"'; EXCEPTION WHEN OTHERS THEN IF SQLCODE != -942 THEN RAISE; END IF; END;";
                     
 					var dropCommand = new OracleCommand(dropString, this.Connection);
                     dropCommand.ExecuteNonQuery();
@@ -1301,7 +1301,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                             if (table.IsFunction)
                             {
-                                command.CommandText += " FROM " + this.LeftWrappingCharacter + "dbo" + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + table.Tablename + this.RightWrappingCharacter;
+                                command.CommandText += this.LeftWrappingCharacter + "dbo" + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + table.Tablename + this.RightWrappingCharacter;
                                 command.CommandText += "(";
                                 for (var index = 0; index < table.TableFunctionParameters.Count; index++)
                                 {
@@ -1372,7 +1372,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         else
                         {
-                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + filter.TableName + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
+                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
 
                             var lowerparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
                             var upperparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
@@ -1508,7 +1508,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     }
 
                                     command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
-                                    command.Parameters.Add(this.GetParameter(table + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
+                                    command.Parameters.Add(this.GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
 
                                 command.CommandText += ")";
@@ -1559,7 +1559,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                             if (table.IsFunction)
                             {
-                                command.CommandText += " FROM " + this.LeftWrappingCharacter + "dbo" + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + table.Tablename + this.RightWrappingCharacter;
+                                command.CommandText += this.LeftWrappingCharacter + "dbo" + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + table.Tablename + this.RightWrappingCharacter;
                                 command.CommandText += "(";
                                 for (var index = 0; index < table.TableFunctionParameters.Count; index++)
                                 {
@@ -1569,7 +1569,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     }
 
                                     command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
-                                    command.Parameters.Add(this.GetParameter(table + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
+                                    command.Parameters.Add(this.GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
 
                                 command.CommandText += ")";
@@ -1630,7 +1630,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         else
                         {
-                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + filter.TableName + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
+                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
 
                             var lowerparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
                             var upperparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
@@ -1712,7 +1712,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             }
             else if (fieldvalue is double)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Float);
+                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Double);
             }
             else if (fieldvalue is short)
             {

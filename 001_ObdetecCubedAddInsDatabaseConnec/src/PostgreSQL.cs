@@ -217,7 +217,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 }
                 else
                 {
-                    ExecuteOnServer("DROP DATABASE \"" + _properties.Database + "\"");
+                    ExecuteOnServer("DROP DATABASE IF EXISTS \"" + _properties.Database + "\"");
                     databaseexists = false;
                 }
 
@@ -938,7 +938,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         command.CommandText += "(";
                         command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue";
                         command.CommandText += " AND ";
-                        command.CommandText += LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue";
+                        command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue";
                         command.CommandText += ")";
 
                         Npgsql.NpgsqlParameter lowerparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
@@ -1120,7 +1120,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         command.CommandText += "(";
                         command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue";
                         command.CommandText += " AND ";
-                        command.CommandText += LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue";
+                        command.CommandText += LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue";
                         command.CommandText += ")";
 
                         Npgsql.NpgsqlParameter lowerparam = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
