@@ -181,9 +181,9 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                 {
                     System.Data.DataRow row = dt.Rows[i];
                     float ftest;
-                    // AllowDecimalPoint with invariant culture rejects signs, group separators and
-                    // spaces, so "-5" or "1,200" gets no needle while "1200.5" parses.
-                    if (float.TryParse(row[1].ToString(), NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out ftest))
+                    // The cell is written and read in the invariant culture; a sign, group separators
+                    // and an exponent are accepted.
+                    if (float.TryParse(Convert.ToString(row[1], System.Globalization.CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out ftest))
                     {
                         if (ftest > DisplaySettings.MaxValue) { DisplaySettings.MaxValue = ftest;  }
                     }
@@ -195,7 +195,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                     System.Data.DataRow row = dt.Rows[i];
 
                     float value;
-                    if (float.TryParse(row[1].ToString(), NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out value))
+                    if (float.TryParse(Convert.ToString(row[1], System.Globalization.CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                     {
                         Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.Needle n1 = new Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.Needle();
                         // Colour follows the row index, counting skipped rows, so row i always

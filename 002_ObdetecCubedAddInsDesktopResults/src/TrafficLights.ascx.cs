@@ -269,13 +269,13 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
         {
             double loMaxValue;
             // Blank or unparsable text keeps the previous threshold instead of writing 0.
-            if (txtHiMinValue.Text.Trim() != "" && double.TryParse(txtHiMinValue.Text, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out loMaxValue))
+            if (txtHiMinValue.Text.Trim() != "" && double.TryParse(txtHiMinValue.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out loMaxValue))
             {
                 DisplaySettings.HiMinValue = loMaxValue;
             }
 
             double hiMinValue;
-            if (txtLoMaxValue.Text.Trim() != "" && double.TryParse(txtLoMaxValue.Text, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out hiMinValue))
+            if (txtLoMaxValue.Text.Trim() != "" && double.TryParse(txtLoMaxValue.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out hiMinValue))
             {
                 DisplaySettings.LoMaxValue = hiMinValue;
             }

@@ -46,12 +46,12 @@ namespace Obdetec.Cubed.AddIns.DesktopSearches
             string decodesettings = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(settings));
             string[] values = decodesettings.Split(new char[] { ';' });
 
-            if (values.Length == 3)
+            if (values.Length >= 3)
             {
                 _selectedcube = new Guid(values[0]);
-                _currentmdx = values[1];
+                _currentmdx = string.Join(";", values, 1, values.Length - 2);
                 bool zerostatus = true;
-                bool.TryParse(values[2], out zerostatus);
+                bool.TryParse(values[values.Length - 1], out zerostatus);
                 _includezeros = zerostatus;
             }
         }
