@@ -140,12 +140,12 @@ namespace Obdetec.Cubed.AddIns.Functions
             {
                 bool permitted = false;
 
-                // A user passes when named in any role of the dimension, matched without regard to
+                // A user passes when named in any enabled role of the dimension, matched without regard to
                 // case.
                 permitted = cube.Dimensions[m.Dimension].Roles.List.Exists(
                     delegate(Role thisrole)
                     {
-                        return thisrole.Members.Exists(
+                        return thisrole.Enabled && thisrole.Members.Exists(
                             delegate(string testmember)
                             {
                                 return testmember.ToUpper() == username.ToUpper();
@@ -233,7 +233,7 @@ namespace Obdetec.Cubed.AddIns.Functions
                                     permitteddim = dimension.Roles.List.Exists(
                                         delegate(Role thisrole)
                                         {
-                                            return thisrole.Members.Exists(
+                                            return thisrole.Enabled && thisrole.Members.Exists(
                                                 delegate(string testmember)
                                                 {
                                                     return testmember.ToUpper() == username.ToUpper();
@@ -313,7 +313,7 @@ namespace Obdetec.Cubed.AddIns.Functions
                         permitteddim = dim.Roles.List.Exists(
                             delegate(Role thisrole)
                             {
-                                return thisrole.Members.Exists(
+                                return thisrole.Enabled && thisrole.Members.Exists(
                                     delegate(string testmember)
                                     {
                                         return testmember.ToUpper() == username.ToUpper();

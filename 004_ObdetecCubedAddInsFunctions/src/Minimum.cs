@@ -148,13 +148,13 @@ namespace Obdetec.Cubed.AddIns.Functions
 		public override object Evaluate(Cube cube, DataMatrix data, List<Member> selectedmembers, Measure selectedmeasure, string username)
 		{
 			// Each context member is checked first: the user must be listed in one of its
-			// dimension's roles, unless that dimension has no roles. After that, no enabled denied
+			// dimension's enabled roles, unless that dimension has no roles. After that, no enabled denied
 			// role on the member may list the user. Names are compared without regard to case.
 			foreach(Member member in selectedmembers)
 			{
 				List<Role> roles = cube.Dimensions[member.Dimension].Roles.List;
 
-				var accessCheck = roles.Exists(thisrole => thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
+				var accessCheck = roles.Exists(thisrole => thisrole.Enabled && thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
 
 				if (cube.Dimensions[member.Dimension].Roles.Count < 1)
 				{
@@ -222,7 +222,7 @@ namespace Obdetec.Cubed.AddIns.Functions
 									{
 										List<Role> roles = thisdimension.Roles.List;
 
-										var accessCheck2 = roles.Exists(thisrole => thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
+										var accessCheck2 = roles.Exists(thisrole => thisrole.Enabled && thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
 
 										if (thisdimension.Roles.Count < 1)
 										{
@@ -289,7 +289,7 @@ namespace Obdetec.Cubed.AddIns.Functions
 						
 						List<Role> roles = dimension.Roles.List;
 
-						var accessCheck3 = roles.Exists(thisrole => thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
+						var accessCheck3 = roles.Exists(thisrole => thisrole.Enabled && thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
 
 						if (dimension.Roles.Count < 1)
 						{

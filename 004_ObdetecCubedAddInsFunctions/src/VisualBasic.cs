@@ -85,7 +85,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             //Evaluate section
             foreach (Member member in selectedmembers)
             {
-                bool permitted = ((List<Role>)cube.Dimensions[member.Dimension].Roles.List).Exists(delegate(Role thisrole) { return thisrole.Members.Exists(delegate(String testmember) { return testmember.ToUpper() == username.ToUpper(); }); });
+                bool permitted = ((List<Role>)cube.Dimensions[member.Dimension].Roles.List).Exists(delegate(Role thisrole) { return thisrole.Enabled && thisrole.Members.Exists(delegate(String testmember) { return testmember.ToUpper() == username.ToUpper(); }); });
                 if (cube.Dimensions[member.Dimension].Roles.Count < 1) { permitted = true; }
                 if (!permitted) { throw new AddInSecurityException("Security Violation: User " + username + " is not permitted access to the dimension (" + cube.Dimensions[member.Dimension].Name + "). This function cannot be evaluated.", null, string.Empty); }
                 foreach (Role denyrole in member.DeniedRoles)
