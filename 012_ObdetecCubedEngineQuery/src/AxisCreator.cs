@@ -144,7 +144,7 @@ namespace Obdetec.Cubed.Engine.Query
                                     {
                                         // Check for security! 
                                         isauthorizeddim = thisdimension.Roles.List.Exists(delegate(Role thisrole) 
-                                        { return thisrole.Members.Exists(delegate(string testmember) 
+                                        { return thisrole.Enabled && thisrole.Members.Exists(delegate(string testmember) 
                                         { return testmember.ToUpper() == username.ToUpper(); }); });
                                         // A dimension with no roles is open to everyone. This
                                         // overrides the result of the membership check above.
@@ -251,7 +251,7 @@ namespace Obdetec.Cubed.Engine.Query
                                             {
                                                 dimensionname = calcdim.Name;
                                                 isAuth = calcdim.Roles.List.Exists(delegate(Role thisrole)
-                                                { return thisrole.Members.Exists(delegate(string testmember)
+                                                { return thisrole.Enabled && thisrole.Members.Exists(delegate(string testmember)
                                                 { return testmember.ToUpper() == username.ToUpper(); }); });
                                                 if (calcdim.Roles.Count < 1)
                                                 {
@@ -393,7 +393,7 @@ namespace Obdetec.Cubed.Engine.Query
                                         if (thisdimension != null)
                                         {
                                             // Check for security! 
-                                            bool isauthorizeddim = thisdimension.Roles.List.Exists(delegate(Role thisrole) { return thisrole.Members.Exists(delegate(string testmember) { return testmember.ToUpper() == username.ToUpper(); }); });
+                                            bool isauthorizeddim = thisdimension.Roles.List.Exists(delegate(Role thisrole) { return thisrole.Enabled && thisrole.Members.Exists(delegate(string testmember) { return testmember.ToUpper() == username.ToUpper(); }); });
                                             if (thisdimension.Roles.Count < 1)
                                             {
                                                 // if there is no security, all users roles are allowed.

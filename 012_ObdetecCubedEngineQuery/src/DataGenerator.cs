@@ -428,7 +428,7 @@ namespace Obdetec.Cubed.Engine.Query
                                         // compared case-insensitively. Every dimension is checked,
                                         // not only the one that matched. In this path there is no
                                         // root-user exemption.
-                                        bool userhaspermission = thisdimension.Roles.List.Exists(thisrole => thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
+                                        bool userhaspermission = thisdimension.Roles.List.Exists(thisrole => thisrole.Enabled && thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
                                         if (thisdimension.Roles.Count < 1)
                                         {
                                             userhaspermission = true;
@@ -546,7 +546,7 @@ namespace Obdetec.Cubed.Engine.Query
                         // Note that this reads the global settings, not the settings parameter.
                         foreach (Member thismember in previousnode.Members)
                         {
-                            bool userhaspermission = targetcube.Dimensions[thismember.Dimension].Roles.List.Exists(thisrole => thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
+                            bool userhaspermission = targetcube.Dimensions[thismember.Dimension].Roles.List.Exists(thisrole => thisrole.Enabled && thisrole.Members.Exists(testmember => testmember.ToUpper() == username.ToUpper()));
                             if (targetcube.Dimensions[thismember.Dimension].Roles.Count < 1)
                             {
                                 userhaspermission = true;
