@@ -49,6 +49,7 @@ namespace Obdetec.Cubed.Connect
 			{
 				if (_parameterslist[ix].ParameterName.ToUpper().Equals(parametername.ToUpper()))
 				{
+					_parameters.Remove(_parameterslist[ix].ParameterName);
 					_parameterslist.RemoveAt(ix);
 				}
 			}
@@ -132,10 +133,9 @@ namespace Obdetec.Cubed.Connect
 			if (value is CubedParameter)
 			{
 				CubedParameter param = (CubedParameter)value;
-				_parameterslist.Insert(index, param);
-				// Here the list is changed first, so a duplicate name throws after the parameter
-				// is already in the list.
+				// The map is changed first, so a duplicate name throws before the list changes.
 				_parameters.Add(param.ParameterName, param);
+				_parameterslist.Insert(index, param);
 			}
 			else
 			{
