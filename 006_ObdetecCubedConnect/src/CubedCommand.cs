@@ -490,7 +490,7 @@ namespace Obdetec.Cubed.Connect
                     {
                         if (_command.Statement.Contains(parameter.ParameterName.ToUpper()))
                         {
-                            _command.Statement = _command.Statement.Replace(parameter.ParameterName.ToUpper(), parameter.Value.ToString());
+                            _command.Statement = _command.Statement.Replace(parameter.ParameterName.ToUpper(), Convert.ToString(parameter.Value, System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
                 } 

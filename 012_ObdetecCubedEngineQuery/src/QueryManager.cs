@@ -407,10 +407,10 @@ namespace Obdetec.Cubed.Engine.Query
 
                 //Check the value to update is a double
                 double temp = 0;
-                // The new value must parse as a double under the current culture. This lets
-                // execution parse it again without a guard, as execution only runs once validity
-                // holds.
-                if (!double.TryParse(updatequery.NewValue, out temp))
+                // The new value must parse as a double in the invariant culture, as clients write
+                // it. This lets execution parse it again without a guard, as execution only runs
+                // once validity holds.
+                if (!double.TryParse(updatequery.NewValue, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out temp))
                 {
                     Errors.Add("Value passed for update " + updatequery.NewValue + " is not valid.");
                 }
@@ -1120,7 +1120,7 @@ namespace Obdetec.Cubed.Engine.Query
                 if (!found) { Errors.Add("Security Violation: User " + _username + " is not permitted access to the cube " + _targetcube.Name + ". This query cannot be executed."); return false; }
 
                 //Parse the double value
-                double value = double.Parse(_updatequery.NewValue);
+                double value = double.Parse(_updatequery.NewValue, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
 
                 //Reset the cells counter as this query has been changed since it was last executed 
                 cellsupdated = 0;
