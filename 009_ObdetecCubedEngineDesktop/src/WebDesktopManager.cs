@@ -212,7 +212,7 @@ namespace Obdetec.Cubed.Engine.Desktop
 		{
 			get
 			{
-				return stacktrace;
+				return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
 			}
 		}
 

@@ -131,7 +131,7 @@ namespace Obdetec.Cubed.Engine.Functions
 		{
 			get
 			{
-				return this.stacktrace;
+				return string.IsNullOrEmpty(this.stacktrace) ? base.StackTrace : this.stacktrace;
 			}
 		}
         /// <summary>

@@ -27,14 +27,14 @@ namespace Obdetec.Cubed.Engine.Persistence
         }
 
         /// <summary>
-        /// Returns the caller-supplied Details text rather than the runtime's captured trace, so
-        /// any logging that reads StackTrace shows these details.
+        /// Returns the caller-supplied Details text, when one was given, rather than the runtime's
+        /// captured trace, so any logging that reads StackTrace shows these details.
         /// </summary>
         public override string StackTrace
         {
             get
             {
-                return this.stacktrace;
+                return string.IsNullOrEmpty(this.stacktrace) ? base.StackTrace : this.stacktrace;
             }
         }
 

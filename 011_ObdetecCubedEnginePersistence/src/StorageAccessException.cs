@@ -30,7 +30,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
         /// <param name="Details">Additional Details.</param>
         public StorageAccessException(string ErrorMessage,Exception OriginalException,string Details) : base(ErrorMessage, OriginalException) {
             // Details are stored as the stack trace, so StackTrace returns whatever text the
-            // caller passes. Callers here pass an empty string.
+            // caller passes, or the runtime trace when it passes an empty string.
             innerexception = OriginalException;
             message = ErrorMessage;
             stacktrace = Details;
@@ -52,7 +52,7 @@ namespace Obdetec.Cubed.Engine.Persistence {
         /// <value>The stack trace.</value>
         public override string StackTrace {
             get {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
 

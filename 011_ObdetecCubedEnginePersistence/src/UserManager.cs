@@ -47,7 +47,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
         public Exception InnerException
@@ -81,7 +81,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
         public Exception InnerException
@@ -115,7 +115,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
         public Exception InnerException
@@ -153,7 +153,7 @@ namespace Obdetec.Cubed.Engine.Persistence
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
         public Exception InnerException

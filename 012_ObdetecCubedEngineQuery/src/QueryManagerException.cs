@@ -23,13 +23,13 @@ namespace Obdetec.Cubed.Engine.Query
             }
         }
         /// <summary>
-        /// Returns the caller-supplied Details text, not the runtime's trace.
+        /// Returns the caller-supplied Details text, or the runtime's trace when it is empty.
         /// </summary>
         public override string StackTrace
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
         /// <summary>

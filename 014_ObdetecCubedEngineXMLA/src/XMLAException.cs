@@ -77,9 +77,9 @@ namespace Obdetec.Cubed.Engine.XMLA
         {
             get
             {
-                // Returns the Details string from the constructor, which can be null if none was
-                // passed.
-                return stacktrace;
+                // Returns the Details string from the constructor, or the runtime trace when none
+                // was passed.
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
 

@@ -36,7 +36,7 @@ namespace Obdetec.Cubed.Utilities
         {
             get
             {
-                return this.stacktrace;
+                return string.IsNullOrEmpty(this.stacktrace) ? base.StackTrace : this.stacktrace;
             }
         }
 

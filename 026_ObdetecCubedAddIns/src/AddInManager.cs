@@ -862,12 +862,12 @@ public class AddInSecurityException : Exception {
     private string stacktrace;
 
     /// <summary>
-    /// Returns the Details text passed to the constructor, even after the exception has been
-    /// thrown, instead of the runtime trace.
+    /// Returns the Details text passed to the constructor, when one was given, instead of the
+    /// runtime trace.
     /// </summary>
     public override string StackTrace
     {
-        get { return stacktrace; }
+        get { return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace; }
     }
 
     private Exception innerexception;

@@ -44,9 +44,9 @@ namespace Obdetec.Cubed.Engine.Formulas
     /// </summary>
     public override string StackTrace
     {
-        // This returns the details supplied at construction, not the frames where the exception
-        // was thrown.
-        get { return stacktrace; }
+        // This returns the details supplied at construction, when there are any, not the frames
+        // where the exception was thrown.
+        get { return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace; }
     }
 
     /// <summary>

@@ -27,13 +27,14 @@ namespace Obdetec.Cubed.Engine.Databases
         }
 
         /// <summary>
-        /// Returns the details text passed to the constructor rather than the real call stack.
+        /// Returns the details text passed to the constructor, when there is one, rather than the
+        /// real call stack.
         /// </summary>
         public override string StackTrace
         {
             get
             {
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
 

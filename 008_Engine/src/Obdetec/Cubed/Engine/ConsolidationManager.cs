@@ -57,7 +57,7 @@ namespace Obdetec.Cubed.Engine
             get
             {
 
-                return stacktrace;
+                return string.IsNullOrEmpty(stacktrace) ? base.StackTrace : stacktrace;
             }
         }
 
