@@ -86,9 +86,10 @@ namespace Obdetec.Cubed.Service
 
                         if (argument.Split('=').Length == 2)
                         {
-                            string serviceName = argument.Split('=')[1];
+                            string[] names = argument.Split('=')[1].Replace("\"", "").Split(',');
+                            string serviceName = names[0];
                             ((System.ServiceProcess.ServiceInstaller)install.Installers[1]).ServiceName = serviceName;
-                            ((System.ServiceProcess.ServiceInstaller)install.Installers[1]).DisplayName = serviceName;
+                            ((System.ServiceProcess.ServiceInstaller)install.Installers[1]).DisplayName = names[names.Length - 1];
                         }
 
                         trans.Installers.Add(install);
