@@ -49,7 +49,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                 {
                     _nextvalue = valuescollection[cube.Dimensions[member.Dimension].Members[_currentindex + 1].Name];
                 }
-                source = source.Replace("NextMember()", _nextvalue.ToString());
+                source = source.Replace("NextMember()", _nextvalue.ToString(CultureInfo.InvariantCulture));
             }
             #endregion
             #region Children
@@ -69,7 +69,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                     }
                 }
                 // With no children, or none in valuescollection, the sum is 0.
-                source = source.Replace("Children()", _childrenvalue.ToString());
+                source = source.Replace("Children()", _childrenvalue.ToString(CultureInfo.InvariantCulture));
             }
             #endregion
             #region Member("name")
@@ -88,7 +88,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                     {
                         _value = valuescollection[_membername];
                     }
-                    string _replaced = source.Replace("Member(\"" + _membername + "\")", _value.ToString());
+                    string _replaced = source.Replace("Member(\"" + _membername + "\")", _value.ToString(CultureInfo.InvariantCulture));
                     if (_replaced == source) { break; }
                     source = _replaced;
                 }
@@ -103,7 +103,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                 {
                     _value = valuescollection[member.Name];
                 }
-                source = source.Replace("Member()", _value.ToString());
+                source = source.Replace("Member()", _value.ToString(CultureInfo.InvariantCulture));
             }
             #endregion
             return source;
@@ -137,7 +137,9 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                     {
                         _value = valuescollection[_membername];
                     }
-                    source = source.Replace("Measure(\"" + _membername + "\")", _value.ToString());
+                    string _replaced = source.Replace("Measure(\"" + _membername + "\")", _value.ToString(CultureInfo.InvariantCulture));
+                    if (_replaced == source) { break; }
+                    source = _replaced;
                 }
             }
             #endregion
@@ -149,7 +151,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
                 {
                     _value = valuescollection[measure.Name];
                 }
-                source = source.Replace("Measure()", _value.ToString());
+                source = source.Replace("Measure()", _value.ToString(CultureInfo.InvariantCulture));
             }
             #endregion
             return source;
