@@ -213,9 +213,10 @@ namespace Obdetec.Cubed.AddIns {
                             val = data.GetValue(alldimensions, measure);
                         }
                     }
-                    source = source.Replace("Member(\"" + membername + "\")", val.ToString());
-                    // The reference is gone from the text, so the search starts again at the top.
-                    startindex = 0;
+                    string replaced = source.Replace("Member(\"" + membername + "\")", val.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    // A replaced reference is gone from the text, so the search starts again at the
+                    // top; one that could not be replaced is passed over.
+                    if (replaced != source) { source = replaced; startindex = 0; }
                 }
             }
             return source;
