@@ -132,7 +132,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             SourceCode += "public: calculateclass() {};";
             // The pieces are joined with no line breaks except after the formula, so a line
             // comment on its last line does not hide "return _value;" and the closing braces.
-            SourceCode += "public: double Calculate(Cube cube, Member member, Dictionary<string, double> valuescollection)";
+            SourceCode += "public: virtual double Calculate(Cube^ cube, Member^ member, Dictionary<String^, double>^ valuescollection) = SimpleMemberCalculator::Calculate";
             SourceCode += "{";
             SourceCode += "double _value = 0;";
 
@@ -213,7 +213,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             SourceCode += "ref class calculateclass : Obdetec::Cubed::AddIns::SimpleMeasureCalculator";
             SourceCode += "{";
             SourceCode += "public: calculateclass() {};";
-            SourceCode += "public: double Calculate(Cube cube, Measure measure, Dictionary<string, double> valuescollection)";
+            SourceCode += "public: virtual double Calculate(Cube^ cube, Measure^ measure, Dictionary<String^, double>^ valuescollection) = SimpleMeasureCalculator::Calculate";
             SourceCode += "{";
             SourceCode += "double _value = 0;";
 
