@@ -154,7 +154,7 @@ namespace Obdetec.Cubed.Designer
         private void ActiveConsolidationsGrid_CellContentClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            if (e.ColumnIndex > -1)
+            if (e.ColumnIndex > -1 && e.RowIndex > -1)
                 if (ActiveConsolidationsGrid.Columns[e.ColumnIndex].Name == "Cancel")
                 {
                     Guid cubeid = new Guid(ActiveConsolidationsGrid.Rows[e.RowIndex].Cells["CubeID"].Value.ToString());

@@ -1931,7 +1931,7 @@ namespace Obdetec.Cubed.Designer
             // 
             // ExportCubeLocation
             // 
-            this.ExportCubeLocation.DefaultExt = "*.cz";
+            this.ExportCubeLocation.DefaultExt = "cz";
             this.ExportCubeLocation.FileName = "ExportedCube.cz";
             this.ExportCubeLocation.Filter = "Compressed Cubed Export | *.cz";
             this.ExportCubeLocation.Title = "Please select a location to save your exported cube to";

@@ -827,7 +827,7 @@ namespace Obdetec.Cubed.Designer
     /// </summary>
     private void CurrentGeneratorsGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
     {
-      if (e.ColumnIndex > -1 && CurrentGeneratorsGrid.Columns[e.ColumnIndex].Name == "GeneratorConfiguration")
+      if (e.ColumnIndex > -1 && e.RowIndex > -1 && CurrentGeneratorsGrid.Columns[e.ColumnIndex].Name == "GeneratorConfiguration")
       {
         loading = true;
         _editinggeneratorid = new Guid(CurrentGeneratorsGrid.Rows[e.RowIndex].Cells["GeneratorID"].Value.ToString());
@@ -1169,7 +1169,7 @@ namespace Obdetec.Cubed.Designer
     /// </summary>
     private void CurrentTablesGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
     {
-      if (e.ColumnIndex > -1 && CurrentTablesGrid.Columns[e.ColumnIndex].Name == "AttributesGenerator")
+      if (e.ColumnIndex > -1 && e.RowIndex > -1 && CurrentTablesGrid.Columns[e.ColumnIndex].Name == "AttributesGenerator")
       {
         _editingtabledetailsid = new Guid(CurrentTablesGrid.Rows[e.RowIndex].Cells["TableID"].Value.ToString());
 
@@ -1182,7 +1182,7 @@ namespace Obdetec.Cubed.Designer
         CancelNewTableButton.Enabled = true;
         UpdateAttributesTable(CurrentTablesGrid.Rows[e.RowIndex].Cells["TableName"].Value.ToString());
       }
-      else if (e.ColumnIndex > -1 && CurrentTablesGrid.Columns[e.ColumnIndex].Name == "MemberParentTable")
+      else if (e.ColumnIndex > -1 && e.RowIndex > -1 && CurrentTablesGrid.Columns[e.ColumnIndex].Name == "MemberParentTable")
       {
         _editingtabledetailsid = new Guid(CurrentTablesGrid.Rows[e.RowIndex].Cells["TableID"].Value.ToString());
 
@@ -1208,7 +1208,7 @@ namespace Obdetec.Cubed.Designer
           ParentTableParentID.Text = string.Empty;
         }
       }
-      else if (e.ColumnIndex > -1 && CurrentTablesGrid.Columns[e.ColumnIndex].Name == "MemberFilters")
+      else if (e.ColumnIndex > -1 && e.RowIndex > -1 && CurrentTablesGrid.Columns[e.ColumnIndex].Name == "MemberFilters")
       {
         CurrentTablesPanel.Dock = DockStyle.Top;
         _editingtabledetailsid = new Guid(CurrentTablesGrid.Rows[e.RowIndex].Cells["TableID"].Value.ToString());
