@@ -317,13 +317,25 @@ namespace Obdetec.Cubed.Designer
             if (!_isloading)
             {
                 _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].LinkingTable = LinkingTable.Text;
-                // Unlike PrepareTables, nothing here catches connector or database errors, so they
-                // propagate out of the event handler.
                 CubedDatabaseConnector dbprovider = (CubedDatabaseConnector)AddInManager.Connectors[_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorID].ConnectorInstance;
                 dbprovider.SetConfiguration(_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorConfiguration);
-                dbprovider.Open();
-                PrepareFields(dbprovider, false);
-                dbprovider.Rollback();
+                try
+                {
+                    dbprovider.Open();
+                    try
+                    {
+                        PrepareFields(dbprovider, false);
+                    }
+                    finally
+                    {
+                        dbprovider.Rollback();
+                    }
+                }
+                catch
+                {
+                    LinkingTableMeasureIDColumn.DataSource = null;
+                    LinkingTableMemberIDColumn.DataSource = null;
+                }
             }
         }
         #endregion
