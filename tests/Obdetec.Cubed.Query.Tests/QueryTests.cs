@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Engine.Persistence;
+using Obdetec.Cubed.Engine.Query;
+using Obdetec.Cubed.Engine.Tests;
 using Obdetec.Cubed.Engine.XMLA;
 using Obdetec.Cubed.Service;
 using Obdetec.Cubed.Structures;
@@ -95,6 +98,29 @@ namespace Obdetec.Cubed.Query.Tests
 
             Assert.Equal(1L, count);
             Assert.Equal(99.0, Table("SELECT {[Measures].[Largest]} ON COLUMNS, {[Region].[South]} ON ROWS FROM [Shop] WHERE ([Product].[Gadgets])").Rows[0][1]);
+        }
+
+        [Fact]
+        public void AnUpdateSplitsItsValueIntoOneNodeForEachCombination()
+        {
+            Cube cube = new Cube("Split");
+            Datasource source = cube.AddDataSource("Source", EngineFixture.Connector(EngineFixture.PostgreSQL, "cubed_mdx"));
+            Dimension region = cube.AddDimension("Region", source);
+            Member total = region.AddMember("Total Region");
+            Member north = region.AddMember("North", total);
+            region.AddMember("South", total);
+            Dimension product = cube.AddDimension("Product", source);
+            Member widgets = product.AddMember("Widgets");
+            Node node = new Node { Measure = new Measure(), Value = 120 };
+            node.Members.Add(total);
+            node.Members.Add(widgets);
+
+            // The total keeps 120; each region gets its half with Widgets, in nodes of their own.
+            List<Node> nodes = UpdateQueryHelper.UpdateValueSplitter(UpdateQueryHelper.NodeSplitter(node, cube), cube);
+            Assert.Equal(new[] { 120.0, 60.0, 60.0 }, nodes.Select(n => n.Value));
+            Assert.All(nodes, n => Assert.Equal(2, n.Members.Count));
+            Assert.Equal(3, nodes.Distinct().Count());
+            Assert.Contains(north, nodes[1].Members);
         }
 
         [Fact]
