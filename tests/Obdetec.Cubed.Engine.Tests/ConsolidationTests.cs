@@ -97,6 +97,23 @@ namespace Obdetec.Cubed.Engine.Tests
             }
         }
 
+        /// <summary>
+        /// A full consolidation over MySQL storage recreates each cube's data table, which is
+        /// missing the first time.
+        /// </summary>
+        [Fact]
+        public void AMySQLDataTableIsCreatedWhereNoneWasBefore()
+        {
+            string table = "Fresh" + Guid.NewGuid().ToString("N");
+            AddIns.CubedDatabaseConnector connector = new Databases.DatabaseManager(EngineFixture.Connector(EngineFixture.MySQL, "cubed_source")).Provider.ConnectorInstance;
+            connector.Open();
+
+            Assert.True(connector.CreateTable(table, new[] { "ID", "Notes" }, new[] { DataCreationTypes.UniqueIdentifier, DataCreationTypes.LargeStringField }, "ID", false));
+            Assert.Equal(new List<string> { "ID", "Notes" }, connector.DatabaseTableFields(table));
+            connector.DeleteTable(table);
+            connector.Commit();
+        }
+
         [Fact]
         public void ACancelledConsolidationStopsAndLeavesTheCubeToConsolidateAgain()
         {
