@@ -114,6 +114,36 @@ namespace Obdetec.Cubed.Engine.Tests
             connector.Commit();
         }
 
+        /// <summary>
+        /// Each user's list of cubes and headers is filtered from the one kept for all users.
+        /// </summary>
+        [Fact]
+        public void AnotherUsersCubeListLeavesTheRootUsersWhole()
+        {
+            Cube cube = EngineFixture.SalesCube("Listed", EngineFixture.PostgreSQL);
+            User root = UserManager.CurrentUser;
+            UserManager.CurrentUser = new User("OTHER", "someone", "someone", "someone@OTHER", string.Empty);
+            Cube shared = EngineFixture.SalesCube("Shared", EngineFixture.PostgreSQL);
+            shared.Roles.Add(new Role("Readers"));
+            shared.Roles.First().Members.Add(UserManager.CurrentUser.DomainUserName);
+            CubeManager.SaveCubeNow(shared);
+            try
+            {
+                Assert.Contains(CubeManager.ReadCubes(), c => c.ID == shared.ID);
+                Assert.DoesNotContain(CubeManager.ReadCubes(), c => c.ID == cube.ID);
+                Assert.DoesNotContain(CubeManager.ReadCubeHeaders(), c => c.ID == cube.ID);
+            }
+            finally
+            {
+                UserManager.CurrentUser = root;
+            }
+            Assert.Contains(CubeManager.ReadCubes(), c => c.ID == cube.ID);
+            Assert.Contains(CubeManager.ReadCubeHeaders(), c => c.ID == cube.ID);
+            // Left stored, they would join the full consolidation of the test above.
+            CubeManager.DeleteCube(cube);
+            CubeManager.DeleteCube(shared);
+        }
+
         [Fact]
         public void ACancelledConsolidationStopsAndLeavesTheCubeToConsolidateAgain()
         {
