@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Obdetec.Cubed.AddIns;
 using Obdetec.Cubed.Engine.Formulas;
 using Obdetec.Cubed.Engine.Functions;
 using Obdetec.Cubed.Structures;
@@ -78,6 +79,17 @@ namespace Obdetec.Cubed.Engine.Tests
         public void ScriptedFunctionsCompileWithMemberValues(string function, string source, double expected)
         {
             Assert.Equal(expected, Evaluate(function, source));
+        }
+
+        [Fact]
+        public void ADisabledRoleAdmitsNoOneAndADimensionWithoutRolesAdmitsEveryone()
+        {
+            Dimension product = cube.Dimensions[widgets.Dimension];
+            product.Roles[0].Enabled = false;
+            Assert.Throws<AddInSecurityException>(() => Evaluate("eb4a4ac7-6b2c-42e0-bc6f-2a6ad50b4615", string.Empty, "Region.North", "Region.South")); // Maximum
+
+            product.Roles.Clear();
+            Assert.Equal(70.0, Evaluate("c6a8f028-c5d1-4d5a-8381-932c0786a9c2", "_value = Member(\"Region.North\") + Member(\"Region.South\") * 2;")); // C#
         }
 
         [Fact]
