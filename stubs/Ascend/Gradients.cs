@@ -1,4 +1,4 @@
-// Stand-in for the Ascend.NET gradient controls used by the designer (023): BorderColor, GradientPanel,
+// Stand-in for the Ascend.NET gradient controls used by the designer: BorderColor, GradientPanel,
 // GradientCaption and GradientAnimation, drawn as plain WinForms controls with a linear gradient.
 using System.Drawing;
 using System.Drawing.Drawing2D;

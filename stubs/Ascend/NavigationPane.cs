@@ -1,4 +1,4 @@
-// Stand-in for the Ascend.NET NavigationPane used by the designer (023): a plain WinForms panel with a
+// Stand-in for the Ascend.NET NavigationPane used by the designer: a plain WinForms panel with a
 // caption showing the selected page's text, the selected page below it, and one button per page at the
 // bottom. Clicking a button or calling SelectNavigationPage shows that page and raises Selected with its Key.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Elegant.Ui ribbon used by the designer (023): plain WinForms controls with only the
+// Stand-in for the Elegant.Ui ribbon used by the designer: plain WinForms controls with only the
 // members the designer uses. The ribbon draws an application button and one header per tab page in a
 // strip at its top and shows the current tab page below; groups and buttons keep the positions the
 // designer code gives them. The licence key is only held: the stand-in has nothing to unlock.

@@ -94,7 +94,7 @@ namespace Obdetec.Cubed.Tests
                 string configuration = new DirectoryInfo(tests).Parent.Name;
                 string root = tests;
                 while (!File.Exists(Path.Combine(root, "Backend.sln"))) root = Path.GetDirectoryName(root);
-                return Path.Combine(root, "015_ObdetecCubedService", "bin", configuration, "net48");
+                return Path.Combine(root, "Obdetec.Cubed.Service", "bin", configuration, "net48");
             }
         }
 
