@@ -1440,9 +1440,9 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         {
                             command.CommandText += "(" + WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " > " + ParameterName(filter.TableName + "_" + filter.FieldName + "_lowervalue") + " AND " + WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " < " + ParameterName(filter.TableName + "_" + filter.FieldName + "_uppervalue") + ")";
                             SqlParameter sqllowerparameter = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
-                            SqlParameter squpperparameter = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
+                            SqlParameter sqlupperparameter = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
                             command.Parameters.Add(sqllowerparameter);
-                            command.Parameters.Add(squpperparameter);
+                            command.Parameters.Add(sqlupperparameter);
                         }
                     }
 
@@ -1623,9 +1623,9 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         {
                             command.CommandText += "(" + WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " > " + ParameterName(filter.TableName + "_" + filter.FieldName + "_lowervalue") + " AND " + WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " < " + ParameterName(filter.TableName + "_" + filter.FieldName + "_uppervalue") + ")";
                             SqlParameter sqllowerparameter = GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
-                            SqlParameter squpperparameter = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
+                            SqlParameter sqlupperparameter = GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
                             command.Parameters.Add(sqllowerparameter);
-                            command.Parameters.Add(squpperparameter);
+                            command.Parameters.Add(sqlupperparameter);
                         }
                     }
 

@@ -180,16 +180,16 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     System.Data.DataRow row = dt.Rows[i];
-                    float ftest;
+                    float parsedvalue;
                     // The cell is written and read in the invariant culture; a sign, group separators
                     // and an exponent are accepted.
-                    if (float.TryParse(Convert.ToString(row[1], System.Globalization.CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out ftest))
+                    if (float.TryParse(Convert.ToString(row[1], System.Globalization.CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out parsedvalue))
                     {
-                        if (ftest > DisplaySettings.MaxValue) { DisplaySettings.MaxValue = ftest;  }
+                        if (parsedvalue > DisplaySettings.MaxValue) { DisplaySettings.MaxValue = parsedvalue;  }
                     }
                 }
 
-                System.Collections.ArrayList al = new System.Collections.ArrayList();
+                System.Collections.ArrayList needles = new System.Collections.ArrayList();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     System.Data.DataRow row = dt.Rows[i];
@@ -197,28 +197,28 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                     float value;
                     if (float.TryParse(Convert.ToString(row[1], System.Globalization.CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                     {
-                        Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.Needle n1 = new Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.Needle();
+                        Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.Needle needle = new Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.Needle();
                         // Colour follows the row index, counting skipped rows, so row i always
                         // gets enum value i.
-                        n1.NeedleColor = (Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.NeedleColorEnum)System.Enum.ToObject(typeof(Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.NeedleColorEnum), i);
+                        needle.NeedleColor = (Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.NeedleColorEnum)System.Enum.ToObject(typeof(Obdetec.Cubed.UI.WebControls.ImageGaugeSubControl.NeedleColorEnum), i);
                         if (DisplaySettings.ValueType == GaugeValueType.OriginalValue)
                         {
-                            n1.Value = value;
+                            needle.Value = value;
                         }
                         else
                         {
                             // Percentage of MaxValue, e.g. 50 of 200 gives 25. It never exceeds
                             // 100 after the first pass.
                             float avg = (value * 100 / (float)DisplaySettings.MaxValue);
-                            n1.Value = avg;
+                            needle.Value = avg;
                         }
-                        n1.NeedleType = ImageGaugeSubControl.Needle.NeedleTypeEnum.Default;
-                        n1.NeedleText = row[0].ToString();
-                        n1.NeedleWidth = 2;
-                        al.Add(n1);
+                        needle.NeedleType = ImageGaugeSubControl.Needle.NeedleTypeEnum.Default;
+                        needle.NeedleText = row[0].ToString();
+                        needle.NeedleWidth = 2;
+                        needles.Add(needle);
                     }
                 }
-                imggauge.Needles = (ImageGaugeSubControl.Needle[])al.ToArray(typeof(ImageGaugeSubControl.Needle));
+                imggauge.Needles = (ImageGaugeSubControl.Needle[])needles.ToArray(typeof(ImageGaugeSubControl.Needle));
                 if (DisplaySettings.ValueType == GaugeValueType.OriginalValue)
                 {
                     imggauge.MaxValue = (float)DisplaySettings.MaxValue;
@@ -250,19 +250,19 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
         /// </summary>
         protected void btnRefresh_Click(object sender, EventArgs e)
         {
-            double dtest;
+            double parsedvalue;
             if (txtMaxValue.Text.Trim() != "")
             {
-                if (double.TryParse(txtMaxValue.Text, NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out dtest))
+                if (double.TryParse(txtMaxValue.Text, NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out parsedvalue))
                 {
-                    DisplaySettings.MaxValue = dtest;
+                    DisplaySettings.MaxValue = parsedvalue;
                 }
             }
             if (txtStepValue.Text.Trim() != "")
             {
-                if (double.TryParse(txtStepValue.Text, NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out dtest))
+                if (double.TryParse(txtStepValue.Text, NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out parsedvalue))
                 {
-                    DisplaySettings.StepValue = dtest;
+                    DisplaySettings.StepValue = parsedvalue;
                 }
             }
             DisplaySettings.ValueType = (GaugeValueType)System.Enum.ToObject(typeof(GaugeValueType), ddlValueType.SelectedIndex);

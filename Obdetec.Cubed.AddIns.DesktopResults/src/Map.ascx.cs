@@ -391,18 +391,18 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
 
             if (!Directory.Exists(executableDir)) { Directory.CreateDirectory(executableDir); }
 
-            List<string> colores = new List<string>();
-            colores.Add("purple");
-            colores.Add("green");
-            colores.Add("orange");
-            colores.Add("red");
+            List<string> colours = new List<string>();
+            colours.Add("purple");
+            colours.Add("green");
+            colours.Add("orange");
+            colours.Add("red");
 
             List<string> sizes = new List<string>();
             sizes.Add("16");
             sizes.Add("32");
             sizes.Add("48");
 
-            foreach (string color in colores)
+            foreach (string color in colours)
             {
                 foreach (string size in sizes)
                 {

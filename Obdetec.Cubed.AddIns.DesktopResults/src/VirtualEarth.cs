@@ -139,7 +139,7 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
         /// first row is not numeric; and wide form, where each further column is a series named by
         /// its header. In every layout the first row seen wins for a given key.
         /// </summary>
-        private void LoadLocation(string location, double latitude, double longnitude, DataTable results)
+        private void LoadLocation(string location, double latitude, double longitude, DataTable results)
         {
             // Needs at least one row and a value column, otherwise no pin is added.
             if (results.Rows.Count < 1 || results.Columns.Count < 2) { return; }
@@ -195,23 +195,23 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
             // only, and the description lists each one.
             if (values.Count == 1)
             {
-                Shape shape = new Shape(ShapeType.Pushpin, new LatLongWithAltitude(latitude, longnitude));
+                Shape shape = new Shape(ShapeType.Pushpin, new LatLongWithAltitude(latitude, longitude));
                 // Icon file name is colour plus size, e.g. "red-16.png".
                 shape.CustomIcon = GetMapImage(values[values.Keys.ElementAt(0)]) + ".png";
                 shape.Title = HttpUtility.HtmlEncode(location);
-                string temp_add_rndnum = string.Empty;
+                string decimalzeros = string.Empty;
                 // DecimalPlaces zeros, e.g. 2 gives "#,##0.00" under en-US separators, so 1234.5
                 // shows as "1,234.50".
                 for (int i = 0; i < Settings.DisplaySettings.DecimalPlaces; i++)
                 {
-                    temp_add_rndnum += "0";
+                    decimalzeros += "0";
                 }
-                shape.Description = values[values.Keys.ElementAt(0)].ToString("#" + CultureInfo.CurrentCulture.NumberFormat.CurrencyGroupSeparator + "##0" + CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator + temp_add_rndnum);
+                shape.Description = values[values.Keys.ElementAt(0)].ToString("#" + CultureInfo.CurrentCulture.NumberFormat.CurrencyGroupSeparator + "##0" + CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator + decimalzeros);
                 VirtualEarthMap.AddShape(shape);
             }
             else
             {
-                Shape shape = new Shape(ShapeType.Pushpin, new LatLongWithAltitude(latitude, longnitude));
+                Shape shape = new Shape(ShapeType.Pushpin, new LatLongWithAltitude(latitude, longitude));
                 shape.Title = HttpUtility.HtmlEncode(location);
                 // Any other aggregation value sets no CustomIcon, leaving the default pushpin.
                 switch(Settings.DisplaySettings.AggregationType)
@@ -224,17 +224,17 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
                         break;
                 }
                 
-                string temp_add_rndnum = string.Empty;
+                string decimalzeros = string.Empty;
                 for (int i = 0; i < Settings.DisplaySettings.DecimalPlaces; i++)
                 {
-                    temp_add_rndnum += "0";
+                    decimalzeros += "0";
                 }
                 string description = string.Empty;
                 foreach (string key in values.Keys)
                 {
                     // Keys and values are encoded because the description is emitted as HTML with
                     // <b> and <br> tags.
-                    description += "<b>" + HttpUtility.HtmlEncode(key) + "</b>: " + HttpUtility.HtmlEncode(values[key].ToString("#" + CultureInfo.CurrentCulture.NumberFormat.CurrencyGroupSeparator + "##0" + CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator + temp_add_rndnum)) + "<br>";
+                    description += "<b>" + HttpUtility.HtmlEncode(key) + "</b>: " + HttpUtility.HtmlEncode(values[key].ToString("#" + CultureInfo.CurrentCulture.NumberFormat.CurrencyGroupSeparator + "##0" + CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator + decimalzeros)) + "<br>";
                 }
                 shape.Description = description;
                 VirtualEarthMap.AddShape(shape);
@@ -307,11 +307,11 @@ namespace Obdetec.Cubed.AddIns.DesktopResults
             string location_xml = client.DownloadString((System.Configuration.ConfigurationManager.AppSettings["GeocodingUrl"] ?? "http://maps.google.com/maps/geo") + "?q=" + Uri.EscapeDataString(locationname) + "&output=CSV");
             string[] location_array = location_xml.Split(',');
             double latitude = 1;
-            double longnitude = 1;
+            double longitude = 1;
             double.TryParse(location_array[location_array.Length - 2], out latitude);
-            double.TryParse(location_array[location_array.Length - 1], out longnitude);
+            double.TryParse(location_array[location_array.Length - 1], out longitude);
 
-            return new LatLong(latitude, longnitude);
+            return new LatLong(latitude, longitude);
         }
 
         #endregion

@@ -1589,7 +1589,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             //find the last item (need to remove any trailing white space, and the close of a tuple or set, as it it usually retained in the regex parsing)
             string lastItem = member[member.Length - 1].ToUpper().Replace(")", "").Replace("}", "").Trim();
             string memberDimension = " MemberDimension " + member[0].Replace("[", "").Replace("]", "");
-            string memberdDepth;
+            string memberDepth;
 
             // A trailing relationship word is not a level; the member is the part before it and
             // depth drops by one. "SIBILING" is listed as written.
@@ -1603,15 +1603,15 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 lastItem == "SIBILING")
             {
                 plusToLength = 2;
-                memberdDepth = " MemberDepth " + (member.Length - plusToLength) + " MemberValue " + member[member.Length - plusToLength].Replace("[", "").Replace("]", "");
+                memberDepth = " MemberDepth " + (member.Length - plusToLength) + " MemberValue " + member[member.Length - plusToLength].Replace("[", "").Replace("]", "");
                 //insert the rsesult obtained above
                 retVal += "MemberRelationship " + member[member.Length - 1].Replace("[", "").Replace("]", "");
             }
             else
             {
-                memberdDepth = " MemberDepth " + (member.Length - 1) + " MemberValue " + member[member.Length - 1].Replace("[", "").Replace("]", "");
+                memberDepth = " MemberDepth " + (member.Length - 1) + " MemberValue " + member[member.Length - 1].Replace("[", "").Replace("]", "");
             }
-            retVal += memberDimension + memberdDepth;
+            retVal += memberDimension + memberDepth;
 
             // Parts between the dimension and the member become ancestors with depth equal to
             // their position.

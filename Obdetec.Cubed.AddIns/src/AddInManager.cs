@@ -143,8 +143,8 @@ public static class AddInManager {
                 Assemblies.Add(_file);
             }
         }
-        foreach (string _d in Directory.GetDirectories(StartDirectory)) {
-            GetAssemblyFiles(_d, ref Assemblies);
+        foreach (string subdirectory in Directory.GetDirectories(StartDirectory)) {
+            GetAssemblyFiles(subdirectory, ref Assemblies);
         }
     }
 
@@ -159,9 +159,9 @@ public static class AddInManager {
             try {
                 // LoadFrom keeps the assembly loaded for the life of the AppDomain. A later scan
                 // of the same path returns the assembly that is already loaded.
-                Assembly _a = Assembly.LoadFrom(_dllFile);
-                if ((_a != null)) {
-                    _assemblylist.Add(_a);
+                Assembly assembly = Assembly.LoadFrom(_dllFile);
+                if ((assembly != null)) {
+                    _assemblylist.Add(assembly);
                 }
             } catch {
             }

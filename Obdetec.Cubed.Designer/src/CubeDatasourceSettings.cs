@@ -120,21 +120,21 @@ namespace Obdetec.Cubed.Designer {
                     // overwriting an existing one.
                     editingid = Guid.Empty;
                     //get a name for the datasource
-                    bool needchenge = true;
+                    bool needchange = true;
                     int counter = 0;
                     string generatedname = AddInManager.Connectors[_currentnewdatasource.Provider.ConnectorID].Name;
                     string basename = generatedname;
                     // Names are compared case-insensitively and the whole list is rescanned after
                     // each bump. For example, with "Sql" and "SQL1" present, the base "SQL"
                     // becomes "SQL2".
-                    while (needchenge) {
-                        needchenge = false;
+                    while (needchange) {
+                        needchange = false;
                         foreach (Datasource src in _editingcube.Datasources) {
                             if (src.Name.ToUpper().Equals(generatedname.ToUpper())) {
-                                needchenge = true;
+                                needchange = true;
                             }
                         }
-                        if (needchenge) {
+                        if (needchange) {
                             counter++;
                             generatedname = basename + counter.ToString();
                         }

@@ -232,8 +232,8 @@ namespace Obdetec.Cubed.Designer {
                             LowerLimit.Text = string.Empty;
                             UpperLimit.Enabled = false;
                             UpperLimit.Text = string.Empty;
-                            foreach ( string lean in _editingcube.Measures[_editingmeasureid].Filter.AcceptableValues ) {
-                                FilterValuesList.Items.Add( lean );
+                            foreach ( string acceptablevalue in _editingcube.Measures[_editingmeasureid].Filter.AcceptableValues ) {
+                                FilterValuesList.Items.Add( acceptablevalue );
                             }
                         } else {
                             FilterRangeCheckBox.Checked = true;

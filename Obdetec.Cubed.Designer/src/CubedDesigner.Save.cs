@@ -77,10 +77,10 @@ namespace Obdetec.Cubed.Designer
                         CancelButton_Click(this, new EventArgs());
                         ActionStatusText = "New Connection opened to server " + newservercontrol.Server;
                         // Image index 5 is the server icon used in this list.
-                        ListViewItem svritem = new ListViewItem(newservercontrol.Server, 5);
-                        if (!ServerList.Items.Contains(svritem))
+                        ListViewItem serveritem = new ListViewItem(newservercontrol.Server, 5);
+                        if (!ServerList.Items.Contains(serveritem))
                         {
-                            ServerList.Items.Add(svritem);
+                            ServerList.Items.Add(serveritem);
                         }
                         // Stores the whole ConnectedServer, including endpoint and credentials, in
                         // the designer settings. ServerList_SelectedIndexChanged later finds it
@@ -801,10 +801,10 @@ namespace Obdetec.Cubed.Designer
                 // Picks the stored connection whose endpoint server equals the list text. The
                 // match is case-sensitive and the last match wins. With no match, _connectedserver
                 // keeps its previous value.
-                foreach (ConnectedServer defconnserv in DesignerSettingsManager.Settings.ConnectedServers)
+                foreach (ConnectedServer connectedserver in DesignerSettingsManager.Settings.ConnectedServers)
                 {
-                    if (defconnserv.EndPoint.Server == ServerList.SelectedItems[0].Text)
-                        _connectedserver = defconnserv;
+                    if (connectedserver.EndPoint.Server == ServerList.SelectedItems[0].Text)
+                        _connectedserver = connectedserver;
                 }
             }
             else

@@ -683,8 +683,8 @@ namespace Obdetec.Cubed.Designer
             // The animation image is added to the status strip here, and its index is kept for
             // HideWaitingAnimation. HideWaitingAnimation must only run once WaitingAnimationIndex
             // is set to this item's position.
-            WaitingAnimiation = ActionStatus.Items.Add(Properties.Resources.WaitingAnimation_16);
-            WaitingAnimationIndex = ActionStatus.Items.IndexOf(WaitingAnimiation);
+            WaitingAnimation = ActionStatus.Items.Add(Properties.Resources.WaitingAnimation_16);
+            WaitingAnimationIndex = ActionStatus.Items.IndexOf(WaitingAnimation);
 
             HideWaitingAnimation();
 

@@ -64,7 +64,7 @@ namespace Obdetec.Cubed.Designer
 		/// explicitly in Dispose below.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.ToolStripItem WaitingAnimiation;
+		private System.Windows.Forms.ToolStripItem WaitingAnimation;
 		/// <summary>
 		/// As a field, this starts at zero and holds its value between calls rather than being
 		/// reset each time.

@@ -183,14 +183,14 @@ namespace Obdetec.Cubed.Designer
             availableitems.Columns.Add("ID");
 
             // Loop through the datasource collection and add all found datasources to the selection
-            DataRow adr;
-            foreach (Datasource universe in _editingcube.Datasources)
+            DataRow datasourcerow;
+            foreach (Datasource datasource in _editingcube.Datasources)
             {
-                adr = availableitems.NewRow();
-                adr["Name"] = universe.Name;
-                adr["Description"] = universe.Description;
-                adr["ID"] = universe.ID;
-                availableitems.Rows.Add(adr);
+                datasourcerow = availableitems.NewRow();
+                datasourcerow["Name"] = datasource.Name;
+                datasourcerow["Description"] = datasource.Description;
+                datasourcerow["ID"] = datasource.ID;
+                availableitems.Rows.Add(datasourcerow);
             }
 
             return availableitems;

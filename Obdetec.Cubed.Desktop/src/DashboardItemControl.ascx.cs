@@ -155,8 +155,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -180,8 +180,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -214,8 +214,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -233,8 +233,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -252,8 +252,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -271,8 +271,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -290,8 +290,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}
@@ -319,8 +319,8 @@ namespace Obdetec.Cubed.Desktop
 				if (ConfigurationManager.AppSettings.AllKeys.Contains("LoggingPath") &&
 					ConfigurationManager.AppSettings.AllKeys.Contains("LoggingLevel"))
 				{
-					LoggingManager _logginger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
-					_logginger.Write(ex, LoggingTypes.MinorError);
+					LoggingManager logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
+					logger.Write(ex, LoggingTypes.MinorError);
 				}
 			}
 		}

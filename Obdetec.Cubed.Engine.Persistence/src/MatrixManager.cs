@@ -33,16 +33,16 @@ namespace Obdetec.Cubed.Engine.Persistence
         {
             // Builds one member ID per cube dimension, in the cube's dimension order, so the node
             // key is the same however the caller ordered its IDs.
-            List<Guid> bank = new List<Guid>();
+            List<Guid> orderedmemberids = new List<Guid>();
             Cube thiscube = CubeManager.ReadCube(cubeid);
             foreach (Dimension thisdimension in thiscube.Dimensions)
             {
                 // Takes the first supplied ID that belongs to this dimension. If no ID belongs,
                 // FirstOrDefault on Guid yields Guid.Empty, which still fills the slot and keeps
                 // positions aligned. IDs that match no dimension are dropped.
-                bank.Add(memberids.FirstOrDefault(testguid => thisdimension.Members.FirstOrDefault(testmember => testmember.ID == testguid) != null));
+                orderedmemberids.Add(memberids.FirstOrDefault(testguid => thisdimension.Members.FirstOrDefault(testmember => testmember.ID == testguid) != null));
             }
-            return ReadNodeFromMatrixHeap(cubeid, measureid, bank);
+            return ReadNodeFromMatrixHeap(cubeid, measureid, orderedmemberids);
         }
 
         /// <summary>

@@ -1126,10 +1126,10 @@ namespace Obdetec.Cubed.Engine.Persistence
                 }
                 // New key is one above the current highest, e.g. keys {1, 2, 5} give 6, so FIFO
                 // order by key is preserved.
-                int showkey = (keys.Max() + 1);
+                int newkey = (keys.Max() + 1);
                 Dictionary<int, Cube> queue = _cubestopersist;
-                queue.Add(showkey, cube);
-                while (queue.ContainsKey(showkey))
+                queue.Add(newkey, cube);
+                while (queue.ContainsKey(newkey))
                 {
                     System.Threading.Thread.Sleep(50);
                 }
@@ -1159,8 +1159,8 @@ namespace Obdetec.Cubed.Engine.Persistence
                 {
                     keys.Add(key);
                 }
-                int showkey=(keys.Max()+1);
-                _cubestopersist.Add(showkey, cube);
+                int newkey=(keys.Max()+1);
+                _cubestopersist.Add(newkey, cube);
             }
             else
             {
@@ -1191,9 +1191,9 @@ namespace Obdetec.Cubed.Engine.Persistence
                 {
                     keys.Add(key);
                 }
-                int showkey = keys.Min();
+                int oldestkey = keys.Min();
 
-                Cube saveme = _cubestopersist[showkey];
+                Cube saveme = _cubestopersist[oldestkey];
 
                 // The caches are updated before the database write, so readers see the new cube
                 // even if the write then fails.
@@ -1259,7 +1259,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
                 // Removing the entry is the loop's exit condition. If a save throws, the entry
                 // stays queued.
-                _cubestopersist.Remove(showkey);
+                _cubestopersist.Remove(oldestkey);
 
             }
 

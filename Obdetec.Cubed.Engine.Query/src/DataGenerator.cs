@@ -28,48 +28,48 @@ namespace Obdetec.Cubed.Engine.Query
             bool includezeros)
         {
             // The axis index and the axis are found with the same predicate, so they refer to the
-            // same axis. Axiaindex is -1 when measures appear only on the slicer.
-            int axiaindex = mddataset.Axes.AxisCollection.FindIndex(testaxis => testaxis.Members.MemberCollection.Exists(testmember => testmember.Dimension == "MEASURES"));
-            Axis axiatobeused = mddataset.Axes.AxisCollection.Find(testaxis => testaxis.Members.MemberCollection.Exists(testmember => testmember.Dimension == "MEASURES"));
+            // same axis. Measuresaxisindex is -1 when measures appear only on the slicer.
+            int measuresaxisindex = mddataset.Axes.AxisCollection.FindIndex(testaxis => testaxis.Members.MemberCollection.Exists(testmember => testmember.Dimension == "MEASURES"));
+            Axis measuresaxis = mddataset.Axes.AxisCollection.Find(testaxis => testaxis.Members.MemberCollection.Exists(testmember => testmember.Dimension == "MEASURES"));
 
-            if (axiatobeused == null)
+            if (measuresaxis == null)
             {
                 if (mddataset.FilterAxis != null && mddataset.FilterAxis.Members.MemberCollection.Exists(testmember => testmember.Dimension == "MEASURES"))
                 {
-                    axiatobeused = mddataset.FilterAxis;
-                    if (axiatobeused.Measures.Count < 1)
+                    measuresaxis = mddataset.FilterAxis;
+                    if (measuresaxis.Measures.Count < 1)
                     {
                         // The loop walks backwards, so calling Remove(i) does not shift the
                         // members that have not been visited yet. Slicer measure members are moved
                         // into Measures so they are not also treated as slicer members.
-                        for (int i = axiatobeused.Members.Count - 1; i > -1; i--)
+                        for (int i = measuresaxis.Members.Count - 1; i > -1; i--)
                         {
-                            if (axiatobeused.Members[i].Dimension.ToUpper() == "MEASURES")
+                            if (measuresaxis.Members[i].Dimension.ToUpper() == "MEASURES")
                             {
                                 MeasureType newmeasureelem = new MeasureType();
-                                newmeasureelem.LName = axiatobeused.Members[i].LName;
-                                newmeasureelem.Name = axiatobeused.Members[i].Caption;
-                                newmeasureelem.UName = axiatobeused.Members[i].UName;
-                                axiatobeused.Measures.Add(newmeasureelem);
+                                newmeasureelem.LName = measuresaxis.Members[i].LName;
+                                newmeasureelem.Name = measuresaxis.Members[i].Caption;
+                                newmeasureelem.UName = measuresaxis.Members[i].UName;
+                                measuresaxis.Measures.Add(newmeasureelem);
 
-                                axiatobeused.Members.Remove(i);
+                                measuresaxis.Members.Remove(i);
                             }
                         }
                     }
                 }
             }
 
-            if (axiatobeused != null)
+            if (measuresaxis != null)
             {
-                for (int i = 0; i < axiatobeused.Measures.Count; i++)
+                for (int i = 0; i < measuresaxis.Measures.Count; i++)
                 {
                     NodeType currentnode = new NodeType();
 
                     // The measure is looked up by UName. An unknown measure fails the whole query.
-                    Measure measure = targetcube.Measures[axiatobeused.Measures[i].UName];
+                    Measure measure = targetcube.Measures[measuresaxis.Measures[i].UName];
                     if (measure != null)
                     {
-                        currentnode.Measure = axiatobeused.Measures[i];
+                        currentnode.Measure = measuresaxis.Measures[i];
                         List<Dimension> filterdimensions = new List<Dimension>();
                         if (mddataset.FilterAxis != null)
                         {
@@ -100,7 +100,7 @@ namespace Obdetec.Cubed.Engine.Query
 
                         int firstcell = mddataset.Cells.Count;
                         AxisCellHelper axiscollection = new AxisCellHelper(mddataset.Axes.Count);
-                        axiscollection.AddSelectedMember(axiaindex, i);
+                        axiscollection.AddSelectedMember(measuresaxisindex, i);
                         if (!AxisCellCreator(ref mddataset, 0, currentnode, ref targetcube, axiscollection, errors, filterdimensions, settings, username))
                         {
                             return false;
@@ -110,26 +110,26 @@ namespace Obdetec.Cubed.Engine.Query
                         // cell has one CellInfo.
                         for (int c = firstcell; c < mddataset.Cells.Count; c++)
                         {
-                            Cell thiscelliterator = mddataset.Cells[c];
+                            Cell sourcecell = mddataset.Cells[c];
                             CellInfo newcell = new CellInfo();
-                            newcell.BackColor = thiscelliterator.BackColor;
-                            newcell.Expression = thiscelliterator.Expression;
-                            newcell.FontFlags = thiscelliterator.FontFlags.ToString();
-                            newcell.FontName = thiscelliterator.FontName;
-                            newcell.FontSize = Convert.ToDouble(thiscelliterator.FontSize);
-                            newcell.ForeColor = thiscelliterator.ForeColor;
-                            newcell.FormatString = thiscelliterator.FormatString;
-                            newcell.NonEmptyBehavior = thiscelliterator.NonEmptyBehavior.ToString();
-                            newcell.SolveOrder = Convert.ToInt32(thiscelliterator.SolveOrder);
-                            newcell.Updateable = Convert.ToBoolean(thiscelliterator.Updateable);
-                            newcell.Value = thiscelliterator.Value;
-                            newcell.Visible = Convert.ToBoolean(thiscelliterator.Visible);
+                            newcell.BackColor = sourcecell.BackColor;
+                            newcell.Expression = sourcecell.Expression;
+                            newcell.FontFlags = sourcecell.FontFlags.ToString();
+                            newcell.FontName = sourcecell.FontName;
+                            newcell.FontSize = Convert.ToDouble(sourcecell.FontSize);
+                            newcell.ForeColor = sourcecell.ForeColor;
+                            newcell.FormatString = sourcecell.FormatString;
+                            newcell.NonEmptyBehavior = sourcecell.NonEmptyBehavior.ToString();
+                            newcell.SolveOrder = Convert.ToInt32(sourcecell.SolveOrder);
+                            newcell.Updateable = Convert.ToBoolean(sourcecell.Updateable);
+                            newcell.Value = sourcecell.Value;
+                            newcell.Visible = Convert.ToBoolean(sourcecell.Visible);
                             mddataset.OlapInfo.CellInfo.Add(newcell);
                         }
                     }
                     else
                     {
-                        errors.Add("The requested measure: " + axiatobeused.Measures[i].Name + " wasn't found on the cube.");
+                        errors.Add("The requested measure: " + measuresaxis.Measures[i].Name + " wasn't found on the cube.");
                         return false;
                     }
                 }
@@ -454,9 +454,9 @@ namespace Obdetec.Cubed.Engine.Query
                                                     // without looking at Enabled.
                                                     if (thisrole.Enabled)
                                                     {
-                                                        foreach (string thismood in thisrole.Members)
+                                                        foreach (string deniedname in thisrole.Members)
                                                         {
-                                                            if (thismood.ToUpper().Equals(username.ToUpper()))
+                                                            if (deniedname.ToUpper().Equals(username.ToUpper()))
                                                             {
                                                                 errors.Add("Security Violation: User " +
                                                                     username + " is not permitted access to the member (" +

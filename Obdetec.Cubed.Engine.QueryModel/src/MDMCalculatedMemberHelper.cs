@@ -63,9 +63,9 @@ namespace Obdetec.Cubed.Engine.QueryModel
         /// </summary>
         public MdmOperationMember[] addOperationToken(MDMOperationTokenHelper operationToken)
         {
-            MdmOperationMember llm = new MdmOperationMember();
-            llm.Member = operationToken;
-            operations.Add(llm);
+            MdmOperationMember operation = new MdmOperationMember();
+            operation.Member = operationToken;
+            operations.Add(operation);
             Operations.Clear();
             foreach (MdmOperationMember m in operations)
             {
@@ -79,9 +79,9 @@ namespace Obdetec.Cubed.Engine.QueryModel
         /// </summary>
         public MdmOperationMember[] addOperationMember(MDMMemberHelper operationMember)
         {
-            MdmOperationMember llm = new MdmOperationMember();
-            llm.Member = operationMember;
-            operations.Add(llm);
+            MdmOperationMember operation = new MdmOperationMember();
+            operation.Member = operationMember;
+            operations.Add(operation);
             Operations.Clear();
             foreach (MdmOperationMember m in operations)
             {

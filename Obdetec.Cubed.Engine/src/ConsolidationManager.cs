@@ -208,7 +208,7 @@ namespace Obdetec.Cubed.Engine
             }
             else
             {
-                ConsolidationManagerException mde = null;
+                ConsolidationManagerException consolidationerror = null;
                 foreach (Cube c in cubes)
                 {
                     // A cube is reported as completed, but not final, only when the next one
@@ -216,14 +216,14 @@ namespace Obdetec.Cubed.Engine
                     // set.
                     if (_threadedcube != null)
                     {
-                        ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(_threadedcube, false, mde, false, true);
+                        ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(_threadedcube, false, consolidationerror, false, true);
                         OnConsolidationCompleted(args2);
                     }
                     _threadedcube = c;
                     // The error is reset per cube so one cube's failure is not reported against
                     // the next; any exception is reported as that cube's error, so none leaves
                     // the worker thread.
-                    mde = null;
+                    consolidationerror = null;
                     try
                     {
                         MemberGenerator.Generate(c);
@@ -232,20 +232,20 @@ namespace Obdetec.Cubed.Engine
                     }
                     catch (Exception ex)
                     {
-                        mde = ex as ConsolidationManagerException ?? new ConsolidationManagerException("Error consolidating cube " + c.Name + ": " + ex.Message, ex, string.Empty);
+                        consolidationerror = ex as ConsolidationManagerException ?? new ConsolidationManagerException("Error consolidating cube " + c.Name + ": " + ex.Message, ex, string.Empty);
                     }
                 }
 
                 if (_threadedcube != null)
                 {
-                    ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(_threadedcube, true, mde, false, true);
+                    ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(_threadedcube, true, consolidationerror, false, true);
                     OnConsolidationCompleted(args2);
                 }
             }
         }
         public static void DoConsolidation(Cube cube, bool pointconsolidation)
         {
-            ConsolidationManagerException mde = null;
+            ConsolidationManagerException consolidationerror = null;
 
             try
             {
@@ -255,18 +255,18 @@ namespace Obdetec.Cubed.Engine
             }
             catch (Exception ex)
             {
-                mde = ex as ConsolidationManagerException ?? new ConsolidationManagerException("Error consolidating cube " + cube.Name + ": " + ex.Message, ex, string.Empty);
+                consolidationerror = ex as ConsolidationManagerException ?? new ConsolidationManagerException("Error consolidating cube " + cube.Name + ": " + ex.Message, ex, string.Empty);
             }
             // The null check comes after Generate has already used the cube, so this branch only
             // changes the CubesProcessed flag reported to handlers.
             if (cube != null)
             {
-                ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(cube, true, mde, false, true);
+                ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(cube, true, consolidationerror, false, true);
                 OnConsolidationCompleted(args2);
             }
             else
             {
-                ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(cube, true, mde, false, false);
+                ConsolidationCompletedEventArgs args2 = new ConsolidationCompletedEventArgs(cube, true, consolidationerror, false, false);
                 OnConsolidationCompleted(args2);
             }
 

@@ -458,7 +458,7 @@ namespace Obdetec.Cubed.Structures.Query
         private MDMNamedSet[] namedsets;
         private MDMCalculatedMember[] calculatedmembers;
         private System.Collections.Generic.List<MDMQueryAxis> axes;
-        private MDMQueryAxis slieceraxis;
+        private MDMQueryAxis sliceraxis;
 
         [System.Xml.Serialization.XmlElement("NamedSets")]
         public MDMNamedSet[] NamedSets
@@ -492,8 +492,8 @@ namespace Obdetec.Cubed.Structures.Query
         [System.Xml.Serialization.XmlElement("Slicer")]
         public MDMQueryAxis SlicerAxis
         {
-            get { return slieceraxis; }
-            set { slieceraxis = value; }
+            get { return sliceraxis; }
+            set { sliceraxis = value; }
         }
     }
 
