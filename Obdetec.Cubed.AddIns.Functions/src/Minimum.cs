@@ -346,7 +346,7 @@ namespace Obdetec.Cubed.AddIns.Functions
 					}
 				}
 				
-				return (object)result;
+				return result;
 			}
 			
 			return 0;

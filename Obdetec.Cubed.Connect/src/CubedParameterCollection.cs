@@ -221,7 +221,7 @@ namespace Obdetec.Cubed.Connect
 
 		public IEnumerator GetEnumerator()
 		{
-			return (IEnumerator)_parameterslist.GetEnumerator();
+			return _parameterslist.GetEnumerator();
 		}
 
 		#endregion

@@ -455,7 +455,7 @@ namespace Obdetec.Cubed.Designer {
                 if ( AddInManager.Formulas.Contains( _editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID ) ) {
                     // existing measure formula
                     FormulaProvider.SelectedValue = _editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID;
-                    _configurationcontrol = (CubedFormulaConfiguration)AddInManager.Formulas[_editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID].ConfigurationInstance;
+                    _configurationcontrol = AddInManager.Formulas[_editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID].ConfigurationInstance;
                 } else {
                     // new formula for this measure, can't be null
                     if ( AddInManager.Formulas.Count > 0 ) {
@@ -464,7 +464,7 @@ namespace Obdetec.Cubed.Designer {
                         // FormulaProvider_SelectedIndexChanged then finds a matching EvaluatorID
                         // and keeps this evaluator instead of building another one.
                         FormulaProvider.SelectedValue = AddInManager.Formulas[0].ID;
-                        _configurationcontrol = (CubedFormulaConfiguration)AddInManager.Formulas[_editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID].ConfigurationInstance;
+                        _configurationcontrol = AddInManager.Formulas[_editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID].ConfigurationInstance;
                     } else {
                         MessageBox.Show( "There are no formula evaluators available, please check your Add In configuration.", "No Evaluators", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
                         MeasureFormulaPanel.Visible = false;
@@ -633,7 +633,7 @@ namespace Obdetec.Cubed.Designer {
                 if ( _editingcube.Measures[_editingmeasureid].Calculation == null || new Guid( FormulaProvider.SelectedValue.ToString() ) != _editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID ) {
                     _editingcube.Measures[_editingmeasureid].Calculation = new FormulaEvaluator( new Guid( FormulaProvider.SelectedValue.ToString() ), string.Empty, AddInManager.Formulas[new Guid( FormulaProvider.SelectedValue.ToString() )].CurrentVersion );
                 }
-                _configurationcontrol = (CubedFormulaConfiguration)AddInManager.Formulas[_editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID].ConfigurationInstance;
+                _configurationcontrol = AddInManager.Formulas[_editingcube.Measures[_editingmeasureid].Calculation.EvaluatorID].ConfigurationInstance;
                 MeasureFormulaAddInConfigurationPanel.Controls.Add( _configurationcontrol );
             } else {
                 FormulaProviderDescriptionLabel.Text = "None Selected";

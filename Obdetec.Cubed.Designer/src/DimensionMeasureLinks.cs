@@ -154,7 +154,7 @@ namespace Obdetec.Cubed.Designer
         {
             try
             {
-                CubedDatabaseConnector dbprovider = (CubedDatabaseConnector)AddInManager.Connectors[_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorID].ConnectorInstance;
+                CubedDatabaseConnector dbprovider = AddInManager.Connectors[_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorID].ConnectorInstance;
                 dbprovider.SetConfiguration(_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorConfiguration);
                 dbprovider.Open();
                 List<string> tables = dbprovider.DatabaseTables();
@@ -317,7 +317,7 @@ namespace Obdetec.Cubed.Designer
             if (!_isloading)
             {
                 _editingcube.Dimensions[_dimensionid].MeasureLinks[_activemeasureid].LinkingTable = LinkingTable.Text;
-                CubedDatabaseConnector dbprovider = (CubedDatabaseConnector)AddInManager.Connectors[_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorID].ConnectorInstance;
+                CubedDatabaseConnector dbprovider = AddInManager.Connectors[_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorID].ConnectorInstance;
                 dbprovider.SetConfiguration(_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorConfiguration);
                 try
                 {

@@ -155,7 +155,7 @@ namespace Obdetec.Cubed.Designer
                 {
                     EditingMember.Calculation = new FormulaEvaluator(evaluatorid, string.Empty, AddInManager.Formulas[evaluatorid].CurrentVersion);
                 }
-                _configurationcontrol = (CubedFormulaConfiguration)AddInManager.Formulas[evaluatorid].ConfigurationInstance;
+                _configurationcontrol = AddInManager.Formulas[evaluatorid].ConfigurationInstance;
                 _configurationcontrol.SetConfiguration(EditingMember.Calculation.EvaluatorConfiguration);
                 _configurationcontrol.Dock = DockStyle.Fill;
                 FormulaConfigurationPanel.Controls.Add(_configurationcontrol);

@@ -13,7 +13,7 @@ namespace Obdetec.Cubed.Engine.QueryModel
         public void SerializeStatement(MDMQuery statement,string location)
         {
             // Only QUERY statements are written; any other type writes nothing.
-            if (((MDMStatement)statement).StatementType == MDMStatementTypes.Query)
+            if (statement.StatementType == MDMStatementTypes.Query)
             {
                 QueryBuilder qb = new QueryBuilder();
                 qb.SerializeQuery( statement,location);
