@@ -2103,32 +2103,27 @@ namespace Obdetec.Cubed.Engine.Persistence
         /// </summary>
         public static bool SaveCubeDetails(Cube cube)
         {
-            CubedDatabaseConnector datamanager = null;
-            return SaveCubeDetailsToDatabase(cube, datamanager);
+            return SaveCubeDetailsToDatabase(cube, null);
         }
 
         public static bool SaveDatasource(Datasource datasource, Guid cubeid)
         {
-            CubedDatabaseConnector datamanager = null;
-            return SaveDatasourceToDatabase(datasource, cubeid, datamanager);
+            return SaveDatasourceToDatabase(datasource, cubeid, null);
         }
 
         public static bool SaveMeasure(Measure measure, Guid cubeid)
         {
-            CubedDatabaseConnector datamanager = null;
-            return SaveMeasureToDatabase(measure, cubeid, datamanager);
+            return SaveMeasureToDatabase(measure, cubeid, null);
         }
 
         public static bool SaveDimensionDetails(Dimension dimension, Guid cubeid)
         {
-            CubedDatabaseConnector datamanager = null;
-            return SaveDimensionDetailsToDatabase(dimension, cubeid, datamanager);
+            return SaveDimensionDetailsToDatabase(dimension, cubeid, null);
         }
 
         public static bool SaveMember(Member member)
         {
-            CubedDatabaseConnector datamanager = null;
-            return SaveDimensionMemberToDatabase(member, datamanager);
+            return SaveDimensionMemberToDatabase(member, null);
         }
 
         #endregion

@@ -82,8 +82,7 @@ namespace Obdetec.Cubed.Structures
         {
             // The member collection is cloned so the Node returned here does not share it with
             // this reader, which replaces it on the next Read.
-            Node n = new Node(this.Members.Clone(), this.Measure, this.Value, this.LeafNode);
-            return n;
+            return new Node(this.Members.Clone(), this.Measure, this.Value, this.LeafNode);
         }
 
         /// <summary>

@@ -57,8 +57,7 @@ namespace Obdetec.Cubed.Utilities.Logging
         {
             // Enum.Parse is case-sensitive here and throws ArgumentException for a name it does
             // not know. It also accepts a numeric string, even one that matches no named level.
-            LoggingLevels level = (LoggingLevels)Enum.Parse(typeof(LoggingLevels), loglevel);
-            _loglevel = level;
+            _loglevel = (LoggingLevels)Enum.Parse(typeof(LoggingLevels), loglevel);
             _logpath = logpath;
         }
 

@@ -20,8 +20,7 @@ namespace Obdetec.Cubed.Utilities
         {
             try
             {
-                FileInfo fi1 = new FileInfo(filename);
-                fi1.Delete();
+                new FileInfo(filename).Delete();
                 return true;
             }
             catch (Exception ex)

@@ -83,8 +83,7 @@ namespace Obdetec.Cubed.Utilities
             {
                 try
                 {
-                    String standardxml = SerialiseXML(originalobject).Replace("utf-16", "utf-8");
-                    return Encoding.UTF8.GetBytes(standardxml);
+                    return Encoding.UTF8.GetBytes(SerialiseXML(originalobject).Replace("utf-16", "utf-8"));
                 }
                 catch (Exception ex)
                 {
@@ -106,8 +105,7 @@ namespace Obdetec.Cubed.Utilities
             {
                 try
                 {
-                    String standardxml = SerialiseXML(originalobject);
-                    return Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(standardxml));
+                    return Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(SerialiseXML(originalobject)));
                 }
                 catch (Exception ex)
                 {
@@ -133,8 +131,7 @@ namespace Obdetec.Cubed.Utilities
             {
                 try
                 {
-                    String base64xml = SerialiseBase64(originalobject);
-                    return EncryptionManager.EncryptString(base64xml);
+                    return EncryptionManager.EncryptString(SerialiseBase64(originalobject));
                 }
                 catch (Exception ex)
                 {
@@ -216,8 +213,7 @@ namespace Obdetec.Cubed.Utilities
             {
                 try
                 {
-                    String standardxml = System.Text.Encoding.Unicode.GetString(Convert.FromBase64String(base64xml));
-                    return DeserialiseXML(standardxml);
+                    return DeserialiseXML(System.Text.Encoding.Unicode.GetString(Convert.FromBase64String(base64xml)));
                 }
                 catch (Exception ex)
                 {
@@ -243,8 +239,7 @@ namespace Obdetec.Cubed.Utilities
             {
                 try
                 {
-                    String base64xml = EncryptionManager.DecryptString(encryptedxml);
-                    return DeserialiseBase64(base64xml);
+                    return DeserialiseBase64(EncryptionManager.DecryptString(encryptedxml));
                 }
                 catch (Exception ex)
                 {
@@ -270,8 +265,7 @@ namespace Obdetec.Cubed.Utilities
             {
                 try
                 {
-                    String standardxml = Encoding.UTF8.GetString(bytes);
-                    return DeserialiseXML(standardxml);
+                    return DeserialiseXML(Encoding.UTF8.GetString(bytes));
                 }
                 catch (Exception ex)
                 {
