@@ -519,8 +519,7 @@ public abstract class CubedQueryParser : IAddIn {
                 // UpdateConfiguration receives the stored string still encrypted, and
                 // SetConfiguration then decrypts whatever it returns. An override must therefore
                 // return encrypted text in the current format, not plain text.
-                string _updatedconfigurationstring = UpdateConfiguration(configurationstring, configurationversion);
-                return SetConfiguration(_updatedconfigurationstring);
+                return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
             }
         } else {
             return false;
@@ -592,8 +591,7 @@ public abstract class CubedFormulaConfiguration : System.Windows.Forms.UserContr
 
     public bool SetConfiguration(string configurationstring)
     {
-        string _decrypteddata = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-        return WriteConfiguration(_decrypteddata);
+        return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
     }
 
     public string GetConfiguration()
@@ -601,8 +599,7 @@ public abstract class CubedFormulaConfiguration : System.Windows.Forms.UserContr
         // ReadConfiguration returns plain text, and it is encrypted here. The result can be passed
         // straight back to SetConfiguration, or to InitialiseProperties together with
         // CurrentVersion.
-        string _unencrypteddata = ReadConfiguration();
-        return Obdetec.Cubed.Utilities.EncryptionManager.EncryptString(_unencrypteddata);
+        return Obdetec.Cubed.Utilities.EncryptionManager.EncryptString(ReadConfiguration());
     }
 
     public bool InitialiseProperties(string configurationstring, double configurationversion)
@@ -613,8 +610,7 @@ public abstract class CubedFormulaConfiguration : System.Windows.Forms.UserContr
             } else {
                 // The string is still encrypted here, and the result is decrypted by
                 // SetConfiguration, so UpdateConfiguration must return encrypted text.
-                string _updatedconfigurationstring = UpdateConfiguration(configurationstring, configurationversion);
-                return SetConfiguration(_updatedconfigurationstring);
+                return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
             }
         } else {
             return false;
@@ -688,8 +684,7 @@ public abstract class CubedDatabaseConnectorConfiguration : System.Windows.Forms
 
     public bool SetConfiguration(string configurationstring)
     {
-        string _decrypteddata = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-        return WriteConfiguration(_decrypteddata);
+        return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
     }
 
     public string GetConfiguration()
@@ -709,8 +704,7 @@ public abstract class CubedDatabaseConnectorConfiguration : System.Windows.Forms
             } else {
                 // The string is still encrypted here, and the result is decrypted by
                 // SetConfiguration, so UpdateConfiguration must return encrypted text.
-                string _updatedconfigurationstring = UpdateConfiguration(configurationstring, configurationversion);
-                return SetConfiguration(_updatedconfigurationstring);
+                return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
             }
         } else {
             return false;
@@ -769,8 +763,7 @@ public abstract class CubedDatabaseConnector : IAddIn {
 
     public bool SetConfiguration(string configurationstring)
     {
-        string _decrypteddata = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-        return WriteConfiguration(_decrypteddata);
+        return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
     }
     #endregion
     #region Extra stuff for caching
@@ -783,8 +776,7 @@ public abstract class CubedDatabaseConnector : IAddIn {
             } else {
                 // The string is still encrypted here, and the result is decrypted by
                 // SetConfiguration, so UpdateConfiguration must return encrypted text.
-                string _updatedconfigurationstring = UpdateConfiguration(configurationstring, configurationversion);
-                return SetConfiguration(_updatedconfigurationstring);
+                return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
             }
         } else {
             return false;
@@ -923,8 +915,7 @@ public abstract class CubedKPICalculator : IAddIn {
 
     public bool SetConfiguration(string configurationstring)
     {
-        string _decrypteddata = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-        return WriteConfiguration(_decrypteddata);
+        return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
     }
 
     public bool InitialiseProperties(string configurationstring, double configurationversion)
@@ -935,8 +926,7 @@ public abstract class CubedKPICalculator : IAddIn {
             } else {
                 // The string is still encrypted here, and the result is decrypted by
                 // SetConfiguration, so UpdateConfiguration must return encrypted text.
-                string _updatedconfigurationstring = UpdateConfiguration(configurationstring, configurationversion);
-                return SetConfiguration(_updatedconfigurationstring);
+                return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
             }
         } else {
             return false;
@@ -994,8 +984,7 @@ public abstract class CubedKPICalculatorConfiguration : System.Windows.Forms.Use
 
     public bool SetConfiguration(string configurationstring)
     {
-        string _decrypteddata = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-        return WriteConfiguration(_decrypteddata);
+        return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
     }
 
     public string GetConfiguration()
@@ -1015,8 +1004,7 @@ public abstract class CubedKPICalculatorConfiguration : System.Windows.Forms.Use
             } else {
                 // The string is still encrypted here, and the result is decrypted by
                 // SetConfiguration, so UpdateConfiguration must return encrypted text.
-                string _updatedconfigurationstring = UpdateConfiguration(configurationstring, configurationversion);
-                return SetConfiguration(_updatedconfigurationstring);
+                return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
             }
         } else {
             return false;

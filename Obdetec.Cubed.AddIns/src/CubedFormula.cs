@@ -82,8 +82,7 @@ namespace Obdetec.Cubed.AddIns {
         public bool SetConfiguration(string configurationstring) {
             // The configuration stays encrypted outside the addin. Only WriteConfiguration ever
             // sees the plain text.
-            string decryptedstring = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-            return WriteConfiguration(decryptedstring);
+            return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
         }
 
         ///<summary>initialises an object based on a configuration string and configuration string version</summary>
@@ -102,8 +101,7 @@ namespace Obdetec.Cubed.AddIns {
                 else {
                     // The updater gets the encrypted string and must hand back an encrypted one,
                     // because SetConfiguration decrypts whatever it receives.
-                    string updatedconfiguration = UpdateConfiguration(configurationstring, configurationversion);
-                    return SetConfiguration(updatedconfiguration);
+                    return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
                 }
             }
 

@@ -81,8 +81,7 @@ namespace Obdetec.Cubed.AddIns {
         ///<param name="configurationstring">encrypted configuration string</param>
         ///<returns>true for success, falkse for failure</returns>
         public bool SetConfiguration(string configurationstring) {
-            string decryptedstring = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-            return WriteConfiguration(decryptedstring);
+            return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
         }
 
      
@@ -103,8 +102,7 @@ namespace Obdetec.Cubed.AddIns {
                 else {
                     // UpdateConfiguration works on the encrypted string and must return it
                     // encrypted for SetConfiguration.
-                    string updatedconfiguration = UpdateConfiguration(configurationstring, configurationversion);
-                    return SetConfiguration(updatedconfiguration);
+                    return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
                 }
             }
             return false;

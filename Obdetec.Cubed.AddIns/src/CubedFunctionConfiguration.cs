@@ -96,8 +96,7 @@ namespace Obdetec.Cubed.AddIns {
         public bool SetConfiguration(string configurationstring) {
             // The input must be encrypted. WriteConfiguration only ever receives the decrypted
             // text.
-            string decryptedstring = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-            return WriteConfiguration(decryptedstring);
+            return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
         }
 
         ///<summary>reads and encrypts the configuration string (used by safepoint)</summary>
@@ -105,8 +104,7 @@ namespace Obdetec.Cubed.AddIns {
         public string GetConfiguration() {
             // The subclass returns plain text and only the encrypted form leaves here, so the
             // result round-trips through SetConfiguration.
-            string decryptedstring = ReadConfiguration();
-            return Obdetec.Cubed.Utilities.EncryptionManager.EncryptString(decryptedstring);
+            return Obdetec.Cubed.Utilities.EncryptionManager.EncryptString(ReadConfiguration());
         }
 
         ///<summary>initialises an object based on a configuration string and configuration string version</summary>
@@ -125,8 +123,7 @@ namespace Obdetec.Cubed.AddIns {
                 else {
                     // The updater receives and must return encrypted text, because
                     // SetConfiguration decrypts its input.
-                    string updatedconfiguration = UpdateConfiguration(configurationstring, configurationversion);
-                    return SetConfiguration(updatedconfiguration);
+                    return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
                 }
             }
             return false;

@@ -198,8 +198,7 @@ namespace Obdetec.Cubed.AddIns {
         public bool SetConfiguration(string configurationstring) {
             // The argument is expected in encrypted form. It is decrypted here, so
             // WriteConfiguration always receives plain text.
-            string decryptedstring = Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring);
-            return WriteConfiguration(decryptedstring);
+            return WriteConfiguration(Obdetec.Cubed.Utilities.EncryptionManager.DecryptString(configurationstring));
         }
 
         ///<summary>reads and encrypts the configuration string (used by safepoint)</summary>
@@ -208,8 +207,7 @@ namespace Obdetec.Cubed.AddIns {
             // Mirror of SetConfiguration: the subclass returns plain text and only the encrypted
             // form leaves this method, so the result can be passed straight back to
             // SetConfiguration.
-            string decryptedstring = ReadConfiguration();
-            return Obdetec.Cubed.Utilities.EncryptionManager.EncryptString(decryptedstring);
+            return Obdetec.Cubed.Utilities.EncryptionManager.EncryptString(ReadConfiguration());
         }
 
         ///<summary>initialises an object based on a configuration string and configuration string version</summary>
@@ -230,8 +228,7 @@ namespace Obdetec.Cubed.AddIns {
                 else {
                     // UpdateConfiguration receives the string still encrypted and must return it
                     // encrypted, because its result goes to SetConfiguration, which decrypts it.
-                    string updatedconfiguration = UpdateConfiguration(configurationstring, configurationversion);
-                    return SetConfiguration(updatedconfiguration);
+                    return SetConfiguration(UpdateConfiguration(configurationstring, configurationversion));
                 }
             }
             return false;
