@@ -64,7 +64,12 @@ namespace Obdetec.Cubed.Engine.Databases
         {
             if (AddInManager.Connectors.Contains(connector.ConnectorID))
             {
-                provider = AddInManager.Connectors[connector.ConnectorID];
+                // Each manager gets a connector of its own, sharing the add-in's configuration
+                // control: cubes consolidate on threads of their own, and on the one shared
+                // connector they would use each other's database settings.
+                provider = new CubedDatabaseConnectorDescription();
+                provider.ConfigurationInstance = AddInManager.Connectors[connector.ConnectorID].ConfigurationInstance;
+                provider.ConnectorInstance = (CubedDatabaseConnector)Activator.CreateInstance(AddInManager.Connectors[connector.ConnectorID].ConnectorInstance.GetType());
             }
              else
             {
