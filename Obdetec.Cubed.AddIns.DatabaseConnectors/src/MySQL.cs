@@ -21,8 +21,8 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         #region Member Variables        
         private MySQLProperties _properties;
 
-        // One connection a thread, as in the PostgreSQL connector: the add-in instance is shared,
-        // and a full consolidation reads each cube's sources on a thread of its own.
+        // One connection a thread, whichever instance opens it, as in the PostgreSQL connector: a
+        // full consolidation reads each cube's sources on a thread of its own.
         [ThreadStatic] private static MySqlConnection Connection;
         [ThreadStatic] private static MySqlTransaction ManagedTransaction;
         #endregion

@@ -16,8 +16,8 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         #region Variable declarations
 
         private PostgreSQLProperties _properties;
-        // One connection a thread: the add-in instance is shared, and cubes are saved on a thread
-        // of their own while requests go on reading.
+        // One connection a thread, whichever instance opens it: cubes are saved on a thread of
+        // their own while requests go on reading.
         [ThreadStatic] private static Npgsql.NpgsqlConnection Connection;
         [ThreadStatic] private static Npgsql.NpgsqlTransaction ManagedTransaction;
         // The connections Open made, with the thread each is for.
@@ -138,7 +138,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 {
                     // Readers open without committing; close what they left (rolling it back)
                     // rather than drop the only reference to a connection that holds a server
-                    // slot. A reader still reading (the instance is shared by source and storage)
+                    // slot. A reader still reading (source and storage share the thread's connection)
                     // keeps its connection until a later Open finds it done. A thread that ended
                     // (a cancelled consolidation is aborted) leaves its transaction to be closed
                     // here, so its locks are released.
