@@ -105,10 +105,8 @@ namespace Obdetec.Cubed.AddIns.Functions
             foreach (Member member in selectedmembers)
             {
                 bool permitted = false;
-                bool hasroles = false;
                 foreach (Role role in cube.Dimensions[member.Dimension].Roles)
                 {
-                    hasroles = true;
                     if (role.Enabled == true)
                     {
                         foreach (string member2 in role.Members)
@@ -120,7 +118,8 @@ namespace Obdetec.Cubed.AddIns.Functions
                         }
                     }
                 }
-                if (hasroles && !permitted) { throw new AddInSecurityException("Security Violation: User " + username + " is not permitted access to the dimension (" + cube.Dimensions[member.Dimension].Name + "). This function cannot be evaluated.", null, string.Empty); }
+                if (cube.Dimensions[member.Dimension].Roles.Count < 1) { permitted = true; }
+                if (!permitted) { throw new AddInSecurityException("Security Violation: User " + username + " is not permitted access to the dimension (" + cube.Dimensions[member.Dimension].Name + "). This function cannot be evaluated.", null, string.Empty); }
                 foreach (Role denyrole in member.DeniedRoles)
                 {
                     if (denyrole.Enabled == true)
