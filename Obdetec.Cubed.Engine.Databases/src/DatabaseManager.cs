@@ -67,9 +67,10 @@ namespace Obdetec.Cubed.Engine.Databases
                 // Each manager gets a connector of its own, sharing the add-in's configuration
                 // control: cubes consolidate on threads of their own, and on the one shared
                 // connector they would use each other's database settings.
+                CubedDatabaseConnectorDescription shared = AddInManager.Connectors[connector.ConnectorID];
                 provider = new CubedDatabaseConnectorDescription();
-                provider.ConfigurationInstance = AddInManager.Connectors[connector.ConnectorID].ConfigurationInstance;
-                provider.ConnectorInstance = (CubedDatabaseConnector)Activator.CreateInstance(AddInManager.Connectors[connector.ConnectorID].ConnectorInstance.GetType());
+                provider.ConfigurationInstance = shared.ConfigurationInstance;
+                provider.ConnectorInstance = (CubedDatabaseConnector)Activator.CreateInstance(shared.ConnectorInstance.GetType());
             }
              else
             {
