@@ -1429,9 +1429,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             {
                 if (m.NextMatch().Success)
                 {//between named sets
-                    // The second argument is the next match's index used as a length, so the slice
-                    // can run past that next definition.
-                    setDefinition = mdx.Substring(m.Index, m.NextMatch().Index);
+                    setDefinition = mdx.Substring(m.Index, m.NextMatch().Index - m.Index);
                 }
                 else
                 {//this is the last named set
@@ -1682,7 +1680,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             else
             {
                 resIndex = functionEvalPortionTwo.IndexOf(") ,") + 3;
-                returnToken += this.FunctionSplitter(functionEvalPortionTwo.Substring(resIndex));
+                returnToken += this.FunctionSplitter(functionEvalPortionTwo.Substring(0, resIndex - 1));
             }
 
             // resIndex is an offset into the untrimmed text but is used on the trimmed one, so

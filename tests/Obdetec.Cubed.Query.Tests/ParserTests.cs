@@ -59,6 +59,12 @@ namespace Obdetec.Cubed.Query.Tests
             Assert.Equal(2, both.SolveOrder);
             Assert.Equal(MDMQueryAxisType.Columns, Assert.Single(query.Axes).AxisType);
             Assert.Empty(query.StatementInfo.QueryMeasures);
+
+            // Each of three definitions holds only its own members.
+            query = Query("WITH SET [North] AS '{[Region].[North]}' SET [Pair] AS '{[Product].[Widgets], [Product].[Gadgets]}' MEMBER [Region].[Both] AS '[Region].[North] + [Region].[South]' SELECT {[Region].[Both]} ON COLUMNS FROM [Shop]");
+            Assert.Equal(new[] { "NORTH", "PAIR" }, query.NamedSets.Select(set => set.Name));
+            Assert.Equal(new[] { "Widgets", "Gadgets" }, Names(query.NamedSets[1].Set));
+            Assert.Equal(new[] { "North", "+", "South" }, Assert.Single(query.CalculatedMembers).Operations);
         }
 
         [Fact]
@@ -75,6 +81,11 @@ namespace Obdetec.Cubed.Query.Tests
             MDMFunction named = Query("WITH SET [Pair] AS 'CROSSJOIN({[Region].[North]}, {[Product].[Widgets]})' SELECT {[Measures].[Amount]} ON COLUMNS FROM [Shop]").NamedSets[0].Function;
             Assert.Equal("CROSSJOIN", named.Name);
             Assert.Equal(new[] { "WIDGETS" }, Names((MDMSet)named.Parameters[1].Param));
+
+            // A function as the first set is read with its own set.
+            MDMFunction nested = Query("SELECT CROSSJOIN(DISTINCT({[Region].[North]}), {[Product].[Widgets]}) ON ROWS FROM [Shop]").Axes[0].SetFunction;
+            MDMFunction distinct = Assert.IsAssignableFrom<MDMFunction>(nested.Parameters[0].Param);
+            Assert.Equal(new[] { "North" }, Names((MDMSet)distinct.Parameters[0].Param));
         }
 
         [Fact]
