@@ -211,9 +211,10 @@ namespace Obdetec.Cubed.Connect
         public long GetBytes(int index, long fieldoffset, byte[] buffer, int bufferoffset, int length)
         {
             // The buffer is rebuilt as a list: it is truncated or zero-padded to exactly
-            // bufferoffset bytes, then the requested field bytes are appended. Example:
-            // bufferoffset 2, fieldoffset 3, length 4 gives the first 2 buffer bytes followed by
-            // field bytes 3 to 6, and a return value of 4.
+            // bufferoffset bytes, then the requested field bytes are appended, and the list is
+            // copied back into the caller's buffer. Example: bufferoffset 2, fieldoffset 3,
+            // length 4 keeps the first 2 buffer bytes, writes field bytes 3 to 6 after them, and
+            // returns 4.
             if (_records != null && _records.Tables.Count > 0 && _currentrecord != null && _records.Tables[0].Columns.Count > index)
             {
                 List<byte> bufferlist = new List<byte>(buffer);
@@ -246,7 +247,7 @@ namespace Obdetec.Cubed.Connect
                     bufferlist.Add(field[Convert.ToInt32(i)]);
                 }
 
-                buffer = bufferlist.ToArray();
+                bufferlist.CopyTo(buffer);
 
                 return count;
             }
@@ -318,7 +319,7 @@ namespace Obdetec.Cubed.Connect
                     bufferlist.Add(field[Convert.ToInt32(i)]);
                 }
 
-                buffer = bufferlist.ToArray();
+                bufferlist.CopyTo(buffer);
 
                 return count;
             }

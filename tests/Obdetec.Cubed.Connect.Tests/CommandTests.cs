@@ -63,6 +63,26 @@ namespace Obdetec.Cubed.Connect.Tests
         }
 
         [Fact]
+        public void ReaderCopiesBytesAndCharsIntoTheCallersBuffer()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("data", typeof(byte[]));
+            table.Columns.Add("name", typeof(string));
+            table.Rows.Add(new byte[] { 1, 2, 3, 4 }, "North");
+            DataSet dataset = new DataSet();
+            dataset.Tables.Add(table);
+            CubedDataReader reader = new CubedDataReader(dataset);
+            Assert.True(reader.Read());
+
+            byte[] bytes = { 9, 9, 9, 9 };
+            Assert.Equal(2, reader.GetBytes(0, 1, bytes, 1, 2));
+            Assert.Equal(new byte[] { 9, 2, 3, 9 }, bytes);
+            char[] chars = new char[3];
+            Assert.Equal(3, reader.GetChars(1, 1, chars, 0, 3));
+            Assert.Equal("ort", new string(chars));
+        }
+
+        [Fact]
         public void AdapterFillsTheSchemaAndTheData()
         {
             using (CubedConnection connection = Open("CUBE=" + _server.Cube.Name))
