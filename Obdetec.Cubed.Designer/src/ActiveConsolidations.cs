@@ -157,7 +157,9 @@ namespace Obdetec.Cubed.Designer
             if (e.ColumnIndex > -1 && e.RowIndex > -1)
                 if (ActiveConsolidationsGrid.Columns[e.ColumnIndex].Name == "Cancel")
                 {
-                    Guid cubeid = new Guid(ActiveConsolidationsGrid.Rows[e.RowIndex].Cells["CubeID"].Value.ToString());
+                    Guid cubeid = new Guid(ActiveConsolidationsGrid.Rows[e.RowIndex].Cells["ConsolidationID"].Value.ToString());
+                    // The server's cancel names no cube: it stops the consolidation it started last.
+                    _connection.Administration.CancelConsolidation();
 
                     // Reloads cube headers and settings from the server before redrawing, so both
                     // grids reflect the server's state after the click.

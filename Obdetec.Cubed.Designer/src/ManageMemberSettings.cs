@@ -273,9 +273,13 @@ namespace Obdetec.Cubed.Designer
             catch
             {
                 // Any failure, from a missing connector to a failed Open or query, leaves both
-                // combos unbound so the panel still opens.
+                // combos unbound so the panel still opens. They keep the stored table and filter
+                // field, so a save does not blank them.
                 MemberTable.DataSource = null;
                 MemberFilterField.DataSource = null;
+                MemberTable.Items.Add(_editingcube.Dimensions[_dimensionid].Members[_memberid].Tablename);
+                MemberTable.SelectedIndex = 0;
+                MemberFilterField.Text = _editingcube.Dimensions[_dimensionid].Members[_memberid].Filter.FieldName;
             }
         }
 

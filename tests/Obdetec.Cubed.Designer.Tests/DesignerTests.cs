@@ -307,6 +307,32 @@ namespace Obdetec.Cubed.Designer.Tests
         }
 
         [Fact]
+        public void MemberSettingsKeepTheirTableWhenTheSourceCannotBeRead()
+        {
+            using (CubedDesigner designer = Open())
+            {
+                Cube cube = OpenCube(designer);
+                Member north = cube.Dimensions.Cast<Dimension>().Single().AddMember("North");
+                north.Description = "The north";
+                north.Tablename = "designer_region";
+                cube.Datasources.Cast<Datasource>().Single().Provider.ConnectorConfiguration = Obdetec.Cubed.Utilities.EncryptionManager.EncryptString("cubed_missing;cubed;127.0.0.1;cubed");
+                Connection(designer).Administration.SetCube(cube);
+                Ascend.Windows.Forms.NavigationPane navigation = (Ascend.Windows.Forms.NavigationPane)Get(designer, "NavigationPanel");
+                navigation.SelectNavigationPage(2);
+                Select(designer, "DimensionsList", "Region");
+                navigation.SelectNavigationPage(3);
+                TreeView members = (TreeView)Get(designer, "MembersList");
+                members.SelectedNode = members.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "North");
+                Click(designer, "MemberSettingsButton_Click");
+                Click(designer, "SaveButton_Click");
+
+                Assert.Equal("designer_region", Connection(designer).Administration.GetCube(cube.ID).Dimensions.Cast<Dimension>().Single().Members.Cast<Member>().Single().Tablename);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+        }
+
+        [Fact]
         public void AnalysisRunsAnMdxQueryOnACubeConsolidatedFromTheDesignerForItsRole()
         {
             using (CubedDesigner designer = Open())
@@ -354,6 +380,42 @@ namespace Obdetec.Cubed.Designer.Tests
                 Assert.Contains("MDX", ((ComboBox)Get(query, "QueryType")).Text);
                 DataTable result = (DataTable)((DataGridView)Get(query, "ResultsGrid")).DataSource;
                 Assert.Equal(new object[] { "North", 15.0 }, result.Rows.Cast<DataRow>().Single().ItemArray);
+                Assert.Empty(_dialogs);
+                designer.Close();
+            }
+        }
+
+        [Fact]
+        public void ARunningConsolidationIsCancelledFromTheActiveList()
+        {
+            using (CubedDesigner designer = Open())
+            {
+                Cube cube = OpenCube(designer);
+                System.Threading.Thread.Sleep(2000); // the server writes the saved cube on a thread of its own
+                CubedAdministration administration = Connection(designer).Administration;
+                using (var connection = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Database=cubed_test;Username=cubed;Password=cubed"))
+                {
+                    connection.Open();
+                    // The run waits for the source rows, held here, when it is cancelled.
+                    using (var transaction = connection.BeginTransaction())
+                    {
+                        new Npgsql.NpgsqlCommand("LOCK TABLE designer_region", connection, transaction).ExecuteNonQuery();
+                        administration.Consolidate(cube.ID, false);
+                        System.Threading.Thread.Sleep(2000);
+                        // The connection reads the cube headers once, so it is opened again to list the running one.
+                        Connection(designer).Close();
+                        Connection(designer).Open();
+                        Click(designer, "ConsolidationsButton_Click");
+                        ActiveConsolidations active = (ActiveConsolidations)Get(designer, "activeconsolidations");
+                        DataGridView grid = (DataGridView)Get(active, "ActiveConsolidationsGrid");
+                        int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ActiveCube"].Value == cube.Name).Index;
+                        active.GetType().GetMethod("ActiveConsolidationsGrid_CellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(active, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["Cancel"].Index, row) });
+                    }
+                }
+                administration = Connection(designer).Administration;
+                for (DateTime end = DateTime.Now.AddMinutes(1); administration.GetRefreshedCube(cube.ID).ConsolidationInProgress && DateTime.Now < end; )
+                    System.Threading.Thread.Sleep(1000);
+                Assert.Equal("Cancelled", administration.GetRefreshedCube(cube.ID).ConsolidationResult);
                 Assert.Empty(_dialogs);
                 designer.Close();
             }
