@@ -175,10 +175,14 @@ namespace Obdetec.Cubed.Desktop
                     LoggingManager Logger = new LoggingManager(ConfigurationManager.AppSettings["LoggingLevel"], ConfigurationManager.AppSettings["LoggingPath"]);
                     Logger.Write(error, LoggingTypes.MinorError);
                 }
+                // An access check that could not finish lets no one in; the redirect's own abort
+                // passes on by itself.
+                if (!(error is System.Threading.ThreadAbortException) && !(Session["Authenticated"] is bool && (bool)Session["Authenticated"]))
+                {
+                    Response.Redirect("AccessDenied.aspx");
+                }
             }
 
-            // Base init runs even when the access check threw, so the page still renders after a
-            // logged failure.
             base.OnInit(e);
             try
             {
