@@ -115,12 +115,13 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             if (configurationstring.Length > 0)
             {
                 string[] configvals = configurationstring.Split(new char[] { ';' });
-                if (configvals.Length == 4)
+                if (configvals.Length >= 4)
                 {
                     _properties.Database = configvals[0];
-                    _properties.Password = configvals[1];
-                    _properties.Server = configvals[2];
-                    _properties.UserID = configvals[3];
+                    // A password may hold ';': the parts between the fields before and after it are all its own.
+                    _properties.Password = string.Join(";", configvals, 1, configvals.Length - 3);
+                    _properties.Server = configvals[configvals.Length - 2];
+                    _properties.UserID = configvals[configvals.Length - 1];
                     return true;
                 }
                 else
@@ -1885,7 +1886,8 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 string oldstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_value0";
-                string newstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = " + filter.AcceptableValues[0].ToString();
+                // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
+                string newstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[0].ToString()) ? filter.AcceptableValues[0].ToString() : "'" + filter.AcceptableValues[0].ToString().Replace("\\", "\\\\").Replace("'", "''") + "'");
 
                 newquery = newquery.Replace(oldstring, newstring);
             }

@@ -147,12 +147,13 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             if (configurationstring.Length > 0)
             {
                 var arguments = configurationstring.Split(';');
-                if (arguments.Length == 4)
+                if (arguments.Length >= 4)
                 {
                     this._properties.ConnectAS = (ConnectAsType)Enum.Parse(typeof(ConnectAsType), arguments[0]);
                     this._properties.DatabaseInstance = arguments[1];
-                    this._properties.Password = arguments[2];
-                    this._properties.UserID = arguments[3];
+                    // A password may hold ';': the parts between the fields before and after it are all its own.
+                    this._properties.Password = string.Join(";", arguments, 2, arguments.Length - 3);
+                    this._properties.UserID = arguments[arguments.Length - 1];
 
                     return true;
                 }
@@ -186,7 +187,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             get
             {
-                return "'";
+                return "\"";
             }
         }
 
@@ -198,7 +199,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             get
             {
-                return "'";
+                return "\"";
             }
         }
 
@@ -324,8 +325,8 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 if (!exists)
                 {
                     var query = "CREATE DATABASE \"" + this._properties.DatabaseInstance + "\" ";
-                    query += "USER SYS IDENTIFIED BY SysPasswordPlaceholder ";
-                    query += "USER SYSTEM IDENTIFIED BY SysPasswordPlaceholder ";
+                    query += "USER SYS IDENTIFIED BY \"" + this._properties.Password + "\" ";
+                    query += "USER SYSTEM IDENTIFIED BY \"" + this._properties.Password + "\" ";
 
                     var command = new OracleCommand(query, this.Connection);
                     command.ExecuteNonQuery();
@@ -352,7 +353,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection);
                 
 				useCommand.ExecuteNonQuery();
@@ -460,7 +461,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
 
                 var useCommand = new OracleCommand(useString, this.Connection);
                 useCommand.ExecuteNonQuery();
@@ -496,7 +497,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var usequery = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var usequery = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var usecommand = new OracleCommand(usequery, this.Connection);
                 
 				usecommand.ExecuteNonQuery();
@@ -687,7 +688,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
        {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection);
                 useCommand.ExecuteNonQuery();
 
@@ -737,7 +738,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
                 
@@ -873,7 +874,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 var set = new DataSet();
 
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection);
                 useCommand.ExecuteNonQuery();
 
@@ -900,7 +901,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
@@ -941,7 +942,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 var set = new DataSet();
 
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
@@ -968,7 +969,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
@@ -991,7 +992,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
@@ -1015,7 +1016,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
@@ -1041,7 +1042,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         {
             try
             {
-                var useString = "USE \"" + this._properties.DatabaseInstance + "\"";
+                var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
                 var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 

@@ -204,13 +204,14 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         public override bool WriteConfiguration(string configurationstring)
         {
             string[] _splitvalues = configurationstring.Split(';');
-            if (_splitvalues.Length != 4)
+            if (_splitvalues.Length < 4)
                 return false;
 
             _properties.ConnectAS = (ConnectAsType)Enum.Parse(typeof(ConnectAsType), _splitvalues[0]);
             _properties.DatabaseInstance = _splitvalues[1];
-            _properties.Password = _splitvalues[2];
-            _properties.UserID = _splitvalues[3];
+            // A password may hold ';': the parts between the fields before and after it are all its own.
+            _properties.Password = string.Join(";", _splitvalues, 2, _splitvalues.Length - 3);
+            _properties.UserID = _splitvalues[_splitvalues.Length - 1];
             UpdateScreen();
             return true;
         }

@@ -85,13 +85,14 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 return false;
 
             string[] tempstring = configurationstring.Split(';');
-            if (tempstring.Length != 4)
+            if (tempstring.Length < 4)
                 return false;
 
             this._properties.Database = tempstring[0];
-            this._properties.Password = tempstring[1];
-            this._properties.Server = tempstring[2];
-            this._properties.UserID = tempstring[3];
+            // A password may hold ';': the parts between the fields before and after it are all its own.
+            this._properties.Password = string.Join(";", tempstring, 1, tempstring.Length - 3);
+            this._properties.Server = tempstring[tempstring.Length - 2];
+            this._properties.UserID = tempstring[tempstring.Length - 1];
             
             return true;
         }
@@ -133,7 +134,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 // Create a connection from the connector properties
                 string connectionstring;
-                connectionstring = "Server=" + _properties.Server + "; Database=" + _properties.Database + "; Username=" + _properties.UserID + "; Password=" + _properties.Password;
+                connectionstring = new Npgsql.NpgsqlConnectionStringBuilder { Host = _properties.Server, Database = _properties.Database, Username = _properties.UserID, Password = _properties.Password }.ConnectionString;
                 lock (OpenedConnections)
                 {
                     // Readers open without committing; close what they left (rolling it back)
@@ -241,7 +242,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
         // connection of their own to the server's maintenance database.
         private void ExecuteOnServer(string commandtext)
         {
-            using (Npgsql.NpgsqlConnection serverconnection = new Npgsql.NpgsqlConnection("Server=" + _properties.Server + "; Database=postgres; Username=" + _properties.UserID + "; Password=" + _properties.Password))
+            using (Npgsql.NpgsqlConnection serverconnection = new Npgsql.NpgsqlConnection(new Npgsql.NpgsqlConnectionStringBuilder { Host = _properties.Server, Database = "postgres", Username = _properties.UserID, Password = _properties.Password }.ConnectionString))
             {
                 serverconnection.Open();
                 new Npgsql.NpgsqlCommand(commandtext, serverconnection).ExecuteNonQuery();

@@ -124,14 +124,15 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 string[] fields = configurationstring.Split(';');
 
-                if (fields.Length == 6)
+                if (fields.Length >= 6)
                 {
                     _properties.AuthenticationMode = (AuthenticationModes)Enum.Parse(typeof(AuthenticationModes), fields[0]);
                     _properties.Database = fields[1];
                     _properties.Instance = fields[2];
-                    _properties.Password = fields[3];
-                    _properties.Server = fields[4];
-                    _properties.UserID = fields[5];
+                    // A password may hold ';': the parts between the fields before and after it are all its own.
+                    _properties.Password = string.Join(";", fields, 3, fields.Length - 5);
+                    _properties.Server = fields[fields.Length - 2];
+                    _properties.UserID = fields[fields.Length - 1];
                     
                     return true;
                 }
@@ -303,8 +304,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     {
                         string sqlcreatestring = "CREATE DATABASE " + WrapIdentifier(_properties.Database);
 
-                        SqlCommand sqlcreatecommand = new SqlCommand(sqlcreatestring, this.Connection, this.ManagedTransaction);
+                        // CREATE DATABASE may not run inside a transaction: the check's transaction
+                        // ends first, and a new one takes its place for the work that follows.
+                        this.ManagedTransaction.Commit();
+                        SqlCommand sqlcreatecommand = new SqlCommand(sqlcreatestring, this.Connection);
                         sqlcreatecommand.ExecuteNonQuery();
+                        this.ManagedTransaction = this.Connection.BeginTransaction();
                     }
                 }
 
@@ -573,10 +578,10 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 sqlcreatestring += "[money]";
                                 break;
                             case DataCreationTypes.StringField:
-                                sqlcreatestring += "[varchar]";
+                                sqlcreatestring += "[varchar] (1000)";
                                 break;
                             case DataCreationTypes.Binary:
-                                sqlcreatestring += "[varbinary]";
+                                sqlcreatestring += "[varbinary] (MAX)";
                                 break;
                             case DataCreationTypes.NumberField:
                                 sqlcreatestring += "[bigint]";
@@ -588,7 +593,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 sqlcreatestring += "[datetime]";
                                 break;
                             case DataCreationTypes.LargeStringField:
-                                sqlcreatestring += "[varchar]";
+                                sqlcreatestring += "[varchar] (MAX)";
                                 break;
                         }
                     }
@@ -627,10 +632,10 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 sqlcreatestring += "[money]";
                                 break;
                             case DataCreationTypes.StringField:
-                                sqlcreatestring += "[varchar]";
+                                sqlcreatestring += "[varchar] (1000)";
                                 break;
                             case DataCreationTypes.Binary:
-                                sqlcreatestring += "[varbinary]";
+                                sqlcreatestring += "[varbinary] (MAX)";
                                 break;
                             case DataCreationTypes.NumberField:
                                 sqlcreatestring += "[bigint]";
@@ -642,7 +647,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 sqlcreatestring += "[datetime]";
                                 break;
                             case DataCreationTypes.LargeStringField:
-                                sqlcreatestring += "[varchar]";
+                                sqlcreatestring += "[varchar] (MAX)";
                                 break;
                         }
                         sqlcreatestring += " AS BEGIN ";
@@ -1785,7 +1790,8 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             foreach (Structures.SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 string filterinstance = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + ParameterName(filter.TableName + "_" + filter.FieldName + "_value" + 0.ToString());
-                string replacewith = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + filter.AcceptableValues[0].ToString();
+                // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
+                string replacewith = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[0].ToString()) ? filter.AcceptableValues[0].ToString() : "'" + filter.AcceptableValues[0].ToString().Replace("'", "''") + "'");
                 result = result.Replace(filterinstance, replacewith);
             }
             

@@ -429,11 +429,11 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             // non-empty string goes on to be split.
             if (configurationstring.Length > 0)
             {
-                // ReadConfiguration writes the values with no escaping, so this accepts only
-                // strings where no value holds a ';'. One extra ';' gives seven parts and the
-                // string is rejected.
+                // ReadConfiguration writes the values with no escaping; a ';' in the password
+                // gives more than six parts, and those between the instance and the server are
+                // the password's.
                 string[] _splitvalues = configurationstring.Split(';');
-                if (_splitvalues.Length == 6)
+                if (_splitvalues.Length >= 6)
                 {
                     // The indexes must match the field order written by ReadConfiguration: mode,
                     // database, instance, password, server, user ID. If the first part is not a
@@ -442,9 +442,9 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     _properties.AuthenticationMode = (AuthenticationModes)Enum.Parse(typeof(AuthenticationModes), _splitvalues[0]);
                     _properties.Database = _splitvalues[1];
                     _properties.Instance = _splitvalues[2];
-                    _properties.Password = _splitvalues[3];
-                    _properties.Server = _splitvalues[4];
-                    _properties.UserID = _splitvalues[5];
+                    _properties.Password = string.Join(";", _splitvalues, 3, _splitvalues.Length - 5);
+                    _properties.Server = _splitvalues[_splitvalues.Length - 2];
+                    _properties.UserID = _splitvalues[_splitvalues.Length - 1];
 
                     // UpdateScreen turns off the change handlers while it fills the boxes, so
                     // loading does not write the values back into the properties or reset the user

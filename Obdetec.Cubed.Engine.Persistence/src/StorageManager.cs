@@ -31,6 +31,11 @@ namespace Obdetec.Cubed.Engine.Persistence
         /// </summary>
         private static Dictionary<int, Cube> _cubestopersist;
         /// <summary>
+        /// Held while the queue is read or changed, so a cube queued as the drain loop takes the
+        /// last entry is either seen by that loop or starts a loop of its own.
+        /// </summary>
+        private static readonly object _queuelock = new object();
+        /// <summary>
         /// Set only while ReadCubesFromDatabase is looping over cubes. It stops
         /// ReadCubeFromDatabase from dropping _referencedata between cubes.
         /// </summary>
@@ -1111,11 +1116,13 @@ namespace Obdetec.Cubed.Engine.Persistence
 
         /// <summary>
         /// Queues the cube. If nothing was queued, it drains the queue on the calling thread before
-        /// returning. If a save was already queued, it adds the cube and waits until the running
-        /// drain loop has stored it, so either way the cube is stored when this returns.
+        /// returning, and a failed save is thrown from here. If a save was already queued, it adds
+        /// the cube and waits until the running drain loop has taken it off the queue, saved or
+        /// failed.
         /// </summary>
         public static bool SaveCubeToDatabaseNow(Cube cube)
         {
+            System.Threading.Monitor.Enter(_queuelock);
             if (_cubestopersist != null && _cubestopersist.Count > 0)
             {
                 List<int> keys = new List<int>();
@@ -1129,6 +1136,7 @@ namespace Obdetec.Cubed.Engine.Persistence
                 int newkey = (keys.Max() + 1);
                 Dictionary<int, Cube> queue = _cubestopersist;
                 queue.Add(newkey, cube);
+                System.Threading.Monitor.Exit(_queuelock);
                 while (queue.ContainsKey(newkey))
                 {
                     System.Threading.Thread.Sleep(50);
@@ -1139,6 +1147,7 @@ namespace Obdetec.Cubed.Engine.Persistence
                 // An empty or null queue means no drain loop is running, so this call starts one.
                 _cubestopersist = new Dictionary<int, Cube>();
                 _cubestopersist.Add(1, cube);
+                System.Threading.Monitor.Exit(_queuelock);
                 SaveQueuedCubesToDatabase();
             }
 
@@ -1151,26 +1160,33 @@ namespace Obdetec.Cubed.Engine.Persistence
         /// </summary>
         public static bool SaveCubeToDatabase(Cube cube)
         {
-            if (_cubestopersist != null && _cubestopersist.Count > 0)
+            lock (_queuelock)
             {
-                List<int> keys = new List<int>();
-
-                foreach (int key in _cubestopersist.Keys)
+                if (_cubestopersist != null && _cubestopersist.Count > 0)
                 {
-                    keys.Add(key);
+                    List<int> keys = new List<int>();
+
+                    foreach (int key in _cubestopersist.Keys)
+                    {
+                        keys.Add(key);
+                    }
+                    int newkey=(keys.Max()+1);
+                    _cubestopersist.Add(newkey, cube);
                 }
-                int newkey=(keys.Max()+1);
-                _cubestopersist.Add(newkey, cube);
-            }
-            else
-            {
-                _cubestopersist = new Dictionary<int, Cube>();
-                _cubestopersist.Add(1, cube);
+                else
+                {
+                    _cubestopersist = new Dictionary<int, Cube>();
+                    _cubestopersist.Add(1, cube);
 
-                // A failure inside the thread throws on that thread and cannot reach this caller.
-                System.Threading.Thread savingthread = new System.Threading.Thread(StorageManager.SaveQueuedCubesToDatabase);
+                    // A failure inside the thread cannot reach this caller, so it is logged there.
+                    System.Threading.Thread savingthread = new System.Threading.Thread(delegate ()
+                    {
+                        try { StorageManager.SaveQueuedCubesToDatabase(); }
+                        catch (Exception ex) { new LoggingManager(SettingsManager.Settings).Write(ex, LoggingTypes.MinorError); }
+                    });
 
-                savingthread.Start();
+                    savingthread.Start();
+                }
             }
 
             return true;
@@ -1178,91 +1194,107 @@ namespace Obdetec.Cubed.Engine.Persistence
 
         /// <summary>
         /// Saves queued cubes oldest-first until the queue is empty. Each entry is removed only
-        /// after its commit, so the queue stays non-empty while a save is in progress and new saves
-        /// just append.
+        /// after its save, so the queue stays non-empty while a save is in progress and new saves
+        /// just append. A failed save is removed too, and the first failure is thrown once the
+        /// queue is empty.
         /// </summary>
         public static void SaveQueuedCubesToDatabase()
         {
-            while (_cubestopersist.Count > 0)
+            bool queued = true;
+            Exception firstfailure = null;
+            while (queued)
             {
                 List<int> keys = new List<int>();
-
-                foreach (int key in _cubestopersist.Keys)
+                int oldestkey;
+                Cube saveme;
+                lock (_queuelock)
                 {
-                    keys.Add(key);
-                }
-                int oldestkey = keys.Min();
-
-                Cube saveme = _cubestopersist[oldestkey];
-
-                // The caches are updated before the database write, so readers see the new cube
-                // even if the write then fails.
-                if (_cachedcubes != null)
-                {
-                    if (_cachedcubes.Contains(saveme.ID))
+                    foreach (int key in _cubestopersist.Keys)
                     {
-                        _cachedcubes.Remove(saveme.ID);                        
+                        keys.Add(key);
                     }
-                    _cachedcubes.Add(saveme);
+                    oldestkey = keys.Min();
+
+                    saveme = _cubestopersist[oldestkey];
                 }
-                else
+                try
                 {
-                    _cachedcubes = new GenericKeyCollection<Guid, Cube>();
-                    _cachedcubes.Add(saveme);
-                }
-                if (_cachedcubeheaders != null)
-                {
-                    if (_cachedcubeheaders.Contains(saveme.ID))
+                    // The caches are updated before the database write, so readers see the new cube
+                    // even if the write then fails.
+                    if (_cachedcubes != null)
                     {
-                        _cachedcubeheaders.Remove(saveme.ID);
+                        if (_cachedcubes.Contains(saveme.ID))
+                        {
+                            _cachedcubes.Remove(saveme.ID);                        
+                        }
+                        _cachedcubes.Add(saveme);
                     }
-                    _cachedcubeheaders.Add(saveme);
+                    else
+                    {
+                        _cachedcubes = new GenericKeyCollection<Guid, Cube>();
+                        _cachedcubes.Add(saveme);
+                    }
+                    if (_cachedcubeheaders != null)
+                    {
+                        if (_cachedcubeheaders.Contains(saveme.ID))
+                        {
+                            _cachedcubeheaders.Remove(saveme.ID);
+                        }
+                        _cachedcubeheaders.Add(saveme);
+                    }
+
+                    DatabaseManager dbmanager = new DatabaseManager(SettingsManager.Settings.StorageProvider);
+                    CubedDatabaseConnector datamanager = dbmanager.Provider.ConnectorInstance;
+
+                    // The existing stored cube is removed first, on its own connection and committed.
+                    // The cube is then written fresh as inserts under a second connection.
+                    DeleteCubeFromDatabase(saveme.ID, false);
+
+
+                    if (!datamanager.Open())
+                    {
+                        throw new CubeManagerException("Error accessing Database Server.");
+                    }
+
+                    // Child saves receive this open connector, so they skip their own commit. The
+                    // whole cube is committed once, below.
+                    SaveCubeDetailsToDatabase(saveme, datamanager);
+
+                    foreach (Datasource thisds in saveme.Datasources)
+                    {
+                        SaveDatasourceToDatabase(thisds, saveme.ID, datamanager);
+                    }
+
+                    foreach (Dimension thisdimension in saveme.Dimensions)
+                    {
+                        SaveDimensionToDatabase(thisdimension, saveme.ID, datamanager);
+                    }
+
+                    foreach (Measure thismeasure in saveme.Measures)
+                    {
+                        SaveMeasureToDatabase(thismeasure, saveme.ID, datamanager);
+                    }
+
+                    if (!datamanager.Commit())
+                    {
+                        datamanager.Rollback();
+                        throw new CubeManagerException("Error saving records to Database.");
+                    }
                 }
-
-                DatabaseManager dbmanager = new DatabaseManager(SettingsManager.Settings.StorageProvider);
-                CubedDatabaseConnector datamanager = dbmanager.Provider.ConnectorInstance;
-
-                // The existing stored cube is removed first, on its own connection and committed.
-                // The cube is then written fresh as inserts under a second connection.
-                DeleteCubeFromDatabase(saveme.ID, false);
-
-
-                if (!datamanager.Open())
+                catch (Exception ex)
                 {
-                    throw new CubeManagerException("Error accessing Database Server.");
+                    if (firstfailure == null) firstfailure = ex;
                 }
 
-                // Child saves receive this open connector, so they skip their own commit. The
-                // whole cube is committed once, below.
-                SaveCubeDetailsToDatabase(saveme, datamanager);
-
-                foreach (Datasource thisds in saveme.Datasources)
+                // The entry leaves the queue and the loop ends on an empty queue in one step, so a
+                // cube queued meanwhile is either saved here or starts a loop of its own.
+                lock (_queuelock)
                 {
-                    SaveDatasourceToDatabase(thisds, saveme.ID, datamanager);
+                    _cubestopersist.Remove(oldestkey);
+                    queued = _cubestopersist.Count > 0;
                 }
-
-                foreach (Dimension thisdimension in saveme.Dimensions)
-                {
-                    SaveDimensionToDatabase(thisdimension, saveme.ID, datamanager);
-                }
-
-                foreach (Measure thismeasure in saveme.Measures)
-                {
-                    SaveMeasureToDatabase(thismeasure, saveme.ID, datamanager);
-                }
-
-                if (!datamanager.Commit())
-                {
-                    datamanager.Rollback();
-                    throw new CubeManagerException("Error saving records to Database.");
-                }
-
-                // Removing the entry is the loop's exit condition. If a save throws, the entry
-                // stays queued.
-                _cubestopersist.Remove(oldestkey);
-
             }
-
+            if (firstfailure != null) throw firstfailure;
         }
         /// <summary>
         /// Writes the cube row and its roles. If datamanager is null or not open, this method opens

@@ -115,6 +115,22 @@ namespace Obdetec.Cubed.Engine.Tests
         }
 
         /// <summary>
+        /// A password holding a ';' is read back whole from the configuration, and the connector
+        /// signs in with all of it.
+        /// </summary>
+        [Fact]
+        public void APasswordWithASemicolonIsKeptWhole()
+        {
+            string configuration = "cubed_source;not;cubed;localhost;cubed";
+            AddIns.CubedDatabaseConnectorConfiguration control = AddIns.AddInManager.Connectors[EngineFixture.PostgreSQL].ConfigurationInstance;
+            control.SetConfiguration(EncryptionManager.EncryptString(configuration));
+            Assert.Equal(configuration, EncryptionManager.DecryptString(control.GetConfiguration()));
+
+            AddIns.CubedDatabaseConnector connector = new Databases.DatabaseManager(new DatabaseConnector(EngineFixture.PostgreSQL, EncryptionManager.EncryptString(configuration), 1)).Provider.ConnectorInstance;
+            Assert.Contains("password authentication failed", Assert.Throws<ApplicationException>(() => connector.Open()).Message);
+        }
+
+        /// <summary>
         /// Each user's list of cubes and headers is filtered from the one kept for all users.
         /// </summary>
         [Fact]
@@ -142,6 +158,31 @@ namespace Obdetec.Cubed.Engine.Tests
             // Left stored, they would join the full consolidation of the test above.
             CubeManager.DeleteCube(cube);
             CubeManager.DeleteCube(shared);
+        }
+
+        /// <summary>
+        /// A cube whose save fails (its datasource has no connector) leaves the queue to the cubes
+        /// saved after it.
+        /// </summary>
+        [Fact]
+        public void AFailedSaveLeavesTheNextCubeToBeSaved()
+        {
+            CubeManager.ReadCubeHeaders(); // the deletes below then leave the header list too
+            Cube broken = new Cube("Broken");
+            broken.Datasources.Add(new Datasource("Source", null));
+            Assert.ThrowsAny<Exception>(() => CubeManager.SaveCubeNow(broken));
+            CubeManager.DeleteCube(broken);
+
+            Cube cube = new Cube("Saved");
+            Assert.True(System.Threading.Tasks.Task.Run(() => CubeManager.SaveCubeNow(cube)).Wait(TimeSpan.FromMinutes(1)), "the save waited on the failed one");
+            using (var connection = new NpgsqlConnection("Host=localhost;Database=cubed_engine;Username=cubed;Password=cubed"))
+            {
+                connection.Open();
+                NpgsqlCommand read = new NpgsqlCommand("SELECT name FROM \"" + SettingsManager.Settings.StructuresTableName + "_Cubes\" WHERE id = @id", connection);
+                read.Parameters.AddWithValue("id", cube.ID);
+                Assert.Equal("Saved", read.ExecuteScalar());
+            }
+            CubeManager.DeleteCube(cube);
         }
 
         [Fact]
