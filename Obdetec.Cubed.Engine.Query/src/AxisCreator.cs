@@ -591,10 +591,8 @@ namespace Obdetec.Cubed.Engine.Query
                                                         // No Secondary relationships supported.  Only used in query parsing.
                                                         break;
                                                 }
-                                                // This break leaves the loop over the tuple's
-                                                // members, so members listed after a resolved
-                                                // dimension member are not processed.
-                                                break;
+                                                // The loop goes on with the tuple's next member.
+                                                continue;
                                             }
                                             else
                                             {

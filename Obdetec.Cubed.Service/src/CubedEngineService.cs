@@ -53,13 +53,14 @@ namespace Obdetec.Cubed.Service
                     }
 
                     logger.Write("Login Record", @"The user: " + user.Domain + @"\" + user.UserName + @" logged in.", LoggingTypes.Event);
+                    user.FullName = user.UserName;
                 }
                 else
                 {
+                    // No current user is kept from an earlier caller: the next read falls back to
+                    // the user the server runs as.
                     user = null;
                 }
-
-                user.FullName = user.UserName;
 
                 //And set this user object as the current user.
                 UserManager.CurrentUser = user;
@@ -776,6 +777,22 @@ namespace Obdetec.Cubed.Service
 
             try
             {
+                bool isrootuser = false;
+                foreach (string testrootuser in SettingsManager.Settings.RootUsers)
+                {
+                    if (testrootuser.ToUpper().Equals(UserManager.CurrentUser.DomainUserName.ToUpper()))
+                    {
+                        isrootuser = true;
+                    }
+                }
+
+                // The roles are the stored cube's, not those the caller sends.
+                if (!isrootuser && CubeManager.ReadCube(cube.ID).Roles.FirstOrDefault((testrole) => testrole.Members.Exists((testmember) => testmember.ToUpper() == UserManager.CurrentUser.DomainUserName.ToUpper())) == null)
+                {
+                    logger.Write("Failed Write Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to write to a cube without a role on it.", LoggingTypes.MinorError);
+                    return false;
+                }
+
                 if (MatrixManager.SetNode(node, cube.ID) == string.Empty)
                 {
                     return false;
@@ -1325,6 +1342,21 @@ namespace Obdetec.Cubed.Service
 
             try
             {
+                bool isrootuser = false;
+                foreach (string testrootuser in SettingsManager.Settings.RootUsers)
+                {
+                    if (testrootuser.ToUpper().Equals(UserManager.CurrentUser.DomainUserName.ToUpper()))
+                    {
+                        isrootuser = true;
+                    }
+                }
+
+                if (!isrootuser)
+                {
+                    logger.Write("Failed Administrator Access Attempt Detected.", @"User: " + UserManager.CurrentUser.DomainUserName + @" attempted to access as an Administrator.", LoggingTypes.MinorError);
+                    return null;
+                }
+
                 return SettingsManager.Settings;
             }
             catch (Exception ex)

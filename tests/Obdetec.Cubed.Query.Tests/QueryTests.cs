@@ -84,6 +84,22 @@ namespace Obdetec.Cubed.Query.Tests
         }
 
         [Fact]
+        public void ATupleTakesEachOfItsMembers()
+        {
+            DataTable table = Table("SELECT {[Measures].[Amount]} ON COLUMNS, {([Region].[North], [Product].[Widgets])} ON ROWS FROM [Shop]");
+
+            Assert.Equal(15.0, table.Rows[0][table.Columns.Count - 1]);
+        }
+
+        [Fact]
+        public void MeasuresAloneGiveEachMeasuresOwnValue()
+        {
+            MDDataSet result = (MDDataSet)QueryFixture.Execute("SELECT {[Measures].[Amount], [Measures].[Largest]} ON COLUMNS FROM [Shop]", FormatTypes.Multidimensional, ContentTypes.Data);
+
+            Assert.Equal(new[] { 49.0, 20.0 }, new[] { result.Cells[0].Value, result.Cells[1].Value });
+        }
+
+        [Fact]
         public void ChildrenAreATupleEach()
         {
             DataTable table = Table("SELECT {[Measures].[Amount]} ON COLUMNS, {[Region].[Total Region].CHILDREN} ON ROWS FROM [Shop] WHERE ([Product].[Widgets])");
@@ -165,6 +181,21 @@ namespace Obdetec.Cubed.Query.Tests
             DataSet result = new DataSet();
             result.ReadXml(new StringReader((string)service.ExecuteRelational(new Command { Statement = "SELECT name FROM region ORDER BY id" }, properties)));
             Assert.Equal(new[] { "North", "South" }, result.Tables[0].Rows.Cast<DataRow>().Select(row => row[0]));
+        }
+
+        [Fact]
+        public void AnUnauthenticatedCallerIsNotTheCallerBefore()
+        {
+            User server = UserManager.CurrentUser;
+            UserManager.CurrentUser = new User("OTHER", "someone", "someone", "someone@OTHER", string.Empty);
+            try
+            {
+                Assert.Equal(server.DomainUserName, new CubedEngineService().AuthenticatedUser().DomainUserName);
+            }
+            finally
+            {
+                UserManager.CurrentUser = server;
+            }
         }
 
         private static DataTable Discover(RequestTypes request, RestrictionList restrictions)

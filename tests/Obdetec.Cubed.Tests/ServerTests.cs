@@ -120,6 +120,32 @@ namespace Obdetec.Cubed.Tests
         }
 
         [Fact]
+        public void SettingsAreReadByRootUsersAndCellsWrittenByTheCubesRolesOnly()
+        {
+            Cube cube = NewCube();
+            Assert.Equal(cube.ID, _server.Client.SaveCube(_server.AdminConnectionString, cube));
+            System.Threading.Thread.Sleep(2000); // saved cubes are written on a thread of their own
+            Node node = new Node { Measure = cube.Measures.Single(), Value = 5 };
+            node.Members.Add(cube.Dimensions.Single().Members.Single(m => m.Name == "North"));
+            ServerSettings settings = SettingsManager.ReadSettings(_server.SettingsFile, new User());
+            settings.RootUsers.Remove(_server.UserName);
+            SettingsManager.SaveSettings(settings, _server.SettingsFile);
+            try
+            {
+                string user = _server.AdminConnectionString.Replace(";ADMIN=true", string.Empty);
+                Assert.Null(_server.Client.ReadSettings(user));
+                Assert.False(_server.Client.SetNode(user, cube, node));
+            }
+            finally
+            {
+                settings.RootUsers.Add(_server.UserName);
+                SettingsManager.SaveSettings(settings, _server.SettingsFile);
+            }
+            Assert.True(_server.Client.SetNode(_server.AdminConnectionString, cube, node));
+            Assert.True(_server.Client.RemoveCube(_server.AdminConnectionString, cube.ID));
+        }
+
+        [Fact]
         public void DesktopSearchesAndDashboardsAreStored()
         {
             string admin = _server.AdminConnectionString;
