@@ -584,7 +584,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         {
                             MySqlCommand tablegeneratorcommand = new MySqlCommand();
                             GenerateSQLQuery(tablegenerator, ref tablegeneratorcommand);
-                            query += " RETURN " + tablegeneratorcommand.CommandText;
+                            query += " RETURN (" + ParameterizeFunctionQuery(tablegeneratorcommand.CommandText, function, tablegenerator, parameternames) + ")";
                         }
                         query += " END";
                     }
@@ -689,7 +689,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         {
                             MySqlCommand tablegeneratorcommand = new MySqlCommand();
                             GenerateSQLQuery(tablegenerator, ref tablegeneratorcommand);
-                            query += " RETURN " + tablegeneratorcommand.CommandText;
+                            query += " RETURN (" + ParameterizeFunctionQuery(tablegeneratorcommand.CommandText, function, tablegenerator, parameternames) + ")";
                         }
                         query += " END";
                     }
@@ -1858,7 +1858,9 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                     oldstring += "@" + ParameterName(field.UserFunctionName) + "_functionparameter_" + index.ToString();
                 }
-                oldstring += ") AS " + WrapName(field.Alias);
+                // The query names the field only when it has an alias.
+                string alias = (field.Alias != null && field.Alias != string.Empty) ? " AS " + WrapName(field.Alias) : string.Empty;
+                oldstring += ")" + alias;
 
                 string newstring = LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + WrapName(field.UserFunctionName) + "(";
                 for (int index = 0; index < field.FunctionParameters.Count; index++)
@@ -1877,7 +1879,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         newstring += WrapName(field.FunctionParameters[index].ToString());
                     }
                 }
-                newstring += ") AS " + WrapName(field.Alias);
+                newstring += ")" + alias;
                 
                 newquery = newquery.Replace(oldstring, newstring);
             }
@@ -1885,11 +1887,15 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             //Take all WHERE filters and replace them with values in the case of passed values
             foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
-                string oldstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_value0";
-                // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
-                string newstring = WrapName(filter.TableName) + "." + WrapName(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[0].ToString()) ? filter.AcceptableValues[0].ToString() : "'" + filter.AcceptableValues[0].ToString().Replace("\\", "\\\\").Replace("'", "''") + "'");
+                // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                for (int index = filter.AcceptableValues.Count - 1; index >= 0; index--)
+                {
+                    string oldstring = WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " = @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_value" + index.ToString();
+                    // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
+                    string newstring = WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[index].ToString()) ? filter.AcceptableValues[index].ToString() : "'" + filter.AcceptableValues[index].ToString().Replace("\\", "\\\\").Replace("'", "''") + "'");
 
-                newquery = newquery.Replace(oldstring, newstring);
+                    newquery = newquery.Replace(oldstring, newstring);
+                }
             }
 
             return newquery;

@@ -300,7 +300,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 {
                     var query = "SELECT DATABASE_NAME FROM USER_DATABASES WHERE database_name = :databasename";
 
-                    var command = new OracleCommand(query, this.Connection);
+                    var command = new OracleCommand(query, this.Connection, this.ManagedTransaction);
                     command.Parameters.AddWithValue("databasename", this._properties.DatabaseInstance ?? string.Empty);
                     var adapter = new OracleDataAdapter(command);
                     var dataset = new DataSet();
@@ -316,7 +316,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 {
                     var query = "DROP DATABASE \"" + this._properties.DatabaseInstance + "\"";
 
-                    var command = new OracleCommand(query, this.Connection);
+                    var command = new OracleCommand(query, this.Connection, this.ManagedTransaction);
                     command.ExecuteNonQuery();
 
                     exists = false;
@@ -328,7 +328,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     query += "USER SYS IDENTIFIED BY \"" + this._properties.Password + "\" ";
                     query += "USER SYSTEM IDENTIFIED BY \"" + this._properties.Password + "\" ";
 
-                    var command = new OracleCommand(query, this.Connection);
+                    var command = new OracleCommand(query, this.Connection, this.ManagedTransaction);
                     command.ExecuteNonQuery();
                 }
 
@@ -354,7 +354,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             try
             {
                 var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
-                var useCommand = new OracleCommand(useString, this.Connection);
+                var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 
 				useCommand.ExecuteNonQuery();
                 
@@ -364,7 +364,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 {
                     var selectString = "SELECT TABLE_NAME FROM USER_TABLES WHERE table_name = :tablename";
                     
-					var selectCommand = new OracleCommand(selectString, this.Connection);
+					var selectCommand = new OracleCommand(selectString, this.Connection, this.ManagedTransaction);
                     selectCommand.Parameters.AddWithValue("tablename", table ?? string.Empty);
                     var selectAdapter = new OracleDataAdapter(selectCommand);
                     var selectDataset = new DataSet();
@@ -380,7 +380,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 {
                     var dropString = "BEGIN EXECUTE IMMEDIATE 'DROP TABLE \"" + table + "\"'; EXCEPTION WHEN OTHERS THEN IF SQLCODE != -942 THEN RAISE; END IF; END;";
                     
-					var dropCommand = new OracleCommand(dropString, this.Connection);
+					var dropCommand = new OracleCommand(dropString, this.Connection, this.ManagedTransaction);
                     dropCommand.ExecuteNonQuery();
 
                     exists = false;
@@ -440,7 +440,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     query += ", CONSTRAINT PK_" + table + " PRIMARY KEY (" + primarykeyfield + ")";
                     query += ")";
 
-                    var command = new OracleCommand(query, this.Connection);
+                    var command = new OracleCommand(query, this.Connection, this.ManagedTransaction);
                     command.ExecuteNonQuery();
                 }
 
@@ -463,12 +463,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             {
                 var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
 
-                var useCommand = new OracleCommand(useString, this.Connection);
+                var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
                 var dropString = "DROP TABLE \"" + table + "\"";
 
-                var dropCommand = new OracleCommand(dropString, this.Connection);
+                var dropCommand = new OracleCommand(dropString, this.Connection, this.ManagedTransaction);
                 dropCommand.ExecuteNonQuery();
 
                 return true;
@@ -498,7 +498,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             try
             {
                 var usequery = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
-                var usecommand = new OracleCommand(usequery, this.Connection);
+                var usecommand = new OracleCommand(usequery, this.Connection, this.ManagedTransaction);
                 
 				usecommand.ExecuteNonQuery();
                 
@@ -661,7 +661,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         {
                             var generatorCommand = new OracleCommand();
                             this.GenerateSQLQuery(tablegenerator, ref generatorCommand);
-                            query += " RETURN " + generatorCommand.CommandText;
+                            query += " RETURN (" + this.ParameterizeFunctionQuery(generatorCommand.CommandText, function, tablegenerator, parameternames) + ")";
                         }
 
                         query += " END";
@@ -689,11 +689,11 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             try
             {
                 var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
-                var useCommand = new OracleCommand(useString, this.Connection);
+                var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
                 var dropString = "DROP FUNCTION \"" + function + "\"";
-                OracleCommand dropCommand = new OracleCommand(dropString, this.Connection);
+                OracleCommand dropCommand = new OracleCommand(dropString, this.Connection, this.ManagedTransaction);
                 
 				dropCommand.ExecuteNonQuery();
 
@@ -753,7 +753,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     {
                         if (fieldnames[index].ToUpper().Equals(keyfield.ToUpper()))
                         {
-                            selectString += "\"" + keyfield + "\" = @" + fieldnames[index].Replace(' ', '_');
+                            selectString += "\"" + keyfield + "\" = :" + fieldnames[index].Replace(' ', '_');
                             selectParameter = this.GetParameter(fieldnames[index], fieldvalues[index]);
                         }
                     }
@@ -781,7 +781,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     {
                         if (fieldnames[index].ToUpper().Equals(keyfield.ToUpper()))
                         {
-                            deleteString += "\"" + keyfield + "\" = @" + fieldnames[index].Replace(' ', '_');
+                            deleteString += "\"" + keyfield + "\" = :" + fieldnames[index].Replace(' ', '_');
                             deleteParameter = this.GetParameter(fieldnames[index], fieldvalues[index]);
                         }
                     }
@@ -805,7 +805,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             insertString += ", ";
                         }
 
-                        insertString += "[" + fieldnames[index] + "]";
+                        insertString += "\"" + fieldnames[index] + "\"";
                     }
 
                     insertString += ") VALUES (";
@@ -816,7 +816,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             insertString += ", ";
                         }
 
-                        insertString += "@" + fieldnames[index].Replace(' ', '_');
+                        insertString += ":" + fieldnames[index].Replace(' ', '_');
                     }
 
                     insertString += ")";
@@ -836,7 +836,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             updateString += ", ";
                         }
 
-                        updateString += "\"" + fieldnames[index] + "\" = @" + fieldnames[index].Replace(' ', '_');
+                        updateString += "\"" + fieldnames[index] + "\" = :" + fieldnames[index].Replace(' ', '_');
                     }
 
                     updateString += " WHERE (";
@@ -844,7 +844,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     {
                         if (fieldnames[index].ToUpper().Equals(keyfield.ToUpper()))
                         {
-                            updateString += "\"" + keyfield + "\" = @" + fieldnames[index].Replace(' ', '_');
+                            updateString += "\"" + keyfield + "\" = :" + fieldnames[index].Replace(' ', '_');
                         }
                     }
 
@@ -875,10 +875,10 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 var set = new DataSet();
 
                 var useString = "ALTER SESSION SET CURRENT_SCHEMA = " + this._properties.UserID;
-                var useCommand = new OracleCommand(useString, this.Connection);
+                var useCommand = new OracleCommand(useString, this.Connection, this.ManagedTransaction);
                 useCommand.ExecuteNonQuery();
 
-                var executeCommand = new OracleCommand(query, this.Connection);
+                var executeCommand = new OracleCommand(query, this.Connection, this.ManagedTransaction);
                 var adapter = new OracleDataAdapter(executeCommand);
                 adapter.Fill(set);
 
@@ -914,7 +914,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         deleteString += " AND ";
                     }
 
-                    deleteString += filterfieldnames[index] + " = @" + filterfieldnames[index].Replace(' ', '_');
+                    deleteString += filterfieldnames[index] + " = :" + filterfieldnames[index].Replace(' ', '_');
                 }
 
                 deleteString += ")";
@@ -1182,7 +1182,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     command.CommandText += ", ";
                                 }
 
-                                command.CommandText += "@" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + index.ToString();
+                                command.CommandText += ":" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                                 command.Parameters.Add(this.GetParameter(field.UserFunctionName + "_functionparameter_" + index.ToString(), field.FunctionParameters[index]));
                             }
 
@@ -1250,7 +1250,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                         command.CommandText += ", ";
                                     }
 
-                                    command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
+                                    command.CommandText += ":" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                                     command.Parameters.Add(this.GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
 
@@ -1311,7 +1311,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                         command.CommandText += ", ";
                                     }
 
-                                    command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
+                                    command.CommandText += ":" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                                     command.Parameters.Add(this.GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
 
@@ -1363,7 +1363,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     command.CommandText += " OR ";
                                 }
 
-                                command.CommandText += this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
+                                command.CommandText += this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
 
                                 var parameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_value" + index.ToString(), filter.AcceptableValues[index]);
                                 command.Parameters.Add(parameter);
@@ -1373,7 +1373,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         else
                         {
-                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
+                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
 
                             var lowerparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
                             var upperparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
@@ -1458,7 +1458,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     command.CommandText += ", ";
                                 }
 
-                                command.CommandText += "@" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + index.ToString();
+                                command.CommandText += ":" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                                 command.Parameters.Add(this.GetParameter(field.UserFunctionName + "_functionparameter_" + index.ToString(), field.FunctionParameters[index]));
                             }
 
@@ -1508,7 +1508,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                         command.CommandText += ", ";
                                     }
 
-                                    command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
+                                    command.CommandText += ":" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                                     command.Parameters.Add(this.GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
 
@@ -1569,7 +1569,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                         command.CommandText += ", ";
                                     }
 
-                                    command.CommandText += "@" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
+                                    command.CommandText += ":" + table.Tablename.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                                     command.Parameters.Add(this.GetParameter(table.Tablename + "_functionparameter_" + index.ToString(), table.TableFunctionParameters[index]));
                                 }
 
@@ -1621,7 +1621,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                     command.CommandText += " OR ";
                                 }
 
-                                command.CommandText += this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
+                                command.CommandText += this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
 
                                 var parameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_value" + index.ToString(), filter.AcceptableValues[index]);
                                 command.Parameters.Add(parameter);
@@ -1631,7 +1631,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         }
                         else
                         {
-                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
+                            command.CommandText += "(" + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " > :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_lowervalue AND " + this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " < :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_uppervalue)";
 
                             var lowerparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_lowervalue", filter.LowerValue);
                             var upperparameter = this.GetParameter(filter.TableName + "_" + filter.FieldName + "_uppervalue", filter.UpperValue);
@@ -1701,43 +1701,43 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
             if (fieldvalue is byte[])
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Blob);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.Blob);
             }
             else if (fieldvalue is string)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.NVarChar);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.NVarChar);
             }
             else if (fieldvalue is Guid)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.NVarChar);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.NVarChar);
             }
             else if (fieldvalue is double)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Double);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.Double);
             }
             else if (fieldvalue is short)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Int16);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.Int16);
             }
             else if (fieldvalue is int)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Int32);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.Int32);
             }
             else if (fieldvalue is long)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Number);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.Number);
             }
             else if (fieldvalue is bool)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.Char);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.Char);
             }
             else if (fieldvalue is DateTime)
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.DateTime);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.DateTime);
             }
             else
             {
-                parameter = new OracleParameter("@" + fieldname.Replace(' ', '_'), OracleType.NVarChar);
+                parameter = new OracleParameter(":" + fieldname.Replace(' ', '_'), OracleType.NVarChar);
             }
 
             parameter.Value = fieldvalue;
@@ -1769,10 +1769,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         firstfind += ", ";
                     }
 
-                    firstfind += "@" + function.UserFunctionName + "_functionparameter_" + index.ToString();
+                    firstfind += ":" + function.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + index.ToString();
                 }
 
-                firstfind += ") AS " + this.LeftWrappingCharacter + function.Alias + this.RightWrappingCharacter;
+                // The query names the field only when it has an alias.
+                var alias = (function.Alias != null && function.Alias != string.Empty) ? " AS " + this.LeftWrappingCharacter + function.Alias + this.RightWrappingCharacter : string.Empty;
+                firstfind += ")" + alias;
 
                 var secondfind = this.LeftWrappingCharacter + "dbo" + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + function.UserFunctionName + this.RightWrappingCharacter + "(";
                 for (var index = 0; index < function.FunctionParameters.Count; index++)
@@ -1792,7 +1794,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     }
                 }
 
-                secondfind += ") AS " + this.LeftWrappingCharacter + function.Alias + this.RightWrappingCharacter;
+                secondfind += ")" + alias;
 
                 retvalue = retvalue.Replace(firstfind, secondfind);
             }
@@ -1801,25 +1803,29 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             
 			foreach (var filter in filters)
             {
-                var firstfind = this.LeftWrappingCharacter + filter.TableName + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value0";
-                var filtervalue = filter.AcceptableValues[0] == null ? string.Empty : filter.AcceptableValues[0].ToString();
-                var secondfind = this.LeftWrappingCharacter + filter.TableName + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = " + (parameternames.Contains(filtervalue) ? filtervalue : this.QuoteLiteral(filtervalue));
+                // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                for (var index = filter.AcceptableValues.Count - 1; index >= 0; index--)
+                {
+                    var firstfind = this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
+                    var filtervalue = filter.AcceptableValues[index] == null ? string.Empty : filter.AcceptableValues[index].ToString();
+                    var secondfind = this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = " + (parameternames.Contains(filtervalue) ? filtervalue : this.QuoteLiteral(filtervalue));
 
-                retvalue = retvalue.Replace(firstfind, secondfind);
+                    retvalue = retvalue.Replace(firstfind, secondfind);
+                }
             }
 
             return retvalue;
         }
 
         /// <summary>
-        /// Wraps a value as an SQL string literal, doubling any embedded wrapping characters.
+        /// Wraps a value as an SQL string literal, doubling any embedded quotes.
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
         private string QuoteLiteral(string value)
         {
             var text = value ?? string.Empty;
-            return this.LeftWrappingCharacter + text.Replace(this.RightWrappingCharacter, this.RightWrappingCharacter + this.RightWrappingCharacter) + this.RightWrappingCharacter;
+            return "'" + text.Replace("'", "''") + "'";
         }
 
         #endregion

@@ -418,7 +418,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 {
                                     Npgsql.NpgsqlCommand tablecreationcommand = new Npgsql.NpgsqlCommand();
                                     GenerateSQLQuery(tablegenerator, ref tablecreationcommand);
-                                    createfunction += "BEGIN RETURN (" + tablecreationcommand.CommandText + ");";
+                                    createfunction += "BEGIN RETURN (" + Regex.Replace(ParameterizeFunctionQuery(tablecreationcommand.CommandText, function, tablegenerator, parameternames), @"@(\w+)", "_$1") + ");";
                                 }
                             createfunction += " END $$ LANGUAGE plpgsql";
                         }
@@ -1193,9 +1193,11 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 {
                     if (i > 0)
                         encodefield += ", ";
-                    encodefield += "@" + field.UserFunctionName + "_functionparameter_" + i.ToString();
+                    encodefield += "@" + field.UserFunctionName.Replace(' ', '_') + "_functionparameter_" + i.ToString();
                 }
-                encodefield += ") AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                // The query names the field only when it has an alias.
+                string alias = (field.Alias != null && field.Alias != string.Empty) ? " AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter : string.Empty;
+                encodefield += ")" + alias;
 
                 decodefunction = LeftWrappingCharacter + field.UserFunctionName + RightWrappingCharacter + "(";
                 for (i = 0; i < field.FunctionParameters.Count; i++)
@@ -1208,18 +1210,22 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                     else
                         decodefunction += LeftWrappingCharacter + field.FunctionParameters[i].ToString() + RightWrappingCharacter;
                 }
-                decodefunction += ") AS " + LeftWrappingCharacter + field.Alias + RightWrappingCharacter;
+                decodefunction += ")" + alias;
 
                 returnquery = returnquery.Replace(encodefield, decodefunction);
             }
 
             foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
-                encodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value0";
-                // A value that is no parameter goes in as a literal, which the server reads as the field's type.
-                decodefield = LeftWrappingCharacter + filter.TableName + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = " + (parameternames.Contains(filter.AcceptableValues[0].ToString()) ? filter.AcceptableValues[0].ToString() : "'" + filter.AcceptableValues[0].ToString().Replace("'", "''") + "'");
+                // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                for (i = filter.AcceptableValues.Count - 1; i >= 0; i--)
+                {
+                    encodefield = LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + i.ToString();
+                    // A value that is no parameter goes in as a literal, which the server reads as the field's type.
+                    decodefield = LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = " + (parameternames.Contains(filter.AcceptableValues[i].ToString()) ? filter.AcceptableValues[i].ToString() : "'" + filter.AcceptableValues[i].ToString().Replace("'", "''") + "'");
 
-                returnquery = returnquery.Replace(encodefield, decodefield);
+                    returnquery = returnquery.Replace(encodefield, decodefield);
+                }
             }
 
             return returnquery;

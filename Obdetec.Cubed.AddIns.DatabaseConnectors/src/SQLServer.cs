@@ -661,7 +661,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                             {
                                 SqlCommand functioncommand = new SqlCommand();
                                 GenerateSQLQuery(tablegenerator, ref functioncommand);
-                                sqlcreatestring += " RETURN " + functioncommand.CommandText;
+                                sqlcreatestring += " RETURN (" + ParameterizeFunctionQuery(functioncommand.CommandText, function, tablegenerator, parameternames) + ")";
                             }
                         }
                         sqlcreatestring += " END";
@@ -1764,9 +1764,11 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                 for (int i = 0; i < field.FunctionParameters.Count; i++)
                 {
                     if (i > 0) { functioninstance += ", "; }
-                    functioninstance += "@" + field.UserFunctionName + "_functionparameter_" + i.ToString();
+                    functioninstance += ParameterName(field.UserFunctionName + "_functionparameter_" + i.ToString());
                 }
-                functioninstance += ") AS " + WrapIdentifier(field.Alias);
+                // The query names the field only when it has an alias.
+                string alias = (field.Alias != null && field.Alias != string.Empty) ? " AS " + WrapIdentifier(field.Alias) : string.Empty;
+                functioninstance += ")" + alias;
 
                 string replacewith = LeftWrappingCharacter + "dbo" + RightWrappingCharacter + "." + WrapIdentifier(field.UserFunctionName) + "(";
                 for (int i = 0; i < field.FunctionParameters.Count; i++)
@@ -1781,7 +1783,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                         replacewith += WrapIdentifier(field.FunctionParameters[i].ToString());
                     }
                 }
-                replacewith += ") AS " + WrapIdentifier(field.Alias);
+                replacewith += ")" + alias;
 
                 result = result.Replace(functioninstance, replacewith);
             }
@@ -1789,10 +1791,14 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             // second, just look for filters
             foreach (Structures.SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
-                string filterinstance = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + ParameterName(filter.TableName + "_" + filter.FieldName + "_value" + 0.ToString());
-                // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
-                string replacewith = WrapIdentifier(filter.TableName) + "." + WrapIdentifier(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[0].ToString()) ? filter.AcceptableValues[0].ToString() : "'" + filter.AcceptableValues[0].ToString().Replace("'", "''") + "'");
-                result = result.Replace(filterinstance, replacewith);
+                // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                for (int i = filter.AcceptableValues.Count - 1; i >= 0; i--)
+                {
+                    string filterinstance = WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " = " + ParameterName(filter.TableName + "_" + filter.FieldName + "_value" + i.ToString());
+                    // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
+                    string replacewith = WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[i].ToString()) ? filter.AcceptableValues[i].ToString() : "'" + filter.AcceptableValues[i].ToString().Replace("'", "''") + "'");
+                    result = result.Replace(filterinstance, replacewith);
+                }
             }
             
             return result;

@@ -95,7 +95,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             List<string> errorlist = new List<string>();
 
             // Parse the Data Directives
-            _properties.Source = ValueParser.ParseMemberValues(cube, member, valuescollection, _properties.Source);
+            string source = ValueParser.ParseMemberValues(cube, member, valuescollection, _properties.Source);
 
             // Create the code
             CppCodeProvider provider = new CppCodeProvider();
@@ -138,7 +138,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
 
             // The formula must be statements that assign _value. It runs after "_value = 0" and
             // before the return, with cube, member and valuescollection in scope.
-            SourceCode += _properties.Source + "\n";
+            SourceCode += source + "\n";
 
             SourceCode += "return _value;";
             SourceCode += "};";
@@ -185,7 +185,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             List<string> errorlist = new List<string>();
 
             // Parse the Data Directives
-            _properties.Source = ValueParser.ParseMeasureValues(cube, measure, valuescollection, _properties.Source);
+            string source = ValueParser.ParseMeasureValues(cube, measure, valuescollection, _properties.Source);
 
             // Create the code
             CppCodeProvider provider = new CppCodeProvider();
@@ -217,7 +217,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             SourceCode += "{";
             SourceCode += "double _value = 0;";
 
-            SourceCode += _properties.Source + "\n";
+            SourceCode += source + "\n";
 
             SourceCode += "return _value;";
             SourceCode += "};";

@@ -91,9 +91,9 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
         {
             #region Pre-Processing
             List<string> _errors = new List<string>();
-            // The parsed result is written back into _properties.Source, so the token text is
-            // replaced by numbers for this call and is not there on the next evaluation.
-            _properties.Source = ValueParser.ParseMemberValues(cube, member, valuescollection, _properties.Source);
+            // The parsed result is kept for this call only, so the stored source keeps its tokens
+            // for the next evaluation.
+            string _source = ValueParser.ParseMemberValues(cube, member, valuescollection, _properties.Source);
             #endregion
             #region Compilation
             Microsoft.VisualBasic.VBCodeProvider codeProvider = new Microsoft.VisualBasic.VBCodeProvider();
@@ -122,7 +122,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             _template += "Dim _Value As Double = 0\n";
             // The user source is pasted directly inside the function body; it assigns _Value,
             // which Return reads.
-            _template += _properties.Source + "\n";
+            _template += _source + "\n";
             _template += "Return _Value\n";
             _template += "End Function\n";
             _template += "End Class\n";
@@ -156,8 +156,8 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
         {
             #region Pre-Processing
             List<string> _errors = new List<string>();
-            // As with members, the parsed result replaces the stored source.
-            _properties.Source = ValueParser.ParseMeasureValues(cube, measure, valuescollection, _properties.Source);
+            // As with members, the parsed result is kept for this call only.
+            string _source = ValueParser.ParseMeasureValues(cube, measure, valuescollection, _properties.Source);
             #endregion
             #region Compilation
             Microsoft.VisualBasic.VBCodeProvider codeProvider = new Microsoft.VisualBasic.VBCodeProvider();
@@ -182,7 +182,7 @@ namespace Obdetec.Cubed.AddIns.FormulaEvaluators
             _template += "End Sub\n";
             _template += "Public Overrides Function Calculate(ByVal MyCube As Cube, ByVal MyMeasure As Measure, ByVal MyValuesCollection As Dictionary(Of String, Double)) As Double\n";
             _template += "Dim _Value As Double = 0\n";
-            _template += _properties.Source + "\n";
+            _template += _source + "\n";
             _template += "Return _Value\n";
             _template += "End Function\n";
             _template += "End Class\n";

@@ -103,7 +103,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             }
             //end evaluate section
             List<string> Errors = new List<string>();
-            _properties.Source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
+            string source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
 
             CppCodeProvider provider = new CppCodeProvider();
             CompilerParameters Params = new CompilerParameters();
@@ -130,7 +130,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             CalculateFunction += "public: virtual double Calculate(Cube^ cube, DataMatrix^ data, GenericKeyCollection<String^, CubedFunctionParameter^>^ Parameters, Measure^ measure, List<Member^>^ selectedmembers) = SimpleFunctionCalculator::Calculate";
             CalculateFunction += "{";
             CalculateFunction += "double _value = 0;";
-            CalculateFunction += _properties.Source + "\n";
+            CalculateFunction += source + "\n";
             CalculateFunction += "return _value;";
             CalculateFunction += "};";
             CalculateFunction += "};";

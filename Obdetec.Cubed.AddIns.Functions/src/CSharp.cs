@@ -133,7 +133,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             }
             //end evaluate section
             List<string> Errors = new List<string>();
-            _properties.Source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
+            string source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
 
             CSharpCodeProvider provider = new CSharpCodeProvider();
             CompilerParameters Params = new CompilerParameters();
@@ -161,7 +161,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             CalculateFunction += "public override double Calculate(Cube cube, DataMatrix data, GenericKeyCollection<string, CubedFunctionParameter> Parameters, Measure measure, List<Member> selectedmembers)";
             CalculateFunction += "{";
             CalculateFunction += "double _value = 0;";
-            CalculateFunction += _properties.Source;
+            CalculateFunction += source;
             CalculateFunction += "return _value;";
             CalculateFunction += "}";
             CalculateFunction += "}";

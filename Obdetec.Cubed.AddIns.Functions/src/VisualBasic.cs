@@ -101,7 +101,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             }
             //end evaluate section
             List<string> Errors = new List<string>();
-            _properties.Source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
+            string source = ParseMemberValues(cube, data, selectedmeasure, selectedmembers, _properties.Source, username);
 
             VBCodeProvider provider = new VBCodeProvider();
             CompilerParameters Params = new CompilerParameters();
@@ -128,7 +128,7 @@ namespace Obdetec.Cubed.AddIns.Functions
             CalculateFunction += "End Sub\n";
             CalculateFunction += "Public Overrides Function Calculate(ByVal MyCube As Cube, ByVal MyData As DataMatrix, ByVal MyParameters As GenericKeyCollection(Of String, CubedFunctionParameter), ByVal MyMeasure As Measure, ByVal MySelectedMembers As List(Of Member)) As Double\n";
             CalculateFunction += "Dim _Value As Double = 0\n";
-            CalculateFunction += _properties.Source + "\n";
+            CalculateFunction += source + "\n";
             CalculateFunction += "Return _Value\n";
             CalculateFunction += "End Function\n";
             CalculateFunction += "End Class\n";

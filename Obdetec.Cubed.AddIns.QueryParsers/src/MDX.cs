@@ -1375,13 +1375,13 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             int whereIndex = mdx.ToUpper().IndexOf("WHERE");
             if (whereIndex > 0)
             {
-                // The length uses the FROM position while the start uses the token position; the
-                // replace works only on upper-case FROM.
-                return mdx.Substring(mdx.ToUpper().IndexOf(token), whereIndex - mdx.ToUpper().IndexOf("FROM")).Replace("FROM", " Cube ");
+                // The token is found in the upper-cased text whatever its case in the query, and
+                // replaced as it was written.
+                return mdx.Substring(mdx.ToUpper().IndexOf(token.ToUpper()), whereIndex - mdx.ToUpper().IndexOf("FROM")).Replace(token, " Cube ");
             }
             else
             {
-                return mdx.Substring(mdx.ToUpper().IndexOf(token)).Replace(token, " Cube ");
+                return mdx.Substring(mdx.ToUpper().IndexOf(token.ToUpper())).Replace(token, " Cube ");
             }
         }
 
@@ -1391,7 +1391,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
         public string WhereSplitter(string mdx, string token)
         {
             // Index 0 is treated as no WHERE, since a WHERE clause never starts the text.
-            int i = mdx.ToUpper().IndexOf(token);
+            int i = mdx.ToUpper().IndexOf(token.ToUpper());
             if (i > 0)
             {
                 mdx = mdx.Substring(i).Replace(token, "");
@@ -1522,10 +1522,9 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             foreach (Match m in regex.Matches(mdx))
             {
                 setFound = true;
-                // The start skips the two characters of "( " or ", ". The length is the distance
-                // from the match to the next ")" and is not adjusted for that skip, so the slice
-                // runs two characters past the ")".
-                string tupleMdx = mdx.Substring(m.Index + 2, mdx.IndexOf(")", m.Index) - m.Index);
+                // The start skips the two characters of "{ " or ", ". The slice ends with the next
+                // ")", so TupleSplitter finds the tuple's own brackets at both ends.
+                string tupleMdx = mdx.Substring(m.Index + 2, mdx.IndexOf(")", m.Index) - m.Index - 1);
                 //step forward 2 (bracked , space(' ')) from the match
                 returnToken = returnToken + " MdmTuple " + this.TupleSplitter(tupleMdx);
             }

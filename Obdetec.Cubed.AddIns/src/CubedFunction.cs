@@ -166,6 +166,9 @@ namespace Obdetec.Cubed.AddIns {
                             dimension = d;
                         }
                     }
+                    // A reference to no dimension of the cube, or a name without a dot, is passed
+                    // over like one that could not be replaced.
+                    if (dimension == null) { continue; }
 
                     // check that that user has access to the dimension
                     bool isvalid = false;

@@ -233,10 +233,23 @@ namespace Obdetec.Cubed.Designer
 
                 CubedDatabaseConnector dbprovider = AddInManager.Connectors[_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorID].ConnectorInstance;
                 dbprovider.SetConfiguration(_editingcube.Datasources[_editingcube.Dimensions[_dimensionid].Datasource].Provider.ConnectorConfiguration);
-                dbprovider.Open();
-                UpdateTableFields(dbprovider);
-                // The connection is only read here, so it is rolled back rather than committed.
-                dbprovider.Rollback();
+                try
+                {
+                    dbprovider.Open();
+                    try
+                    {
+                        UpdateTableFields(dbprovider);
+                    }
+                    finally
+                    {
+                        // The connection is only read here, so it is rolled back rather than committed.
+                        dbprovider.Rollback();
+                    }
+                }
+                catch
+                {
+                    MemberFilterField.DataSource = null;
+                }
             }
         }
 

@@ -599,8 +599,8 @@ namespace Obdetec.Cubed.Engine.Persistence
                     newmeasure.Datasource = thisds.ID;
                 }
 
-                // The filter column is cast directly to Guid. That column must hold a Guid value
-                // for every measure row, including measures without a filter.
+                // The filter column is cast directly to Guid. A measure without a filter is saved
+                // with the default Guid there.
                 DataRow filterrow = referencedata.Tables["ValueFilters"].Rows.Cast<DataRow>().FirstOrDefault((testrow) => { return (Guid)testrow[0] == (Guid)measurerow[7]; });
                 if (filterrow != null)
                 {
@@ -625,7 +625,7 @@ namespace Obdetec.Cubed.Engine.Persistence
 
                 newmeasure.PointConsolidationField = measurerow[11].ToString();
 
-                // Same rule as the filter: column 10 must hold a Guid even when there is no
+                // Same rule as the filter: column 10 holds the default Guid when there is no
                 // calculation.
                 DataRow calcrow = referencedata.Tables["FormulaEvaluators"].Rows.Cast<DataRow>().FirstOrDefault((testrow) => { return (Guid)testrow[0] == (Guid)measurerow[10]; });
                 if (calcrow != null)
@@ -984,8 +984,8 @@ namespace Obdetec.Cubed.Engine.Persistence
             
             newmember.Discovered = Convert.ToDateTime(thismemberrow[14]);
 
-            // Column 4 is cast straight to Guid, so the member's filter column must hold a Guid
-            // value.
+            // Column 4 is cast straight to Guid; a member without a filter is saved with the
+            // default Guid there.
             DataRow filterrow = referencedata.Tables["ValueFilters"].Rows.Cast<DataRow>().FirstOrDefault((testrow) => { return (Guid)testrow[0] == (Guid)thismemberrow[4]; });
             if (filterrow != null)
             {
@@ -1905,9 +1905,9 @@ namespace Obdetec.Cubed.Engine.Persistence
             }
             else
             {
-                // With no filter, an empty string goes into the filter column. This is unlike
-                // member tables, which store the default Guid.
-                fieldvalues.Add(string.Empty);
+                // With no filter, the default Guid goes into the filter column, as for member
+                // tables, so the reader's Guid cast holds and finds no filter.
+                fieldvalues.Add(new Guid());
             }
             fieldvalues.Add(member.Tablename);
             // Key parts are joined with ';', the form the reader splits.
@@ -1924,7 +1924,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             }
             else
             {
-                fieldvalues.Add(string.Empty);
+                fieldvalues.Add(new Guid());
             }
             fieldvalues.Add(member.Discovered);
 
@@ -2098,7 +2098,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             }
             else
             {
-                fieldvalues.Add(string.Empty);
+                fieldvalues.Add(new Guid());
             }
             fieldvalues.Add(measure.Consolidation.ToString());
             fieldvalues.Add(measure.Aggregation.ToString());
@@ -2108,7 +2108,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             }
             else
             {
-                fieldvalues.Add(string.Empty);
+                fieldvalues.Add(new Guid());
             }
             fieldvalues.Add(measure.PointConsolidationField);
 
@@ -2500,6 +2500,20 @@ namespace Obdetec.Cubed.Engine.Persistence
             {
                 datamanager.Rollback();
                 throw new CubeManagerException("Error deleting the cube from the Database.");
+            }
+
+            // A cube deleted with its data table is gone for good, so it leaves the caches too. A
+            // save deletes the stored rows only, and keeps the entry it has just cached.
+            if (clearmatrix)
+            {
+                if (_cachedcubes != null && _cachedcubes.Contains(cubeid))
+                {
+                    _cachedcubes.Remove(cubeid);
+                }
+                if (_cachedcubeheaders != null && _cachedcubeheaders.Contains(cubeid))
+                {
+                    _cachedcubeheaders.Remove(cubeid);
+                }
             }
 
             return true;

@@ -67,9 +67,15 @@ namespace Obdetec.Cubed.Engine.Query
                         axis.Tuples.Add(querytuple);
                         axis.Members.Add(functionmember);
 
-                        // A function axis is always added as a regular axis, even when filteraxis
-                        // is true.
-                        mddataset.Axes.Add(axis);
+                        // As with a set, a filter axis is stored as FilterAxis, not as a result axis.
+                        if (!filteraxis)
+                        {
+                            mddataset.Axes.Add(axis);
+                        }
+                        else
+                        {
+                            mddataset.FilterAxis = axis;
+                        }
                         return true;
                     }
                 }

@@ -80,7 +80,8 @@ namespace Obdetec.Cubed.Engine
         private static System.Threading.Thread ConsolidationThread;
         private static Cube _threadedcube;
         private static bool _pointconsolidation;
-        public static event ConsolidationCompleted OnConsolidationCompleted;
+        // Starts with an empty handler, so a run that ends with no handler attached raises it safely.
+        public static event ConsolidationCompleted OnConsolidationCompleted = delegate { };
         public static void StartConsolidation(Guid cube, bool pointconsolidation)
         {
             try
@@ -149,8 +150,6 @@ namespace Obdetec.Cubed.Engine
                     // Reporting a null cube with the last flag false tells handlers that no
                     // particular cube was processed when the run was cancelled.
                     ConsolidationCompletedEventArgs args = new ConsolidationCompletedEventArgs(null, true, null, true, false);
-                    // Raising the event with no subscribers throws, so a handler must be attached
-                    // before cancelling or consolidating.
                     OnConsolidationCompleted(args);
                 }
                 else

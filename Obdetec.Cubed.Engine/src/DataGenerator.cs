@@ -103,6 +103,7 @@ namespace Obdetec.Cubed.Engine
                 // aggregation is MatrixResults, because they have no source rows to read.
                 if (currentmeasure.Consolidation != ConsolidationTypes.Never && currentmeasure.Aggregation != AggregationTypes.MatrixResults)
                 {
+                    IDataReader datareader = null;
                     try
                     {
 
@@ -110,7 +111,7 @@ namespace Obdetec.Cubed.Engine
                         datamanager = dbmanager.Provider.ConnectorInstance;                        
                         datamanager.Open();
 
-                        IDataReader datareader = this.GetMeasureData(cube, currentmeasure.ID, datamanager, pointconsolidation);
+                        datareader = this.GetMeasureData(cube, currentmeasure.ID, datamanager, pointconsolidation);
 
                         double measurevalue;
 
@@ -273,10 +274,6 @@ namespace Obdetec.Cubed.Engine
                                 }
                             }
                         }   
-                        
-                        // The reader is closed only when all rows were read. If an exception is
-                        // thrown, the catch below only records the error.
-                        datareader.Close();
 
                     }
                     catch (Exception ex)
@@ -284,6 +281,11 @@ namespace Obdetec.Cubed.Engine
                         // Any failure on one measure is recorded and the loop moves on to the next
                         // measure. All errors are reported together at the end.
                         errors.Add(" An error occurred aggregating measure: " + currentmeasure.Name + " on cube " + cube.Name + ": " + ex.ToString());
+                    }
+                    finally
+                    {
+                        // The reader is closed whether or not every row was read.
+                        if (datareader != null) { datareader.Close(); }
                     }
 
                 }

@@ -37,8 +37,9 @@ namespace Obdetec.Cubed.Utilities
                     // Loop through each item in the to collection
                     foreach (PropertyInfo toitem in to_items)
                     {
-                        // Check to see if they match
-                        if (fromitem.Name == toitem.Name)
+                        // Check to see if they match: a property of the same name that can be read, written
+                        // and given the value; another of that name is not common, and is passed over
+                        if (fromitem.Name == toitem.Name && fromitem.CanRead && toitem.CanWrite && fromitem.GetIndexParameters().Length == 0 && toitem.GetIndexParameters().Length == 0 && toitem.PropertyType.IsAssignableFrom(fromitem.PropertyType))
                         {
                             count = count + 1;
                             toitem.SetValue(to, fromitem.GetValue(from, null), null);

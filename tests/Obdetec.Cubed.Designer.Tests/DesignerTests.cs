@@ -324,6 +324,9 @@ namespace Obdetec.Cubed.Designer.Tests
                 TreeView members = (TreeView)Get(designer, "MembersList");
                 members.SelectedNode = members.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "North");
                 Click(designer, "MemberSettingsButton_Click");
+                // Picking the table again cannot read its fields either; the panel stays open.
+                ManageMemberSettings settings = (ManageMemberSettings)Get(designer, "managemembersettings");
+                settings.GetType().GetMethod("MemberTable_SelectedIndexChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(settings, new object[] { null, EventArgs.Empty });
                 Click(designer, "SaveButton_Click");
 
                 Assert.Equal("designer_region", Connection(designer).Administration.GetCube(cube.ID).Dimensions.Cast<Dimension>().Single().Members.Cast<Member>().Single().Tablename);

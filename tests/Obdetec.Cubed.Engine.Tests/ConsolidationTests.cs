@@ -115,6 +115,28 @@ namespace Obdetec.Cubed.Engine.Tests
         }
 
         /// <summary>
+        /// A table function made from a query keeps each accepted value of a filter on an aliased
+        /// table.
+        /// </summary>
+        [Fact]
+        public void AFunctionFromAQueryKeepsItsFilterValues()
+        {
+            string function = "sold" + Guid.NewGuid().ToString("N");
+            SQLQueryGenerator generator = new SQLQueryGenerator();
+            generator.Aggregate = true;
+            generator.AddPrimaryTable("sales", "id");
+            generator.AddJoinedTable("region", "id", "sales", "region_id", SQLJoinTypes.Inner, "r");
+            generator.AddField("sales", "amount", "amount", SQLFieldFunctionTypes.SUM);
+            generator.AddListFilter("region", "name", new List<object> { "East", "North" });
+            AddIns.CubedDatabaseConnector connector = new Databases.DatabaseManager(EngineFixture.Connector(EngineFixture.PostgreSQL, "cubed_source")).Provider.ConnectorInstance;
+            connector.Open();
+
+            Assert.True(connector.CreateFunction(function, SQLFunctionTypes.InlineTable, new string[0], new DataCreationTypes[0], string.Empty, "[", "]", generator, DataCreationTypes.ValueField, true));
+            Assert.Equal(22.0, Convert.ToDouble(connector.SelectRecords("SELECT * FROM \"" + function + "\"()").Tables[0].Rows[0][0]));
+            connector.Rollback();
+        }
+
+        /// <summary>
         /// A password holding a ';' is read back whole from the configuration, and the connector
         /// signs in with all of it.
         /// </summary>
@@ -153,11 +175,33 @@ namespace Obdetec.Cubed.Engine.Tests
             {
                 UserManager.CurrentUser = root;
             }
+            // Deleted while the other user's lists are held, a cube leaves the root user's lists too.
+            CubeManager.DeleteCube(shared);
+            Assert.DoesNotContain(CubeManager.ReadCubes(), c => c.ID == shared.ID);
+            Assert.DoesNotContain(CubeManager.ReadCubeHeaders(), c => c.ID == shared.ID);
             Assert.Contains(CubeManager.ReadCubes(), c => c.ID == cube.ID);
             Assert.Contains(CubeManager.ReadCubeHeaders(), c => c.ID == cube.ID);
-            // Left stored, they would join the full consolidation of the test above.
+            // Left stored, it would join the full consolidation of the test above.
             CubeManager.DeleteCube(cube);
-            CubeManager.DeleteCube(shared);
+        }
+
+        [Fact]
+        public void MembersAndMeasuresWithoutAFilterOrFormulaAreSavedAndReadBack()
+        {
+            Cube cube = EngineFixture.SalesCube("Unfiltered", EngineFixture.PostgreSQL);
+            MemberGenerator.Generate(cube);
+            Member north = EngineFixture.Member(cube, "Region", "North");
+            north.Filter = null;
+            north.Calculation = null;
+            cube.Measures[EngineFixture.MeasureID(cube, "Amount")].Filter = null;
+            cube.Measures[EngineFixture.MeasureID(cube, "Amount")].Calculation = null;
+
+            CubeManager.SaveCubeNow(cube);
+
+            Cube read = StorageManager.ReadCubeFromDatabase(cube.ID);
+            Assert.Equal("North", EngineFixture.Member(read, "Region", "North").Name);
+            Assert.Contains(read.Measures, m => m.Name == "Amount");
+            CubeManager.DeleteCube(read);
         }
 
         /// <summary>

@@ -97,6 +97,9 @@ namespace Obdetec.Cubed.Engine.Tests
         {
             List<string> errors = Assert.IsType<List<string>>(Evaluate("c6a8f028-c5d1-4d5a-8381-932c0786a9c2", "_value = undefined;"));
             Assert.Contains(errors, e => e.Contains("undefined"));
+
+            // A reference to no dimension of the cube is left to the compiler.
+            Assert.NotEmpty(Assert.IsType<List<string>>(Evaluate("c6a8f028-c5d1-4d5a-8381-932c0786a9c2", "_value = Member(\"Nowhere.North\");")));
         }
 
         [Fact]

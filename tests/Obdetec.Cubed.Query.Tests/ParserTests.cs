@@ -46,6 +46,29 @@ namespace Obdetec.Cubed.Query.Tests
         }
 
         [Fact]
+        public void KeywordsAreReadInLowerCase()
+        {
+            MDMQuery query = Query("select {[Measures].[Amount]} on columns from [Shop] where ([Product].[Widgets])");
+
+            Assert.Equal("Shop", query.Cube);
+            Assert.Equal(new[] { "Widgets" }, Names(query.SlicerAxis.Set));
+        }
+
+        [Fact]
+        public void EachTupleOfASetKeepsItsOwnMembers()
+        {
+            MDMQuery query = Query("SELECT {([Region].[North], [Product].[Widgets]), ([Region].[South], [Product].[Gadgets])} ON ROWS FROM [Shop]");
+
+            Assert.Equal(new[] { "North", "Widgets" }, query.Axes[0].Set.Tuples[0].Members.Select(member => member.MemberName));
+            Assert.Equal(new[] { "South", "Gadgets" }, query.Axes[0].Set.Tuples[1].Members.Select(member => member.MemberName));
+
+            query = Query("WITH SET [Pair] AS '{([Region].[North], [Product].[Widgets]), ([Region].[South], [Product].[Gadgets])}' SELECT {[Measures].[Amount]} ON COLUMNS FROM [Shop]");
+            MDMSet pair = Assert.Single(query.NamedSets).Set;
+            Assert.Equal(new[] { "Region", "Product", "Region", "Product" }, pair.Tuples.SelectMany(tuple => tuple.Members).Select(member => member.MemberDimension));
+            Assert.Equal(new[] { "North", "Widgets", "South", "Gadgets" }, pair.Tuples.SelectMany(tuple => tuple.Members).Select(member => member.MemberName));
+        }
+
+        [Fact]
         public void WithDefinesNamedSetsAndCalculatedMembersAheadOfTheAxes()
         {
             MDMQuery query = Query("WITH SET [Pair] AS '{[Product].[Widgets], [Product].[Gadgets]}' MEMBER [Region].[Both] AS '[Region].[North] + [Region].[South]', SOLVE_ORDER = 2 SELECT {[Region].[Both]} ON COLUMNS FROM [Shop]");
