@@ -1410,7 +1410,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
         /// </summary>
         public string WithSplitter(string mdx, string token)
         {
-            int tokenIndex = mdx.ToUpper().IndexOf(token);
+            int tokenIndex = mdx.ToUpper().IndexOf(token.ToUpper());
             mdx = mdx.Substring(tokenIndex + token.Length);
 
             int dividerIndex = mdx.Length;
@@ -1757,10 +1757,10 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
 
         private string NamedSetSplitter(string mdx)
         {
-            // Name is between the first "SET" and " AS", with brackets removed; the first "SET"
-            // must be the keyword itself.
-            int beginIndex = mdx.IndexOf("SET") + 3;
-            int endIndex = mdx.IndexOf(" AS") - beginIndex;
+            // Name is between the first "SET" and " AS", in any case, with brackets removed; the
+            // first "SET" must be the keyword itself.
+            int beginIndex = mdx.ToUpper().IndexOf("SET") + 3;
+            int endIndex = mdx.ToUpper().IndexOf(" AS") - beginIndex;
 
             //have to use regex conditional as set can be mdx ( not * as !!! )
             Match setClause = new Regex("(?<=\\s'\\s).*(?=\\s'\\s)").Match(mdx);

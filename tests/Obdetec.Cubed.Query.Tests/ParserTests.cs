@@ -52,6 +52,10 @@ namespace Obdetec.Cubed.Query.Tests
 
             Assert.Equal("Shop", query.Cube);
             Assert.Equal(new[] { "Widgets" }, Names(query.SlicerAxis.Set));
+
+            query = Query("with set [Pair] as '{[Product].[Widgets], [Product].[Gadgets]}' select {[Measures].[Amount]} on columns from [Shop]");
+            Assert.Equal("PAIR", Assert.Single(query.NamedSets).Name);
+            Assert.Equal(new[] { "Widgets", "Gadgets" }, Names(query.NamedSets[0].Set));
         }
 
         [Fact]
