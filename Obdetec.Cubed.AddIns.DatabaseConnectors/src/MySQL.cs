@@ -1888,11 +1888,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                string filterfield = WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName);
                 for (int index = filter.AcceptableValues.Count - 1; index >= 0; index--)
                 {
-                    string oldstring = WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " = @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_value" + index.ToString();
+                    string oldstring = filterfield + " = @" + ParameterName(filter.TableName) + "_" + ParameterName(filter.FieldName) + "_value" + index.ToString();
                     // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
-                    string newstring = WrapName(GetFilterTableName(filter, generator)) + "." + WrapName(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[index].ToString()) ? filter.AcceptableValues[index].ToString() : "'" + filter.AcceptableValues[index].ToString().Replace("\\", "\\\\").Replace("'", "''") + "'");
+                    string newstring = filterfield + " = " + (parameternames.Contains(filter.AcceptableValues[index].ToString()) ? filter.AcceptableValues[index].ToString() : "'" + filter.AcceptableValues[index].ToString().Replace("\\", "\\\\").Replace("'", "''") + "'");
 
                     newquery = newquery.Replace(oldstring, newstring);
                 }

@@ -1804,11 +1804,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 			foreach (var filter in filters)
             {
                 // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                var filterfield = this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter;
                 for (var index = filter.AcceptableValues.Count - 1; index >= 0; index--)
                 {
-                    var firstfind = this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
+                    var firstfind = filterfield + " = :" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + index.ToString();
                     var filtervalue = filter.AcceptableValues[index] == null ? string.Empty : filter.AcceptableValues[index].ToString();
-                    var secondfind = this.LeftWrappingCharacter + this.GetFilterTableName(filter, generator) + this.RightWrappingCharacter + "." + this.LeftWrappingCharacter + filter.FieldName + this.RightWrappingCharacter + " = " + (parameternames.Contains(filtervalue) ? filtervalue : this.QuoteLiteral(filtervalue));
+                    var secondfind = filterfield + " = " + (parameternames.Contains(filtervalue) ? filtervalue : this.QuoteLiteral(filtervalue));
 
                     retvalue = retvalue.Replace(firstfind, secondfind);
                 }

@@ -1218,11 +1218,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             foreach (SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                string filterfield = LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter;
                 for (i = filter.AcceptableValues.Count - 1; i >= 0; i--)
                 {
-                    encodefield = LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + i.ToString();
+                    encodefield = filterfield + " = @" + filter.TableName.Replace(' ', '_') + "_" + filter.FieldName.Replace(' ', '_') + "_value" + i.ToString();
                     // A value that is no parameter goes in as a literal, which the server reads as the field's type.
-                    decodefield = LeftWrappingCharacter + GetFilterTableName(filter, generator) + RightWrappingCharacter + "." + LeftWrappingCharacter + filter.FieldName + RightWrappingCharacter + " = " + (parameternames.Contains(filter.AcceptableValues[i].ToString()) ? filter.AcceptableValues[i].ToString() : "'" + filter.AcceptableValues[i].ToString().Replace("'", "''") + "'");
+                    decodefield = filterfield + " = " + (parameternames.Contains(filter.AcceptableValues[i].ToString()) ? filter.AcceptableValues[i].ToString() : "'" + filter.AcceptableValues[i].ToString().Replace("'", "''") + "'");
 
                     returnquery = returnquery.Replace(encodefield, decodefield);
                 }

@@ -1792,11 +1792,12 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
             foreach (Structures.SQLQueryFilter filter in generator.Filters.Where(testfilter => testfilter.FilterType == FilterTypes.List && testfilter.AcceptableValues.Count > 0))
             {
                 // Each accepted value, under the table's alias as the query names it; the last first, so "_value1" is not taken out of "_value10".
+                string filterfield = WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName);
                 for (int i = filter.AcceptableValues.Count - 1; i >= 0; i--)
                 {
-                    string filterinstance = WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " = " + ParameterName(filter.TableName + "_" + filter.FieldName + "_value" + i.ToString());
+                    string filterinstance = filterfield + " = " + ParameterName(filter.TableName + "_" + filter.FieldName + "_value" + i.ToString());
                     // A value that is no parameter goes in as a quoted literal, as the function body cannot take parameters.
-                    string replacewith = WrapIdentifier(GetFilterTableName(filter, generator)) + "." + WrapIdentifier(filter.FieldName) + " = " + (parameternames.Contains(filter.AcceptableValues[i].ToString()) ? filter.AcceptableValues[i].ToString() : "'" + filter.AcceptableValues[i].ToString().Replace("'", "''") + "'");
+                    string replacewith = filterfield + " = " + (parameternames.Contains(filter.AcceptableValues[i].ToString()) ? filter.AcceptableValues[i].ToString() : "'" + filter.AcceptableValues[i].ToString().Replace("'", "''") + "'");
                     result = result.Replace(filterinstance, replacewith);
                 }
             }
