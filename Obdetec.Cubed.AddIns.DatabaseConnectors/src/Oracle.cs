@@ -298,7 +298,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
 
                 if (checkifexists)
                 {
-                    var query = "SELECT DATABASE_NAME FROM USER_DATABASES WHERE database_name = :databasename";
+                    var query = "SELECT NAME FROM V$DATABASE WHERE NAME = UPPER(:databasename)";
 
                     var command = new OracleCommand(query, this.Connection, this.ManagedTransaction);
                     command.Parameters.AddWithValue("databasename", this._properties.DatabaseInstance ?? string.Empty);
@@ -405,7 +405,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 break;
 
                             case DataCreationTypes.ValueField:
-                                query += "DOUBLE NOT NULL";
+                                query += "DOUBLE PRECISION NOT NULL";
                                 break;
 
                             case DataCreationTypes.StringField:
@@ -417,7 +417,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 break;
 
                             case DataCreationTypes.NumberField:
-                                query += "LONG NOT NULL";
+                                query += "NUMBER(19) NOT NULL";
                                 break;
 
                             case DataCreationTypes.YesNoField:
@@ -429,7 +429,7 @@ namespace Obdetec.Cubed.AddIns.DatabaseConnectors
                                 break;
 
                             case DataCreationTypes.LargeStringField:
-                                query += "VARCHAR2(8000) NOT NULL";
+                                query += "CLOB NOT NULL";
                                 break;
 
                             default:

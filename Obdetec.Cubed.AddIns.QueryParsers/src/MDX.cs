@@ -269,7 +269,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                                             RegexOptions.Multiline);
             Expression.Expression = regexComment.Replace(Expression.Expression,"");
             
-            regexComment = new Regex("[\\/][\\*].*[\\*][\\/]",
+            regexComment = new Regex("[\\/][\\*].*?[\\*][\\/]",
                                             RegexOptions.Singleline);
             Expression.Expression = regexComment.Replace(Expression.Expression,"");
             
@@ -286,8 +286,9 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             // single-space separators.
             Expression.Expression = Regex.Replace(Expression.Expression, @"\s\s*", " ");
             
-            //breath some air into this baby
-            Regex regex = new Regex("[^\\s][/*-+:,'\\(\\)]");
+            //breath some air into this baby; a minus is spaced only after a closing bracket and
+            // before an opening one, so a hyphen inside a name stays as it is
+            Regex regex = new Regex("[^\\s][/*-+:,'\\(\\)]|[\\])]-");
             // Each inserted space shifts every later match one character right, so the offset
             // grows by one per insert; the matches were found on the text before any insert.
             int plusindex = 1;
@@ -298,7 +299,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
             }
 
             // Same as the step above but after the operator, so "(a" becomes "( a".
-            regex = new Regex("[/*-+:,'\\(\\)][^\\s]");
+            regex = new Regex("[/*-+:,'\\(\\)][^\\s]|-[\\[(]");
             plusindex = 1;
             foreach (Match m in regex.Matches(Expression.Expression))
             {
@@ -1551,7 +1552,7 @@ namespace Obdetec.Cubed.AddIns.QueryParsers
                 mdx.Trim().Substring(mdx.Trim().Length - 1, 1) == ")")
             {
                 //ignore the start & end brackets
-                mdx = mdx.Substring(1, mdx.Length - 2);
+                mdx = mdx.Trim().Substring(1, mdx.Trim().Length - 2);
             }
             
             string returnToken = "";

@@ -1246,15 +1246,10 @@ namespace Obdetec.Cubed.Engine.Persistence
                     DatabaseManager dbmanager = new DatabaseManager(SettingsManager.Settings.StorageProvider);
                     CubedDatabaseConnector datamanager = dbmanager.Provider.ConnectorInstance;
 
-                    // The existing stored cube is removed first, on its own connection and committed.
-                    // The cube is then written fresh as inserts under a second connection.
-                    DeleteCubeFromDatabase(saveme.ID, false);
-
-
-                    if (!datamanager.Open())
-                    {
-                        throw new CubeManagerException("Error accessing Database Server.");
-                    }
+                    // The existing stored cube is removed in the transaction that then writes it
+                    // fresh as inserts, so a failed write leaves the stored cube as it was. The
+                    // delete opens the connector it is handed and leaves the commit to this save.
+                    DeleteCubeFromDatabase(saveme.ID, saveme.Name, false, datamanager);
 
                     // Child saves receive this open connector, so they skip their own commit. The
                     // whole cube is committed once, below.
@@ -2177,12 +2172,13 @@ namespace Obdetec.Cubed.Engine.Persistence
         /// <summary>
         /// Deletes every stored row of the cube, children before parents, in one transaction. If
         /// clearmatrix is set, it also drops the data table. The cube is read in full first to find
-        /// the child IDs.
+        /// the child IDs. A save hands in its own connector, which is opened here and committed
+        /// by the save with the cube it writes.
         /// </summary>
-        public static bool DeleteCubeFromDatabase(Guid cubeid, string cubename, bool clearmatrix)
+        public static bool DeleteCubeFromDatabase(Guid cubeid, string cubename, bool clearmatrix, CubedDatabaseConnector savemanager = null)
         {
             DatabaseManager dbmanager = new DatabaseManager(SettingsManager.Settings.StorageProvider);
-            CubedDatabaseConnector datamanager = dbmanager.Provider.ConnectorInstance;
+            CubedDatabaseConnector datamanager = savemanager ?? dbmanager.Provider.ConnectorInstance;
             Cube thiscube = ReadCubeFromDatabase(cubeid);
 
             if (!datamanager.Open())
@@ -2496,7 +2492,7 @@ namespace Obdetec.Cubed.Engine.Persistence
             }
 
             // Nothing is removed unless this single commit succeeds.
-            if (!datamanager.Commit())
+            if (savemanager == null && !datamanager.Commit())
             {
                 datamanager.Rollback();
                 throw new CubeManagerException("Error deleting the cube from the Database.");

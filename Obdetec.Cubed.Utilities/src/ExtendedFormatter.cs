@@ -199,7 +199,7 @@ namespace Obdetec.Cubed.Utilities
         /// <returns></returns>
         public static String FormatTimeSpan(TimeSpan timespan)
         {
-            return timespan.Hours.ToString("00") + ":" + timespan.Minutes.ToString("00") + ":" + timespan.Seconds.ToString("00");
+            return ((int)timespan.TotalHours).ToString("00") + ":" + timespan.Minutes.ToString("00") + ":" + timespan.Seconds.ToString("00");
         }
 
         #endregion

@@ -219,6 +219,9 @@ namespace Obdetec.Cubed.Engine.Tests
 
             Cube cube = new Cube("Saved");
             Assert.True(System.Threading.Tasks.Task.Run(() => CubeManager.SaveCubeNow(cube)).Wait(TimeSpan.FromMinutes(1)), "the save waited on the failed one");
+            // A stored cube that fails to save again stays stored as it was.
+            cube.Datasources.Add(new Datasource("Source", null));
+            Assert.ThrowsAny<Exception>(() => CubeManager.SaveCubeNow(cube));
             using (var connection = new NpgsqlConnection("Host=localhost;Database=cubed_engine;Username=cubed;Password=cubed"))
             {
                 connection.Open();

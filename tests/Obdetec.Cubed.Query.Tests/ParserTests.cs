@@ -43,6 +43,11 @@ namespace Obdetec.Cubed.Query.Tests
             Assert.Equal(new[] { "Widgets" }, Names(query.SlicerAxis.Set));
             Assert.Equal(new[] { "Amount" }, query.StatementInfo.QueryMeasures);
             Assert.Equal(new[] { "Region", "Product" }, query.StatementInfo.QueryDimensions);
+
+            // Each block comment is taken out alone, with no text between two of them.
+            query = Query("SELECT /* measures */ {[Measures].[Amount]} ON COLUMNS /* regions */ FROM [Shop]");
+            Assert.Equal("Shop", query.Cube);
+            Assert.Equal(new[] { "Amount" }, Names(Assert.Single(query.Axes).Set));
         }
 
         [Fact]
@@ -92,6 +97,11 @@ namespace Obdetec.Cubed.Query.Tests
             Assert.Equal(new[] { "NORTH", "PAIR" }, query.NamedSets.Select(set => set.Name));
             Assert.Equal(new[] { "Widgets", "Gadgets" }, Names(query.NamedSets[1].Set));
             Assert.Equal(new[] { "North", "+", "South" }, Assert.Single(query.CalculatedMembers).Operations);
+
+            // A minus right beside its members is an operator, and a hyphen inside a name stays.
+            query = Query("WITH MEMBER [Region].[Rest] AS '[Region].[North]-[Region].[South]' SELECT {[Region].[North-East]} ON COLUMNS FROM [Shop]");
+            Assert.Equal(new[] { "North", "-", "South" }, Assert.Single(query.CalculatedMembers).Operations);
+            Assert.Equal(new[] { "North-East" }, Names(query.Axes[0].Set));
         }
 
         [Fact]
